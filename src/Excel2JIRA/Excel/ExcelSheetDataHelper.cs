@@ -1,0 +1,13 @@
+using Microsoft.Office.Interop.Excel;
+using Excel2JIRA.Constants;
+
+namespace Excel2JIRA.Excel
+{
+    /// <summary>
+    /// Excel sheet helper manipulator
+    /// </summary>
+    class ExcelSheetDataHelper
+    {
+
+    }
+}

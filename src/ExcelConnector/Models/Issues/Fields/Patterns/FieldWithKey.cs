@@ -1,0 +1,22 @@
+using ExcelConnector.Api.REST.Models;
+using ExcelConnector.Constants;
+using ExcelConnector.Extensions;
+using Newtonsoft.Json;
+
+namespace ExcelConnector.Models.Issues.Fields.Patterns
+{
+    /// <summary>
+    /// Field whose cell text is just its key; a null key gives a null cell.
+    /// </summary>
+    public class FieldWithKey
+    {
+        private string key;
+
+        public string Key { get => key; set => key = value; }
+
+        public string ResolveViewable()
+        {
+            return Key;
+        }
+    }
+}
