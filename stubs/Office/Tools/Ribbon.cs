@@ -30,7 +30,8 @@ namespace Microsoft.Office.Tools.Ribbon
             RibbonUI = ribbonUI;
         }
 
-        public IRibbonUI RibbonUI { get; }
+        /// <summary>The ribbon's IRibbonUI, typed dynamic as RibbonBase.RibbonUI is.</summary>
+        public dynamic RibbonUI { get; }
     }
 
     /// <summary>Makes the ribbon parts (one factory per add-in) and knows the ribbons built with it.</summary>
@@ -80,7 +81,11 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public RibbonFactory Factory { get; }
 
-        public IRibbonUI RibbonUI => ribbonUI;
+        /// <summary>
+        /// The ribbon's IRibbonUI. Typed dynamic: the linked IRibbonUI declaration is a [TypeIdentifier] (embedded
+        /// interop) type, which another assembly cannot name without a primary interop assembly (error CS1748).
+        /// </summary>
+        public dynamic RibbonUI => ribbonUI;
 
         /// <summary>The tab last activated through RibbonUI.ActivateTab (null before).</summary>
         public string ActiveTabId => ribbonUI.ActiveTab;
@@ -96,7 +101,7 @@ namespace Microsoft.Office.Tools.Ribbon
             Load?.Invoke(this, new RibbonUIEventArgs(ribbonUI));
         }
 
-        private sealed class RibbonUIState : IRibbonUI
+        public sealed class RibbonUIState : IRibbonUI
         {
             internal string ActiveTab;
 
