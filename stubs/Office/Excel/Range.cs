@@ -64,10 +64,22 @@ namespace Microsoft.Office.Interop.Excel
 
         private IEnumerable<Range> AllAreas => areas ?? new[] { this };
 
-        /// <summary>Replays the inserts and deletes made on the sheet since this range last looked.</summary>
+        /// <summary>Whether the range still has cells (not all of them deleted).</summary>
+        internal bool Live => !Sheet.deleted && !Replay();
+
         private Range Sync()
         {
             Sheet.Alive();
+            if (Replay())
+            {
+                throw Fail("The range has been deleted");
+            }
+            return this;
+        }
+
+        /// <summary>Replays the inserts and deletes made on the sheet since this range last looked; true when it is gone.</summary>
+        private bool Replay()
+        {
             for (; seen < Sheet.shifts.Count; seen++)
             {
                 int[] s = Sheet.shifts[seen];
@@ -98,11 +110,7 @@ namespace Microsoft.Office.Interop.Excel
                     a2 = Math.Max(x1, x2);
                 }
             }
-            if (gone)
-            {
-                throw Fail("The range has been deleted");
-            }
-            return this;
+            return gone;
         }
 
         private Range Block(int r1, int c1, int r2, int c2, int kind = CellsKind) => new Range(Sheet, r1, c1, r2, c2, kind);

@@ -113,7 +113,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Whether an AutoFilter is on; setting false shows the rows it hid.</summary>
         public bool AutoFilterMode
         {
-            get => rows.Values.Any(l => l.Filtered) || filterOn;
+            get => filterOn;
             set
             {
                 if (!value)
@@ -236,9 +236,10 @@ namespace Microsoft.Office.Interop.Excel
             return cancel;
         }
 
-        internal Range Selected => selection ?? new Range(this, 1, 1, 1, 1);
+        /// <summary>The selection; A1 when nothing is selected or its cells were deleted.</summary>
+        internal Range Selected => selection != null && selection.Live ? selection : new Range(this, 1, 1, 1, 1);
 
-        internal Range Current => activeCell ?? new Range(this, 1, 1, 1, 1);
+        internal Range Current => activeCell != null && activeCell.Live ? activeCell : new Range(this, 1, 1, 1, 1);
 
         internal void Select(Range target)
         {
