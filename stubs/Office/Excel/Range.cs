@@ -482,7 +482,8 @@ namespace Microsoft.Office.Interop.Excel
             {
                 bool isRow = HidesRows;
                 int a1 = isRow ? R1 : C1, a2 = isRow ? R2 : C2;
-                int hidden = (isRow ? Sheet.rows : Sheet.columns).Count(e => e.Key >= a1 && e.Key <= a2 && e.Value.Hidden);
+                int hidden = a1 == a2 ? (Line(isRow, a1, false)?.Hidden == true ? 1 : 0)
+                    : (isRow ? Sheet.rows : Sheet.columns).Count(e => e.Key >= a1 && e.Key <= a2 && e.Value.Hidden);
                 return hidden == 0 ? false : hidden == a2 - a1 + 1 ? (object)true : null;
             }
             set

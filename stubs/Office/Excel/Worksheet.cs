@@ -71,7 +71,34 @@ namespace Microsoft.Office.Interop.Excel
 
         public Application Application => book.Application;
 
-        public XlSheetVisibility Visible { get; set; } = XlSheetVisibility.xlSheetVisible;
+        /// <summary>
+        /// Hiding the active sheet activates the next visible one (raising SheetActivate), as Excel does; the last
+        /// visible sheet cannot be hidden.
+        /// </summary>
+        public XlSheetVisibility Visible
+        {
+            get => Alive().visible;
+            set
+            {
+                if (value != XlSheetVisibility.xlSheetVisible && !book.sheets.Any(s => s != this && s.visible == XlSheetVisibility.xlSheetVisible))
+                {
+                    throw Excel.Range.Fail("Unable to set the Visible property of the Worksheet class");
+                }
+                visible = value;
+                if (value != XlSheetVisibility.xlSheetVisible && book.active == this)
+                {
+                    book.Activate(NextVisible(book.sheets.IndexOf(this)));
+                }
+            }
+        }
+
+        private XlSheetVisibility visible = XlSheetVisibility.xlSheetVisible;
+
+        /// <summary>The first visible sheet from position "from" on, else the last one before it.</summary>
+        private Worksheet NextVisible(int from)
+        {
+            return book.sheets.Skip(from).Concat(book.sheets.Take(from).Reverse()).First(s => s.visible == XlSheetVisibility.xlSheetVisible);
+        }
 
         public Range Cells => new Range(Alive(), 1, 1, MaxRows, MaxColumns);
 
@@ -178,13 +205,13 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Raises SheetBeforeDelete, removes the sheet (its members then fail) and, if it was active, activates its
-        /// neighbour. The last sheet of a workbook cannot be deleted.
+        /// Raises SheetBeforeDelete, removes the sheet (its members then fail) and, if it was active, activates the
+        /// next visible sheet. The last visible sheet of a workbook cannot be deleted.
         /// </summary>
         public void Delete()
         {
             Alive();
-            if (book.sheets.Count == 1)
+            if (!book.sheets.Any(s => s != this && s.visible == XlSheetVisibility.xlSheetVisible))
             {
                 throw Excel.Range.Fail("A workbook must contain at least one visible worksheet");
             }
@@ -194,7 +221,7 @@ namespace Microsoft.Office.Interop.Excel
             deleted = true;
             if (book.active == this)
             {
-                book.Activate(book.sheets[Math.Min(index, book.sheets.Count - 1)]);
+                book.Activate(NextVisible(index));
             }
         }
 
