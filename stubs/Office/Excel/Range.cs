@@ -750,18 +750,37 @@ namespace Microsoft.Office.Interop.Excel
             bool byColumns = !Missing(how[2]) && Convert.ToInt32(how[2]) == (int)XlSearchOrder.xlByColumns;
             bool previous = (XlSearchDirection)how[3] == XlSearchDirection.xlPrevious;
             bool matchCase = !Missing(how[4]) && Convert.ToBoolean(how[4]);
-            Regex pattern = Wildcard(Convert.ToString(how[0], CultureInfo.CurrentCulture), whole, matchCase);
-            List<(int, int)> hits = AllAreas.SelectMany(a => Sheet.In(a.R1, a.C1, a.R2, a.C2))
-                .Where(e => e.cell.Value != null && pattern.IsMatch(Show(e.cell.Value)))
-                .Select(e => byColumns ? (e.c, e.r) : (e.r, e.c)).Distinct().OrderBy(k => k).ToList();
-            if (hits.Count == 0)
+            string what = Convert.ToString(how[0], CultureInfo.CurrentCulture);
+            Regex pattern = what == "*" ? null : Wildcard(what, whole, matchCase);
+            Range from = after as Range ?? this;
+            (int, int) start = byColumns ? (from.C1, from.R1) : (from.R1, from.C1);
+            // The nearest hit after start (before it, backwards), else the first (last) one: the search wraps.
+            (int, int)? near = null, wrap = null;
+            foreach (Range area in AllAreas)
+            {
+                foreach ((int r, int c, Cell cell) in Sheet.In(area.R1, area.C1, area.R2, area.C2))
+                {
+                    if (cell.Value == null || pattern != null && !pattern.IsMatch(Show(cell.Value)))
+                    {
+                        continue;
+                    }
+                    (int, int) key = byColumns ? (c, r) : (r, c);
+                    int sign = previous ? -1 : 1;
+                    if (sign * key.CompareTo(start) > 0 && (near == null || sign * key.CompareTo(near.Value) < 0))
+                    {
+                        near = key;
+                    }
+                    if (wrap == null || sign * key.CompareTo(wrap.Value) < 0)
+                    {
+                        wrap = key;
+                    }
+                }
+            }
+            if (wrap == null)
             {
                 return null;
             }
-            Range from = after as Range ?? this;
-            (int, int) start = byColumns ? (from.C1, from.R1) : (from.R1, from.C1);
-            int i = previous ? hits.FindLastIndex(k => k.CompareTo(start) < 0) : hits.FindIndex(k => k.CompareTo(start) > 0);
-            (int a, int b) found = hits[i >= 0 ? i : previous ? hits.Count - 1 : 0];
+            (int a, int b) found = near ?? wrap.Value;
             return byColumns ? Block(found.b, found.a, found.b, found.a) : Block(found.a, found.b, found.a, found.b);
         }
 

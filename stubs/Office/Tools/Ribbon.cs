@@ -223,7 +223,7 @@ namespace Microsoft.Office.Tools.Ribbon
     {
         public event RibbonControlEventHandler TextChanged;
 
-        public string Text { get; set; }
+        public string Text { get; set; } = "";
 
         /// <summary>A user's entry: sets Text, then raises TextChanged.</summary>
         public void RaiseTextChanged(string text)
@@ -244,7 +244,7 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public event RibbonControlEventHandler ItemsLoading;
 
-        public string Text { get; set; }
+        public string Text { get; set; } = "";
 
         public IList<RibbonDropDownItem> Items { get; } = new ObservableCollection<RibbonDropDownItem>();
 
