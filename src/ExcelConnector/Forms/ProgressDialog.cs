@@ -1,0 +1,43 @@
+using System.Windows.Forms;
+using ExcelConnector.Extensions;
+
+namespace ExcelConnector.Forms
+{
+    /// <summary>
+    /// Shown modally on its own thread while the work runs on the calling thread; the caller
+    /// closes it through BeginInvokeIfRequired.
+    /// </summary>
+    public partial class ProgressDialog : Form
+    {
+        /// <summary>
+        /// The title says what is being done. With the marquee the bar only shows that work goes
+        /// on; without it the bar counts the steps given to SetProgressBar.
+        /// </summary>
+        public ProgressDialog(string title, bool showWorkingMarquee = false)
+        {
+            InitializeComponent();
+            titleLabel.Text = title;
+            if (showWorkingMarquee)
+            {
+                progressBar.Style = ProgressBarStyle.Marquee;
+            }
+        }
+
+        /// <summary>
+        /// Called from the working thread, so the change is made on the dialog's thread.
+        /// </summary>
+        public void SetProgressBar(int steps)
+        {
+            this.BeginInvokeIfRequired(() =>
+            {
+                progressBar.Maximum = steps;
+                progressBar.Value = 0;
+            });
+        }
+
+        public void IncrementProgressBar()
+        {
+            progressBar.PerformStep();
+        }
+    }
+}
