@@ -1,6 +1,5 @@
 using ExcelConnector.Api.REST.Exceptions.ECExceptions;
 using ExcelConnector.Constants;
-using ExcelConnector.Exceptions.UserExeptions;
 using ExcelConnector.Extensions;
 using ExcelConnector.Forms;
 using Microsoft.Office.Tools.Ribbon;
@@ -15,11 +14,7 @@ using ExcelConnector.Utils.RibbonActions;
 using static ExcelConnector.Constants.Constraints;
 using ExcelConnector.Models;
 using ExcelConnector.Models.Issues;
-using ExcelConnector.Utils.SheetActions;
 using ExcelConnector.Models.Metas;
-using ExcelConnector.Extensions.Comparer;
-using ExcelConnector.Exceptions;
-using ExcelConnector.Extensions.Comparers;
 using ExcelConnector.Models.Worklog;
 using ExcelConnector.Models.Exceptions;
 using ExcelConnector.Utils;

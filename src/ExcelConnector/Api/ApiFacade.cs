@@ -7,7 +7,6 @@ using ExcelConnector.Api.REST.Models;
 using System.Linq;
 using ExcelConnector.Constants;
 using log4net;
-using ExcelConnector.JiraAPI;
 using ExcelConnector.Models;
 using ExcelConnector.Models.Metas;
 using ExcelConnector.Utils;

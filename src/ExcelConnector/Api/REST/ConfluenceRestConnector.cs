@@ -1,5 +1,4 @@
 using ExcelConnector.Api.REST.Models;
-using ExcelConnector.JiraAPI;
 using ExcelConnector.Models.AddInVersion;
 using ExcelConnector.Services.Interfaces;
 

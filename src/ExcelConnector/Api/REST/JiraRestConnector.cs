@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Reflection;
 using System.Net.Http;
-using ExcelConnector.UserControls;
 using System.IO;
 using Newtonsoft.Json;
 using System.Windows.Forms;

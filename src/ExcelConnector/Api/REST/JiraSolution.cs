@@ -1,6 +1,5 @@
 using ExcelConnector.Api.REST.Models;
 using ExcelConnector.Constants;
-using ExcelConnector.Extensions;
 using ExcelConnector.Models.Configuration;
 using ExcelConnector.Models.License;
 using log4net;

@@ -1,12 +1,10 @@
 using System;
 using System.Text;
 using System.Net;
-using Excel2JiraClient.Api.XML;
 using System.Xml.XPath;
 using log4net;
 using System.Reflection;
 using System.IO;
-using ExcelConnector.Models.Cloud;
 using Newtonsoft.Json;
 using ExcelConnector.Models.Configuration;
 using ExcelConnector.Api.REST.Models;

@@ -1,3 +1,5 @@
+using ExcelConnector.Models.Issues.Fields;
+
 namespace ExcelConnector.REST.Models
 {
     public class NumberField : Field

@@ -27,14 +27,14 @@ namespace ExcelConnector.Services.Implementations
             string endpointUrl = "/rest/excelConnector/1.0/" + $"conversion/toSubTask?issueKey={issue.key}&targetIssueType={issue.GetIssueTypeId()}&parentKey={issue.GetParentId()}";
             // The async call is not awaited, so this method returns before the conversion finishes
             // and any error is not seen here.
-            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeoutMilliseconds:180000, useProxy:true);
+            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeout:180000, authorized:true);
         }
 
         private void ConvertFromSubTask(JiraRestClientWrapper jiraRestClientWrapper, IssueToSend issue)
         {
             // No parent key is sent, because the issue is leaving its parent.
             string endpointUrl = "/rest/excelConnector/1.0/" + $"conversion/fromSubTask?issueKey={issue.key}&targetIssueType={issue.GetIssueTypeId()}";
-            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeoutMilliseconds: 180000, useProxy:true);
+            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeout: 180000, authorized:true);
         }
 
     }

@@ -1,12 +1,6 @@
 using ExcelConnector.Api;
-using ExcelConnector.Extensions;
-using ExcelConnector.Models.Fields;
 using ExcelConnector.Models.Issues;
-using ExcelConnector.Models.JsonObjects.Issues;
-using ExcelConnector.Models.JsonObjects.Metadata;
-using ExcelConnector.Models.Jira;
-using ExcelConnector.Models.TransferObjects;
-using ExcelConnector.Overrides;
+using ExcelConnector.Constants;
 using ExcelConnector.Services.Interfaces;
 using Microsoft.Office.Interop.Excel;
 using System;

@@ -1,5 +1,4 @@
 using ExcelConnector.Api;
-using ExcelConnector.Extensions;
 using ExcelConnector.Models;
 using ExcelConnector.Services.Interfaces;
 using Ninject;

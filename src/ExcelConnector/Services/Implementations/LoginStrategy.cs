@@ -1,3 +1,4 @@
+using ExcelConnector.Api;
 using ExcelConnector.Constants;
 using ExcelConnector.Extensions;
 using ExcelConnector.Forms;

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using ExcelConnector.Api;
 using ExcelConnector.Constants;
-using ExcelConnector.Properties;
 using ExcelConnector.Services;
 using ExcelConnector.Services.Interfaces;
 using log4net;

@@ -1,7 +1,5 @@
 using ExcelConnector.Api.REST.Models;
 using ExcelConnector.Constants;
-using ExcelConnector.Extensions;
-using ExcelConnector.Properties;
 using Newtonsoft.Json;
 using System;
 using System.Dynamic;

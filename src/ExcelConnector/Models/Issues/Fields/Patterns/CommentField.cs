@@ -1,6 +1,5 @@
 using ExcelConnector.Api.REST.Models;
 using ExcelConnector.Constants;
-using ExcelConnector.Extensions;
 using Newtonsoft.Json;
 using System;
 

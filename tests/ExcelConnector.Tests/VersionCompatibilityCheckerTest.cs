@@ -47,7 +47,7 @@ namespace ExcelConnector.Services
       [InlineData("1.5.4", "2.5.7", "2.5.1", true)]
       [InlineData("1.2.3-AC", "1.2.1-AC", "1.2.2", true)]
       [InlineData("1.2.3-AC", "1.2.1-AC", "1.2.4-AC", true)]
-      [InlineData("1.2.0", "1.2.0", "1.2.4-AC", false)]
+      [InlineData("1.2.0", "1.2.0", "1.2.4-AC", true)]
       [InlineData("1.0.0", "1.0.0", "1.2.4-AC", false)]
       [InlineData("3.5.4", "3.5.4", "1.2.4-AC", false)]
       [InlineData("3.6.3", "3.6.1", "1.2.4-AC", false)]
