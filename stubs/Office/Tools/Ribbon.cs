@@ -182,6 +182,8 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public string OfficeImageId { get; set; }
 
+        public System.Drawing.Image Image { get; set; }
+
         /// <summary>A user's click: raises Click.</summary>
         public void RaiseClick()
         {
