@@ -3,7 +3,6 @@ using Excel2JIRA.Constants;
 using System.Collections.Generic;
 using System;
 using Excel2JIRA.JiraSoapService;
-using Excel.Constants;
 using System.Linq;
 using Office = Microsoft.Office.Core;
 namespace Excel2JIRA
@@ -21,7 +20,7 @@ namespace Excel2JIRA
                 {
                     // Only rows below the header block and above the row from FindLastRow are
                     // taken; a row hit by overlapping areas is added once.
-                    if (row.Row > Constants.XLRows
+                    if (row.Row > ExcelConstants.HEADER_ROW
                         && row.Row < workRow && !selectedRows.Contains(row.Row))
                     {
                         selectedRows.Add(row.Row);
@@ -47,7 +46,7 @@ namespace Excel2JIRA
             {
                 foreach (Microsoft.Office.Interop.Excel.Range row in area.Rows)
                 {
-                    if (row.Row > Constants.XLRows
+                    if (row.Row > ExcelConstants.HEADER_ROW
                         && row.Row < workRow && !selectedRows.Contains(row.Row))
                     {
                         selectedRows.Add(row.Row);
@@ -56,9 +55,9 @@ namespace Excel2JIRA
                 }
             }
 
-            // Indexed by sheet row minus header rows minus one, so with an XLRows of 2, sheet row
-            // 3 lands in slot 0.
-            string[] issueKeys = new string[FindLastRow() - Constants.XLRows - 1];
+            // Indexed by sheet row minus header rows minus one, so with a HEADER_ROW of 4, sheet row
+            // 5 lands in slot 0.
+            string[] issueKeys = new string[FindLastRow() - ExcelConstants.HEADER_ROW - 1];
 
             int issueKeyIndex = GetIndexOfColumnByHeader(ExcelConstants.LocaleUserFieldsInv["Key"]);
 
@@ -70,7 +69,7 @@ namespace Excel2JIRA
                 // row.
                 sheet.Rows[i].Font.Bold = false;
                 ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i, 1], sheet.Cells[i, lastColumn]].Interior.ColorIndex = 2;
-                issueKeys[i - Constants.XLRows - 1] = sheet.Cells[i, issueKeyIndex].Value.ToString();
+                issueKeys[i - ExcelConstants.HEADER_ROW - 1] = sheet.Cells[i, issueKeyIndex].Value.ToString();
                 string issueKey = sheet.Cells[i, issueKeyIndex].Value.ToString();
 
                 RefreshOneIssueNew(i, issueKey);
@@ -86,11 +85,11 @@ namespace Excel2JIRA
             {
                 if (issueKeysToRefresh.Contains(issueKeys[i]))
                 {
-                    sheet.Rows[i + Constants.XLRows + 1].Font.Bold = false;
-                    ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i + Constants.XLRows + 1, 1], sheet.Cells[i + Constants.XLRows + 1, lastColumn]].Interior.ColorIndex = 2;
+                    sheet.Rows[i + ExcelConstants.HEADER_ROW + 1].Font.Bold = false;
+                    ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i + ExcelConstants.HEADER_ROW + 1, 1], sheet.Cells[i + ExcelConstants.HEADER_ROW + 1, lastColumn]].Interior.ColorIndex = 2;
                     // Makes one service call per matching key, where RefreshIssuesNew sends them
                     // all in one batch.
-                    RefreshOneIssueNew(i+Constants.XLRows+1, issueKeys[i]);
+                    RefreshOneIssueNew(i+ExcelConstants.HEADER_ROW+1, issueKeys[i]);
                 }
             }
         }
@@ -168,15 +167,15 @@ namespace Excel2JIRA
                 if (issueKeysToRefresh.Contains(issueKeys[i]))
                 {
                     issueKeysToRefreshArr[i] = issueKeys[i];
-                    sheet.Rows[i + Constants.XLRows + 1].Font.Bold = false;
-                    ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i + Constants.XLRows + 1, 1], sheet.Cells[i + Constants.XLRows + 1, lastColumn]].Interior.ColorIndex = 2;
+                    sheet.Rows[i + ExcelConstants.HEADER_ROW + 1].Font.Bold = false;
+                    ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i + ExcelConstants.HEADER_ROW + 1, 1], sheet.Cells[i + ExcelConstants.HEADER_ROW + 1, lastColumn]].Interior.ColorIndex = 2;
                 }
             }
             RefreshIssuesNew(issueKeysToRefreshArr);
         }
 
         /// <summary>
-        /// Entry i of the service result is written to sheet row i + XLRows + 1, so this relies on
+        /// Entry i of the service result is written to sheet row i + HEADER_ROW + 1, so this relies on
         /// the results coming back in the same order and count as issueKeys; null entries leave
         /// their rows untouched.
         /// </summary>
@@ -221,7 +220,7 @@ namespace Excel2JIRA
                     }
 
                     UnProtectSheet();
-                    ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i + Constants.XLRows + 1, 1], sheet.Cells[i + Constants.XLRows + 1, lastColumn]].Value = issueDataToInsert;
+                    ((Microsoft.Office.Interop.Excel._Worksheet)sheet).Range[sheet.Cells[i + ExcelConstants.HEADER_ROW + 1, 1], sheet.Cells[i + ExcelConstants.HEADER_ROW + 1, lastColumn]].Value = issueDataToInsert;
                     ProtectSheet();
                 }
             }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Excel2JIRA.Constants;
-using Excel2JIRA.Forms;
 using Excel2JIRA.Properties;
-using ExcelPopulatorToJIRA;
 using Microsoft.Office.Interop.Excel;
 
 namespace Excel2JIRA

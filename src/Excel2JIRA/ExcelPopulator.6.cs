@@ -1,14 +1,10 @@
 using Excel2JIRA.Constants;
-using Excel2JIRA.BusinessLayer.CustomObjects;
-using Excel2JIRA.BusinessLayer.Enum;
-using Excel2JIRA.BusinessLayer.Managers;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Tools.Excel;
 using System;
 using System.Windows.Forms;
-using Excel2JIRA.Utility;
 
 namespace Excel2JIRA
 {

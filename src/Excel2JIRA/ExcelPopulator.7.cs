@@ -4,16 +4,8 @@ using Microsoft.Office.Interop.Excel;
 
 namespace Excel2JIRA
 {
-    class ExcelPopulator : ExcelWorker
+    partial class ExcelPopulator : ExcelWorker
     {       
-        public static string NumberFormat
-        {
-            get
-            {
-                return Constants.ExcelConstants.PropertiesIni.Get("NumberType");
-            }
-        }
-
         public bool CreateRowForNewIssue(string selectedOption)
         {
             UnProtectSheet();

@@ -5,7 +5,6 @@ using Excel2JIRA.Constants;
 using Excel2JIRA.JiraSoapService;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Web;
-using Excel2JIRA.Helpers;
 using log4net;
 
 

@@ -10,7 +10,7 @@ using Excel2JIRA.Constants;
 
 namespace Excel2JIRA
 {
-    class ExcelPopulator : ExcelWorker
+    partial class ExcelPopulator : ExcelWorker
     {
         /// <summary>
         /// Set the value of remote issue based on data from excel

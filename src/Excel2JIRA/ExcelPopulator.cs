@@ -12,7 +12,7 @@ using System.Globalization;
 
 namespace Excel2JIRA
 {
-    class ExcelPopulator : ExcelWorker
+    partial class ExcelPopulator : ExcelWorker
     {
         #region Fields
 

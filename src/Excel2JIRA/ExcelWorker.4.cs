@@ -6,7 +6,6 @@ using Microsoft.Office.Interop.Excel;
 using Excel2JIRA.Log;
 using Excel2JIRA.Constants;
 using Excel = Microsoft.Office.Interop.Excel;
-using Excel2JIRA.MainApp;
 
 namespace Excel2JIRA
 {

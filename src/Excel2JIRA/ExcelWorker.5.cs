@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
+using Excel2JIRA.Constants;
+using Excel2JIRA.Log;
 
 namespace Excel2JIRA
 {
@@ -43,7 +45,7 @@ namespace Excel2JIRA
             sheet.Type.GetType().GetEvents();
 
             if (!EventFlag.Instance.SkipEditEvent)
-                bz(this, new StartChangesEventArgs(target));
+                StartChanges?.Invoke(this, new StartChangesEventArgs(target));
         }
 
         public void ChangesEventHandler(object sender, StartChangesEventArgs args)
@@ -69,6 +71,66 @@ namespace Excel2JIRA
             {
                 // A set flag skips exactly one change event, then clears itself.
                 EventFlag.Instance.EventTriggered = false;
+            }
+        }
+
+        /// <summary>
+        /// Tracks the user's edits of the given sheet: a new selection remembers the value of the
+        /// selected cell, and a change raises StartChanges, which ChangesEventHandler passes on
+        /// cell by cell to Worksheet_Changed.
+        /// </summary>
+        public void ConnectSheetEvents(Worksheet target)
+        {
+            changeHandler = new DocEvents_ChangeEventHandler(SheetChange);
+            target.Change += changeHandler;
+            target.SelectionChange += new DocEvents_SelectionChangeEventHandler(Worksheet_SelectionChanged);
+            StartChanges += new StartChangesEventHandler(ChangesEventHandler);
+        }
+
+        /// <summary>
+        /// Handles the user's edit of one cell of an issue row. A new status is applied in JIRA
+        /// through ChangeStatus. An estimate or time spent must read like "1w 2d 3h 30m", or the old
+        /// value comes back. Any other edit that changes the value marks the cell and its row as
+        /// changed, to be sent later.
+        /// </summary>
+        private void Worksheet_Changed(Range target)
+        {
+            try
+            {
+                // Only the issue rows are tracked: below the header row and above the last used row.
+                if (target.Row <= ExcelConstants.HEADER_ROW || target.Row >= FindLastRow())
+                {
+                    return;
+                }
+
+                string header = Convert.ToString(sheet.Cells[ExcelConstants.HEADER_ROW, target.Column].Value);
+                string field = ExcelConstants.LocaleUserFields.ContainsKey(header) ? ExcelConstants.LocaleUserFields[header] : header;
+                string newValue = Convert.ToString(target.Value);
+
+                if (field == ExcelConstants.STATUS_HEADER)
+                {
+                    ChangeStatus(target);
+                }
+                else if ((field == ExcelConstants.ORIGINAL_ESTIMATE_HEADER || field == ExcelConstants.REMAINING_ESTIMATE_HEADER
+                    || field == ExcelConstants.TIME_SPENT_HEADER) && !ValidateEstimate(newValue))
+                {
+                    MessageBox.Show("\"" + newValue + "\" is not a valid time. Use weeks, days, hours and minutes, for example 1w 2d 3h 30m.");
+                    UnProtectSheet();
+                    target.Value = oldCellValue;
+                    ProtectSheet();
+                }
+                else if (newValue != oldCellValue)
+                {
+                    ChangeRowColor(target);
+                }
+            }
+            catch (Exception e)
+            {
+                Logger.WriteLog(LogLevel.ERROR, "ERROR28: " + e.Message);
+                Logger.WriteLog(LogLevel.ERROR, "ERROR28ST: " + e.StackTrace);
+                Mainframe.summaryForm.printMessage("ERROR28: " + e.Message);
+                Mainframe.summaryForm.printMessage(e.StackTrace);
+                Mainframe.summaryForm.ShowDialog();
             }
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using Excel2JIRA.JiraSoapService;
 using Excel2JIRA.Constants;
-using Excel2JIRA.Forms;
 using log4net;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Collections.Generic;

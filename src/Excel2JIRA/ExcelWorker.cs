@@ -1,6 +1,5 @@
 using Excel2JIRA.Constants;
 using Excel2JIRA.Log;
-using Excel2JIRA.Payloads;
 using Excel = Microsoft.Office.Interop.Excel;
 using System;
 using System.Collections.Generic;
@@ -101,7 +100,7 @@ namespace Excel2JIRA
         /// <summary>
         ///     Event handler handling the change event of tags
         /// </summary>
-        public delegate void StartChangesEventHandler(Object sender);
+        public delegate void StartChangesEventHandler(Object sender, StartChangesEventArgs e);
 
 
         /// <summary>

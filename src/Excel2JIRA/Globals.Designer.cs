@@ -1,7 +1,5 @@
 using Excel2JIRA.Ribbon.GroupEventHelpers;
 using Excel2JIRA.Ribbon;
-using Excel2JIRA.TransportObjects;
-using Excel2JIRA.Ribbons_Excel2007;
 using Microsoft.Office.Tools.Excel;
 using System.Xml;using System.Windows.Forms;
 
@@ -49,6 +47,8 @@ namespace Excel2JIRA {
             }
         }
         
+        private static ThisRibbonCollection _ThisRibbonCollection;
+        
         internal static ThisRibbonCollection Ribbons {
             get {
                 if ((_ThisRibbonCollection == null)) {
@@ -56,6 +56,16 @@ namespace Excel2JIRA {
                 }
                 return _ThisRibbonCollection;
             }
+        }
+    }
+    
+    /// <summary>
+    ///   The ribbons of the add-in (Globals.Ribbons).
+    /// </summary>
+    internal sealed partial class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase {
+        
+        internal ThisRibbonCollection(global::Microsoft.Office.Tools.Ribbon.RibbonFactory factory) : 
+                base(factory) {
         }
     }
 }

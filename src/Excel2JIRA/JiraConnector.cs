@@ -6,8 +6,6 @@ using Excel2JIRA.Log;
 using Excel2JIRA.Constants;
 using System.Reflection;
 using Excel2JIRA;
-using Excel2JIRA.CustomClasses;
-using Excel2JIRA.General;
 using Excel2JIRA.REST;
 using Excel2JIRA.REST.Models;
 using System.Linq;
@@ -38,7 +36,7 @@ namespace Excel2JIRA
                this.username = username;
                // Only the encoded credentials are kept. The password itself is not stored in a
                // field.
-               base64Credentials = REST.JiraCredentialEncoder.GetEncodedCredentials(username, password);
+               base64Credentials = ExcelConnector.Utils.JiraCredentialEncoder.GetEncodedCredentials(username, password);
                rest = new RestMethods(base64Credentials);
                
                 //added for Date Formatting starts

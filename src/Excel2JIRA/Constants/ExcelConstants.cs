@@ -27,6 +27,13 @@ namespace Excel2JIRA.Constants
         public const int HEADER_ROW = 4;
 
         /// <summary>
+        /// The issue table: its header row and its first column. Data rows start one below the
+        /// header row.
+        /// </summary>
+        public const int TableRowIndex = HEADER_ROW;
+        public const int FirstColumn = 1;
+
+        /// <summary>
         /// Canonical English header names. The locale maps translate to and from these values and
         /// the availability switches compare against them, so they must stay distinct from one
         /// another.

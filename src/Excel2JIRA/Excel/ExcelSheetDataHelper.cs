@@ -1,7 +1,7 @@
 using Microsoft.Office.Interop.Excel;
 using Excel2JIRA.Constants;
 
-namespace Excel2JIRA.Excel
+namespace Excel2JIRA
 {
     /// <summary>
     /// Excel sheet helper manipulator

@@ -1,17 +1,13 @@
 using Microsoft.Office.Interop.Excel;
 using System.Collections.Concurrent;
-using Excel2JIRA.LogResourceManager;
 using Excel2JIRA.Log;
-using Excel2JIRA.DataTypes;
 using Excel2JIRA.JiraSoapService;
 using System.Windows.Forms;
 using Excel2JIRA.Properties;
-using Excel2JIRA.Excel.ParallelProcessor;
-using Excel2JIRA.JiraRestService;
 using Task = System.Threading.Tasks.Task;
 using System.Threading.Tasks;
 
-namespace Excel2JIRA.Excel
+namespace Excel2JIRA
 {
     /// <summary>
     /// Declares no members, so it holds no state and handles no sheet events itself.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services.Protocols;
 using Excel2JIRA.Log;
-using Excel2JIRA.UIControls;
 using Excel2JIRA.JiraSoapService;
 using log4net;
 using System.Windows.Forms;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Excel2JIRA.Model;
 using Excel2JIRA.Ribbon.GroupEventHelpers;
 using Excel2JIRA.Properties;
 using Microsoft.Office.Tools.Ribbon;

@@ -13,6 +13,15 @@ namespace Excel2JIRA.REST.Models
     }
 
     /// <summary>
+    /// Cell values per column name for one issue, as getActualData returns them.
+    /// </summary>
+    public class ActualDataForIssues
+    {
+        public String issueKey { get; set; }
+        public Dictionary<String, String> data { get; set; }
+    }
+
+    /// <summary>
     /// Shapes for deserializing issue create metadata: projects, then issue types, then fields.
     /// Property names match the JSON keys, so renaming them breaks deserialization.
     /// </summary>

@@ -3,13 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Excel2JIRA.LogResourceManager;
 using Excel2JIRA.Log;
-using Excel2JIRA.DataTypes;
-using Excel2JIRA.Excel;
 using Excel2JIRA.Properties;
 using Excel2JIRA.JiraSoapService;
-using Excel2JIRA.JiraRestService;
 
 namespace Excel2JIRA.Ribbon.GroupEventHelpers
 {

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Office.Tools.Ribbon;
 using Office = Microsoft.Office.Core;
 using Excel2JIRA.Log;
-using Excel2JIRA.TransportObjects;
 using System.Windows.Forms;
 
 
