@@ -107,7 +107,7 @@ namespace JiraServer
                 {
                     throw new Fail(400, "Issue " + i.Key + " has sub-tasks and cannot become a sub-task.");
                 }
-                i["parent"] = Data.Resolve(Data.Field("parent"), r["parentKey"], project, i);
+                i["parent"] = Data.Resolve(Data.Field("parent"), r["parentKey"] ?? "", project, i);
             }
             else
             {
@@ -178,7 +178,7 @@ namespace JiraServer
                 return Json(required.Aggregate((a, b) => a.Intersect(b)));
             }, "server");
             On("GET", e2j + "getUsernameByFullName/{name}", r => Text((Store.Find(Data.List("users"), r["name"], "displayName") ?? throw new Fail(404, "No user with the full name '" + r["name"] + "'."))["name"]), "server");
-            On("GET", e2j + "isIssueEditable/{key}", r => Text(Data.Get(r["key"]) != null ? "true" : "false"), "server");
+            On("GET", e2j + "isIssueEditable/{key}", r => Text(Data.Get(r["key"]) == null ? "false" : "true"), "server");
             On("GET", e2j + "getSecurityLevelForIssue/{user}/{key}", r =>
             {
                 var i = Data.Get(r["key"]);

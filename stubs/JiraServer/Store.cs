@@ -566,8 +566,8 @@ namespace JiraServer
                 case "string":
                     return v is JValue ? v.ToString() : throw Fail.Field(id, "Operation value must be a string");
                 case "number":
-                    return v.Type == JTokenType.Integer || v.Type == JTokenType.Float || double.TryParse(v.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out _)
-                        ? (JToken)double.Parse(v.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture) : throw Fail.Field(id, "Operation value must be a number");
+                    return v.Type == JTokenType.Integer || v.Type == JTokenType.Float ? (double)v
+                        : double.TryParse((string)v, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : throw Fail.Field(id, "Operation value must be a number");
                 case "date":
                     return DateTime.TryParseExact(v.ToString().Split('T')[0], "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d)
                         ? d.ToString("yyyy-MM-dd") : throw Fail.Field(id, "Error parsing date string: " + v);
@@ -665,7 +665,8 @@ namespace JiraServer
             var type = TypeOf(i);
             var screen = ScreenFields(project, type, create).ToDictionary(f => (string)f["id"]);
             var errors = new JObject();
-            foreach (var p in input.Properties().Where(p => !ReadOnlyFields.Contains(p.Name) && p.Name != "project" && !(create && p.Name == "issuetype")))
+            foreach (var p in input.Properties().Where(p => !ReadOnlyFields.Contains(p.Name) && p.Name != "project" && !(create && p.Name == "issuetype")
+                && !(p.Name == "parent" && Name(p.Value) == "" && !IsSubtask(i))))
             {
                 try
                 {
@@ -679,7 +680,8 @@ namespace JiraServer
                         continue;
                     }
                     var value = Resolve(field, p.Value, project, i);
-                    if (user != null && (p.Name == "assignee" && !Has(user, "ASSIGN_ISSUES") || p.Name == "reporter" && !Has(user, "MODIFY_REPORTER") && (string)value != (create ? (string)user["name"] : i.S("reporter"))))
+                    if (user != null && (p.Name == "assignee" && !Has(user, "ASSIGN_ISSUES") || p.Name == "reporter" && !Has(user, "MODIFY_REPORTER"))
+                        && (string)value != (create && p.Name == "reporter" ? (string)user["name"] : i.S(p.Name)))
                     {
                         throw Fail.Field(p.Name, "You do not have permission to set the " + field["name"] + ".");
                     }
