@@ -36,6 +36,19 @@ namespace Excel2JIRA
             return base.ShowDialog();
         }
 
+        /// <summary>
+        /// Mono disables a form shown as a dialog after it was shown without one; it is enabled
+        /// again once the dialog runs.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Modal && Visible)
+            {
+                BeginInvoke(new Action(() => Enabled = true));
+            }
+        }
+
         private void closeButton_Click(object sender, EventArgs e)
         {
             Close();
