@@ -173,7 +173,7 @@ namespace Microsoft.Office.Tools
                 if (ribbon.ActiveTabId != seen)
                 {
                     activeTabs[ribbon] = ribbon.ActiveTabId;
-                    TabPage page = ribbonTabs.TabPages.Cast<TabPage>().FirstOrDefault(p => ((RibbonTab)p.Tag).Name == ribbon.ActiveTabId);
+                    TabPage page = ribbonTabs.TabPages.Cast<TabPage>().FirstOrDefault(p => ribbon.Tabs.Contains(p.Tag) && ((RibbonTab)p.Tag).Name == ribbon.ActiveTabId);
                     if (page != null)
                     {
                         ribbonTabs.SelectedTab = page;
