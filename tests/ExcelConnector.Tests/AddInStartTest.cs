@@ -4,37 +4,12 @@ using System.Reflection;
 using ExcelConnector.Constants;
 using ExcelConnector.Services.Interfaces;
 using FluentAssertions;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Tools.Excel;
 using Microsoft.Office.Tools.Ribbon;
 using Ninject;
 using Xunit;
 
 namespace ExcelConnector
 {
-    /// <summary>
-    /// The add-in started once per test run, as the host starts it: an Excel application with a
-    /// workbook, then Load. Globals and the container live as long as the process, as in Excel.
-    /// </summary>
-    public class AddInFixture
-    {
-        public Application Application { get; } = new Application();
-
-        public ThisAddIn AddIn { get; }
-
-        public AddInFixture()
-        {
-            Application.Workbooks.Add();
-            AddIn = new ThisAddIn(new ApplicationFactory(), Application);
-            AddIn.Load();
-        }
-    }
-
-    [CollectionDefinition("AddIn")]
-    public class AddInCollection : ICollectionFixture<AddInFixture>
-    {
-    }
-
     [Collection("AddIn")]
     public class AddInStartTest
     {

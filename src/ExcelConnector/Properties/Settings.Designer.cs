@@ -177,5 +177,17 @@ namespace ExcelConnector.Properties {
                 this["Timeout"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://vendor-wiki.example")]
+        public string ConfluenceBaseUrl {
+            get {
+                return ((string)(this["ConfluenceBaseUrl"]));
+            }
+            set {
+                this["ConfluenceBaseUrl"] = value;
+            }
+        }
     }
 }

@@ -9,7 +9,6 @@ namespace ExcelConnector.Api.REST
     /// </summary>
     public class ConfluenceRestConnector : IConfluenceRestConnector
     {
-        public const string confluenceBaseUrl = "https://vendor-wiki.example";
         public const string resourcePreffix = "/wiki";
         private const string spaceKey = "ECSD";
         private const string contentId = "173768712";
@@ -18,7 +17,7 @@ namespace ExcelConnector.Api.REST
 
         public ConfluenceRestConnector()
         {
-            RestClient rc = new RestClient(confluenceBaseUrl, null);
+            RestClient rc = new RestClient(Properties.Settings.Default.ConfluenceBaseUrl, null);
 
             jiraRestClientWrapper = new JiraRestClientWrapper(rc);
         }

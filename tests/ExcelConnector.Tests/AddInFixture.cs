@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ExcelConnector.Api;
+using ExcelConnector.Api.REST;
+using ExcelConnector.Api.REST.Models;
+using ExcelConnector.Constants;
+using ExcelConnector.Forms;
+using ExcelConnector.Properties;
+using ExcelConnector.Services.Interfaces;
+using ExcelConnector.Translations;
+using ExcelConnector.Utils;
+using Microsoft.Office.Interop.Excel;
+using Microsoft.Office.Tools.Excel;
+using Ninject;
+using Xunit;
+using WinForms = System.Windows.Forms;
+
+namespace ExcelConnector
+{
+    /// <summary>
+    /// The add-in started once per test run, as the host starts it: an Excel application with a
+    /// workbook, then Load. Globals and the container live as long as the process, as in Excel.
+    /// The settings (kept across runs) start from their defaults, the wiki of the update check is
+    /// a stand-in server of the fixture's own.
+    /// </summary>
+    public class AddInFixture : IDisposable
+    {
+        public Application Application { get; } = new Application();
+
+        public ThisAddIn AddIn { get; }
+
+        /// <summary>A stand-in JIRA server (Server deployment) for tests that change no data.</summary>
+        public JiraServer.Server Server { get; } = new JiraServer.Server(port: 0);
+
+        public AddInFixture()
+        {
+            Server.Start();
+            ResetSettings();
+            Application.Workbooks.Add();
+            AddIn = new ThisAddIn(new ApplicationFactory(), Application);
+            AddIn.Load();
+        }
+
+        public JIRARibbon Ribbon => Globals.Ribbons.ExcelConnectorRibbon;
+
+        public Worksheet Sheet => (Worksheet)Application.ActiveSheet;
+
+        public static T Get<T>() => Ninjector.ninject.Get<T>();
+
+        /// <summary>Every setting at its default, but the wiki address: the fixture's server.</summary>
+        public void ResetSettings()
+        {
+            Settings.Default.Reset();
+            Settings.Default.ConfluenceBaseUrl = Server.BaseUrl;
+        }
+
+        /// <summary>
+        /// Logs out the active sheet (if logged in), opens a new empty sheet and logs it in to the
+        /// server as the login code does BEHIND the licence check, which the stand-in refuses:
+        /// ApiFacade.Login's steps before the check (credentials, server info, the connector), its
+        /// step after it (the version check), then the rest of LoginStrategy.LoginToEmptySheet and
+        /// LoginActions.LoginButtonClick. The end-of-life notice of every login is closed; the
+        /// texts of the dialogs seen are returned.
+        /// </summary>
+        public List<string> LogIn(JiraServer.Server server = null, string user = "admin", string password = "admin")
+        {
+            string url = (server ?? Server).BaseUrl;
+            Ribbon.DoLogOut();
+            Application.ActiveWorkbook.Worksheets.Add();
+            return Dialogs.Answer(() =>
+            {
+                var apiFacade = (ApiFacade)Get<IApiFacade>();
+                var factory = Get<IApiFacadeStrategiesFactory>();
+                string credentials = JiraCredentialEncoder.GetEncodedCredentials(user, password);
+                ServerInfo.CURRENT = new JiraRestClientWrapper(new RestClient(url, credentials)).RequestAndDeserialize<ServerInfo>("/rest/api/2/serverInfo", ServerInfo.UNKNOWN);
+                var api = new JiraRestConnector(url, credentials, factory.GetJiraSolutionMap().GetJiraSolutionImplementation(ServerInfo.CURRENT.DeploymentType ?? "Server"),
+                    factory.GetIssueCreationStrategyMap(), factory.GetIssueTypeConversionStrategy());
+                Set(apiFacade, "base64Credentials", credentials);
+                Set(apiFacade, "api", api);
+                if (!(bool)typeof(ApiFacade).GetMethod("TestVersion", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(apiFacade, null))
+                {
+                    throw new InvalidOperationException("version check failed");
+                }
+
+                // LoginStrategy.LoginToEmptySheet after apiFacade.Login.
+                Get<IEventsService>().DisableEventHandlerOnSheet();
+                Ribbon.LoggedOn = true;
+                Ribbon.LicenseBtn.Label = string.Format(translate.RibbonAboutEC, apiFacade.GetAddInVersion());
+                Get<IUserService>().UpdateCachedReporters();
+                Get<IMetaService>().UpdateMeta();
+                Get<ISheetService>().GenerateSheet(url);
+
+                // LoginActions.LoginButtonClick after loginStrategy.LoginToSheet.
+                Get<IECSheetsService>().AddECSheetsWhenNotExists();
+                Get<IUserFieldMetaData>().RecreateData();
+                Get<ILocationService>().RefreshAndGetColumnLocations();
+                Ribbon.SetProjectComboboxItems(Ribbon, "");
+                Ribbon.HideLoginButton();
+                Ribbon.SetRibbonItemsVisiblityForLogOut(true);
+                Get<IEventsService>().AddEventHandlerToSheet();
+                IUpdateChecker updateChecker = Get<IUpdateChecker>();
+                if (updateChecker.IsUpdateAvailable())
+                {
+                    updateChecker.ShowNewVersionAvailableNotification();
+                }
+                updateChecker.ShowEndOfLifeNotification();
+                if (!Get<ISheetService>().HasColumns())
+                {
+                    Ribbon.HideColumnDependantPanels();
+                }
+                Get<IWorkbookService>().SetCurrentSheetState(SheetState.Online);
+                Get<ILoggedInUserService>().RefreshLoggedInUserData();
+            });
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+        }
+    }
+
+    [CollectionDefinition("AddIn")]
+    public class AddInCollection : ICollectionFixture<AddInFixture>
+    {
+    }
+
+    /// <summary>
+    /// Answers the modal forms an action opens on the test thread, as a user would: a WinForms
+    /// timer hands each one to answer (which fills it and returns true once it closed it), or
+    /// closes it. Progress dialogs run on their own threads and close themselves.
+    /// </summary>
+    public static class Dialogs
+    {
+        public static List<string> Answer(Action action, Func<WinForms.Form, bool> answer = null)
+        {
+            var seen = new List<string>();
+            var handled = new HashSet<WinForms.Form>();
+            var timer = new WinForms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (WinForms.Form form in WinForms.Application.OpenForms.Cast<WinForms.Form>()
+                    .Where(f => f.Modal && f.Visible && !(f is ProgressDialog || f is CancelableProgressDialog) && handled.Add(f)).ToList())
+                {
+                    seen.Add(form.GetType().Name + ": " + Text(form));
+                    if (answer == null || !answer(form))
+                    {
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        /// <summary>The texts a form shows, its title first.</summary>
+        public static string Text(WinForms.Control control)
+        {
+            var field = control.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return string.Join(" | ", new[] { control.Text, field?.GetValue(control) as string }
+                .Concat(control.Controls.Cast<WinForms.Control>().Select(Text)).Where(t => !string.IsNullOrEmpty(t)));
+        }
+    }
+}
