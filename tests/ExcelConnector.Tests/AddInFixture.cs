@@ -49,9 +49,13 @@ namespace ExcelConnector
 
         public static T Get<T>() => Ninjector.ninject.Get<T>();
 
-        /// <summary>Every setting at its default, but the wiki address: the fixture's server.</summary>
+        /// <summary>
+        /// Every setting at its default, but the wiki address: the fixture's server. (Mono resets
+        /// only settings already read.)
+        /// </summary>
         public void ResetSettings()
         {
+            Settings.Default.Timeout.ToString();
             Settings.Default.Reset();
             Settings.Default.ConfluenceBaseUrl = Server.BaseUrl;
         }
