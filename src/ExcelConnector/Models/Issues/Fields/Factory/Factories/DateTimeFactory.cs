@@ -29,7 +29,7 @@ namespace ExcelConnector.Models.Issues.Fields.Factory.Factories
                 // The tracker's time is read as UTC and shown in the signed-in user's zone. That
                 // zone is an IANA name, so it is mapped to a Windows id first.
                 string windowsTimeZoneId = TZConvert.IanaToWindows(loggedInUserService.GetLoggedInUserTimeZone());
-                TimeZoneInfo outputTimeZone = TimeZoneInfo.FindSystemTimeZoneById(windowsTimeZoneId);
+                TimeZoneInfo outputTimeZone = TZConvert.GetTimeZoneInfo(windowsTimeZoneId);
                 DateTime convertedTimeZoneDate = TimeZoneInfo.ConvertTimeFromUtc(dateObject, outputTimeZone);
                 string formattedDate = convertedTimeZoneDate.ToString(DATE_TIME_FORMAT);
                 return new Field(formattedDate);
