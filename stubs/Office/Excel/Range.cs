@@ -285,9 +285,12 @@ namespace Microsoft.Office.Interop.Excel
 
         private static object Stored(object value, bool asValue2) => asValue2 && value is DateTime date ? date.ToOADate() : value;
 
+        /// <summary>Excel's #N/A error value, as a cell reads it (an Int32 error code).</summary>
+        internal static readonly object NotAvailable = -2146826246;
+
         /// <summary>
         /// Writes a value to every cell, or a 2-D array (any lower bounds) cell by cell, or a 1-D array as one row;
-        /// an array with one row or column fills every row or column of the range.
+        /// an array with one row or column fills every row or column of the range; cells past a smaller array get #N/A.
         /// </summary>
         private void Write(object value)
         {
@@ -303,7 +306,7 @@ namespace Microsoft.Office.Interop.Excel
                     for (int c = c1; c <= c2; c++)
                     {
                         int i = rows == 1 ? 0 : r - r1, j = columns == 1 ? 0 : c - c1;
-                        object item = i >= rows || j >= columns ? null : flat ? array.GetValue(b1 + j + b0) : array.GetValue(b0 + i, b1 + j);
+                        object item = i >= rows || j >= columns ? NotAvailable : flat ? array.GetValue(b1 + j + b0) : array.GetValue(b0 + i, b1 + j);
                         Set(r, c, item);
                     }
                 }
@@ -332,7 +335,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 value = null;
             }
-            else if (value is Enum || value is IConvertible && !(value is string || value is bool || value is DateTime || value is char))
+            else if (value is Enum || value is IConvertible && value != NotAvailable && !(value is string || value is bool || value is DateTime || value is char))
             {
                 value = Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
@@ -355,6 +358,8 @@ namespace Microsoft.Office.Interop.Excel
             {
                 case null:
                     return "";
+                case int _ when value == NotAvailable:
+                    return "#N/A";
                 case bool b:
                     return b ? "TRUE" : "FALSE";
                 case double d:
