@@ -428,11 +428,11 @@ namespace Excel2JIRA
                     }
                 case "assignee":
                     {
-                        if (pair.Value.Text != "" && !string.Equals(InstanceManager.Instance.JiraConnector.GetUsernameByFullName(pair.Value.Text), issue.assignee))
+                        if (pair.Value.Text != "" && !string.Equals(pair.Value.Text, issue.assignee))
                         {
                             fieldValue = new RemoteFieldValue();
                             fieldValue.id = pair.Key.id;
-                            fieldValue.values = new string[] { InstanceManager.Instance.JiraConnector.GetUsernameByFullName(pair.Value.Text) };
+                            fieldValue.values = new string[] { pair.Value.Text };
                         }
                         break;
                     }

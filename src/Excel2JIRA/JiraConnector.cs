@@ -111,6 +111,7 @@ namespace Excel2JIRA
                else
                {
                    System.Windows.Forms.MessageBox.Show("Your license is expired/invalid. Please obtain valid license.");
+                   Ribbon.RibbonUIHelper.PrepareAboutBoxInfo();
                    return false;
                }
            }

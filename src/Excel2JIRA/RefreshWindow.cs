@@ -5,9 +5,10 @@ using System.Windows.Forms;
 namespace Excel2JIRA
 {
     /// <summary>
-    /// Shown while the active sheet is refreshed from JIRA (ExcelPopulator.RefreshSheetNew). It
-    /// closes itself when the refresh ends; ShowDialog then passes a failure of the refresh on to
-    /// its caller.
+    /// Shown while the active sheet is refreshed from JIRA (ExcelPopulator.RefreshSheetNew), and its
+    /// columns wrapped and fitted (which sets the columns' CanWrapText that moving and removing
+    /// columns keep in step). It closes itself when the refresh ends; ShowDialog then passes a
+    /// failure of the refresh on to its caller.
     /// </summary>
     public partial class RefreshWindow : Form
     {
@@ -35,6 +36,7 @@ namespace Excel2JIRA
             try
             {
                 InstanceManager.Instance.ExcelPopulator.RefreshSheetNew();
+                InstanceManager.Instance.ExcelPopulator.WrapTextAndAutoFit();
                 DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
