@@ -61,7 +61,8 @@ namespace ExcelConnector
         }
 
         /// <summary>
-        /// Logs out the active sheet (if logged in), opens a new empty sheet and logs it in to the
+        /// The settings to their defaults, then logs out the active sheet (if logged in), opens a
+        /// new empty sheet and logs it in to the
         /// server as the login code does BEHIND the licence check, which the stand-in refuses:
         /// ApiFacade.Login's steps before the check (credentials, server info, the connector), its
         /// step after it (the version check), then the rest of LoginStrategy.LoginToEmptySheet and
@@ -71,6 +72,7 @@ namespace ExcelConnector
         public List<string> LogIn(JiraServer.Server server = null, string user = "admin", string password = "admin")
         {
             string url = (server ?? Server).BaseUrl;
+            ResetSettings();
             Ribbon.DoLogOut();
             Application.ActiveWorkbook.Worksheets.Add();
             return Dialogs.Answer(() =>
@@ -119,6 +121,28 @@ namespace ExcelConnector
             });
         }
 
+        /// <summary>
+        /// Gets the results of a saved filter (by name) or typed JQL into the sheet as the ribbon
+        /// does, replacing or appended; returns the dialogs seen.
+        /// </summary>
+        public List<string> GetResults(string filterOrJql, bool append = false)
+        {
+            Ribbon.cbFilters.Text = filterOrJql;
+            Ribbon.cbAppendIssues.Checked = append;
+            return Dialogs.Answer(() => Ribbon.btnGetFilterResults.RaiseClick());
+        }
+
+        /// <summary>The issue keys in the sheet's first column, from row 5 down.</summary>
+        public List<string> Keys()
+        {
+            var keys = new List<string>();
+            for (int row = 5; Sheet.Cells[row, 1].Value != null; row++)
+            {
+                keys.Add((string)Sheet.Cells[row, 1].Value);
+            }
+            return keys;
+        }
+
         private static void Set(object target, string field, object value)
         {
             target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
@@ -138,7 +162,10 @@ namespace ExcelConnector
     /// <summary>
     /// Answers the modal forms an action opens on the test thread, as a user would: a WinForms
     /// timer hands each one to answer (which fills it and returns true once it closed it), or
-    /// closes it. Progress dialogs run on their own threads and close themselves.
+    /// closes it. Progress dialogs run on their own threads and close themselves. (Forms shown
+    /// without a dialog are found in Application.OpenForms; after closing one, a test pumps the
+    /// messages with Application.DoEvents, as the host's message loop would, or Mono ends the next
+    /// dialog's loop early.)
     /// </summary>
     public static class Dialogs
     {
@@ -169,6 +196,14 @@ namespace ExcelConnector
                 timer.Dispose();
             }
             return seen;
+        }
+
+        /// <summary>Clicks the button of a form (a message box's too) that shows text.</summary>
+        public static bool Press(WinForms.Form form, string text)
+        {
+            WinForms.Button button = form.Controls.OfType<WinForms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
+            button?.PerformClick();
+            return button != null;
         }
 
         /// <summary>The texts a form shows, its title first.</summary>
