@@ -49,12 +49,14 @@ namespace ExcelConnector.Models.Issues
         }
 
         /// <summary>
-        /// The key of the parent the row names, or null when it names none.
+        /// The key of the parent the row names, or null when it names none. An existing issue's
+        /// parent goes out as {"value": key} (FieldsBuilder maps it as a string: edit meta has no
+        /// parent), a new issue's as {"key": key}.
         /// </summary>
         public string GetParentId()
         {
             return fields.TryGetValue(FieldTypes.PARENT, out object parent) && parent != null
-                ? (string)JObject.FromObject(parent)["key"]
+                ? (string)(JObject.FromObject(parent)["key"] ?? JObject.FromObject(parent)["value"])
                 : null;
         }
 

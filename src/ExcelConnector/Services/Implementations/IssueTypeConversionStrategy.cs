@@ -25,16 +25,16 @@ namespace ExcelConnector.Services.Implementations
         private void ConvertToSubTask(JiraRestClientWrapper jiraRestClientWrapper, IssueToSend issue)
         {
             string endpointUrl = "/rest/excelConnector/1.0/" + $"conversion/toSubTask?issueKey={issue.key}&targetIssueType={issue.GetIssueTypeId()}&parentKey={issue.GetParentId()}";
-            // The async call is not awaited, so this method returns before the conversion finishes
-            // and any error is not seen here.
-            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeout:180000, authorized:true);
+            // The call is synchronous and its answer is not read, so any error is not seen here;
+            // the response is closed to free its connection for the update that follows.
+            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeout:180000, authorized:true).Close();
         }
 
         private void ConvertFromSubTask(JiraRestClientWrapper jiraRestClientWrapper, IssueToSend issue)
         {
             // No parent key is sent, because the issue is leaving its parent.
             string endpointUrl = "/rest/excelConnector/1.0/" + $"conversion/fromSubTask?issueKey={issue.key}&targetIssueType={issue.GetIssueTypeId()}";
-            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeout: 180000, authorized:true);
+            jiraRestClientWrapper.RestClient.MakeGetRequestAsync(endpointUrl, timeout: 180000, authorized:true).Close();
         }
 
     }

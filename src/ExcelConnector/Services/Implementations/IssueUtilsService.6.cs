@@ -116,7 +116,7 @@ namespace ExcelConnector.Services.Implementations
 
             if (invalidIssues.Any())
             {
-                MessageBox.Show(Translations.translate.IssueUtilsProvidedIssuesContainedErrors, Translations.translate.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(string.Format(Translations.translate.IssueUtilsProvidedIssuesContainedErrors, invalidIssues.Count), Translations.translate.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
 
             return issues.ToArray();

@@ -19,8 +19,8 @@ namespace ExcelConnector.Models.Issues.Fields.Patterns
         public string Updated { get => updated; set => updated = value; }
 
         /// <summary>
-        /// Formats the comment as author key, date, a blank line, the body and a separator line,
-        /// for the cell text.
+        /// Formats the comment as its date and author key (the CommentAddedAt text), a blank line,
+        /// the body and a separator line, for the cell text.
         /// </summary>
         public override string ToString()
         {
@@ -30,7 +30,7 @@ namespace ExcelConnector.Models.Issues.Fields.Patterns
             // the local clock value is shown.
             var date = DateTimeOffset.Parse(updated);
 
-            sb.Append(author.Key).Append(Translations.translate.CommentAddedAt).Append(date.DateTime).Append(sep).Append(sep).AppendLine(body)
+            sb.Append(string.Format(Translations.translate.CommentAddedAt, date.DateTime, author.Key, sep)).Append(sep).AppendLine(body)
                 .Append("________________________________________________________________________________").Append(sep);
 
             return sb.ToString();
