@@ -550,7 +550,10 @@ namespace ExcelConnector.Api.REST
             }
 
             // Will return ok if found server
-            return response.StatusCode == HttpStatusCode.OK;
+            using (response)
+            {
+                return response.StatusCode == HttpStatusCode.OK;
+            }
         }
 
         public string GetLoggedInUserFullName()
