@@ -67,6 +67,9 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Whether the range still has cells (not all of them deleted).</summary>
         internal bool Live => !Sheet.deleted && !Replay();
 
+        /// <summary>The cells now where this range's deleted cells were (where Excel keeps a deleted selection).</summary>
+        internal Range Collapsed() => Block(top, left, bottom, right);
+
         private Range Sync()
         {
             Sheet.Alive();

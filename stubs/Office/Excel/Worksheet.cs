@@ -263,10 +263,13 @@ namespace Microsoft.Office.Interop.Excel
             return cancel;
         }
 
-        /// <summary>The selection; A1 when nothing is selected or its cells were deleted.</summary>
-        internal Range Selected => selection != null && selection.Live ? selection : new Range(this, 1, 1, 1, 1);
+        /// <summary>
+        /// The selection; A1 when nothing is selected; when its cells were deleted, the cells now in their place
+        /// (Excel keeps the selection's address).
+        /// </summary>
+        internal Range Selected => selection == null ? new Range(this, 1, 1, 1, 1) : selection.Live ? selection : selection.Collapsed();
 
-        internal Range Current => activeCell != null && activeCell.Live ? activeCell : new Range(this, 1, 1, 1, 1);
+        internal Range Current => activeCell == null ? new Range(this, 1, 1, 1, 1) : activeCell.Live ? activeCell : activeCell.Collapsed();
 
         internal void Select(Range target)
         {
