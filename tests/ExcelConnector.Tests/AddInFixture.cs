@@ -122,6 +122,26 @@ namespace ExcelConnector
         }
 
         /// <summary>
+        /// Logs out every sheet of every workbook, one after the other as a user would, then opens
+        /// a new empty sheet: the add-in as before any login.
+        /// </summary>
+        public void LogOutAll()
+        {
+            foreach (Workbook workbook in Application.Workbooks)
+            {
+                foreach (Worksheet sheet in workbook.Worksheets)
+                {
+                    if (sheet.Visible == XlSheetVisibility.xlSheetVisible)
+                    {
+                        sheet.Activate();
+                        Ribbon.DoLogOut();
+                    }
+                }
+            }
+            Application.ActiveWorkbook.Worksheets.Add();
+        }
+
+        /// <summary>
         /// Gets the results of a saved filter (by name) or typed JQL into the sheet as the ribbon
         /// does, replacing or appended; returns the dialogs seen.
         /// </summary>
