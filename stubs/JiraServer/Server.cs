@@ -103,7 +103,8 @@ namespace JiraServer
                     }
                     catch (Exception)
                     {
-                        // The listener was stopped.
+                        // The listener was stopped (under Mono, IsListening stays true after Close).
+                        return;
                     }
                 }
             }) { IsBackground = true }.Start();
