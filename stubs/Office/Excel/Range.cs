@@ -386,7 +386,12 @@ namespace Microsoft.Office.Interop.Excel
             set => SetFormat(Format.NumberFormat, value?.ToString());
         }
 
-        public dynamic Locked { get; set; } = true;
+        /// <summary>Whether the cells are locked (kept as formatting; protection itself is not enforced).</summary>
+        public dynamic Locked
+        {
+            get => GetFormat(Format.Locked);
+            set => SetFormat(Format.Locked, value);
+        }
 
         public dynamic WrapText { get; set; } = false;
 

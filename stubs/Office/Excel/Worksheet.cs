@@ -431,9 +431,9 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>Formatting kept by a cell, a row, a column or the sheet; null = not set here.</summary>
     internal class Format
     {
-        internal const int Color = 0, Bold = 1, NumberFormat = 2;
-        internal static readonly object[] Defaults = { -4142, false, "General" };
-        internal object[] F = new object[3];
+        internal const int Color = 0, Bold = 1, NumberFormat = 2, Locked = 3;
+        internal static readonly object[] Defaults = { -4142, false, "General", true };
+        internal object[] F = new object[4];
     }
 
     /// <summary>A cell: value, formatting, hyperlink, validation list, merge flag.</summary>
