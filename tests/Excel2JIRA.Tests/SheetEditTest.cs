@@ -1,81 +1,114 @@
-using System;
 using System.Linq;
 using FluentAssertions;
 using Microsoft.Office.Interop.Excel;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using Forms = System.Windows.Forms;
 
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// A user's edit of an issue cell, through the sheet events the add-in hooks at start.
+    /// S1, S2, F2: a user's edit of an issue cell, through the sheet events the add-in hooks at
+    /// start.
     /// </summary>
     [Collection("add-in")]
     public class SheetEditTest
     {
+        private static readonly string[] Headers = { "Key", "Summary", "Status", "Time Spent" };
+
+        private readonly AddInFixture fixture;
         private readonly Worksheet sheet;
 
         public SheetEditTest(AddInFixture fixture)
         {
+            this.fixture = fixture;
             sheet = fixture.Sheet;
+        }
+
+        private void Edit(int row, int column, string value)
+        {
+            sheet.UserSelect(sheet.Cells[row, column]);
+            sheet.UserEdit(sheet.Cells[row, column], value);
         }
 
         [Fact]
         public void EditThatChangesTheValueMarksTheRow()
         {
-            Range summary = sheet.Cells[6, 2];
-            sheet.UserSelect(summary);
-            sheet.UserEdit(summary, "Changed summary");
+            using (fixture.LogIn(Headers, new[] { "DEMO-5", "SUP-1" }))
+            {
+                Edit(6, 2, "Changed summary");
 
-            ((int)summary.Interior.ColorIndex).Should().Be(45);
-            ((int)sheet.Cells[6, 1].Interior.ColorIndex).Should().Be(44);
-            ((bool)summary.Font.Bold).Should().BeTrue();
+                ((int)sheet.Cells[6, 2].Interior.ColorIndex).Should().Be(45);
+                ((int)sheet.Cells[6, 1].Interior.ColorIndex).Should().Be(44);
+                ((bool)sheet.Cells[6, 2].Font.Bold).Should().BeTrue();
 
-            Range unchanged = sheet.Cells[5, 2];
-            sheet.UserSelect(unchanged);
-            sheet.UserEdit(unchanged, "First issue");
+                Edit(5, 2, "Crash on save");
+                Edit(7, 2, "Below the issues");
 
-            ((int)unchanged.Interior.ColorIndex).Should().Be(2);
+                ((int)sheet.Cells[5, 2].Interior.ColorIndex).Should().Be(2);
+                ((int)sheet.Cells[7, 2].Interior.ColorIndex).Should().NotBe(45);
+            }
         }
 
         [Fact]
         public void TimeThatIsNoEstimateIsTakenBack()
         {
-            Range timeSpent = sheet.Cells[5, 3];
-            sheet.UserSelect(timeSpent);
+            using (fixture.LogIn(Headers, new[] { "SUP-2" }))
+            {
+                var seen = Dialogs.Answer(() => Edit(5, 4, "soon"));
 
-            int dialogs = AnswerDialogs(() => sheet.UserEdit(timeSpent, "soon"));
-
-            dialogs.Should().Be(1);
-            ((string)timeSpent.Value).Should().Be("1h");
-            ((int)timeSpent.Interior.ColorIndex).Should().Be(2);
+                seen.Should().ContainSingle().Which.Should().Contain("\"soon\" is not a valid time.");
+                ((string)sheet.Cells[5, 4].Value).Should().Be("30m");
+                ((int)sheet.Cells[5, 4].Interior.ColorIndex).Should().Be(2);
+            }
         }
 
         /// <summary>
-        /// Runs the action and closes each dialog it opens; returns how many there were.
+        /// A status whose transition has no screen is applied at once and the row read again.
         /// </summary>
-        private static int AnswerDialogs(Action action)
+        [Fact]
+        public void NewStatusWithoutScreenIsAppliedAtOnce()
         {
-            int closed = 0;
-            var timer = new Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            using (var session = fixture.LogIn(Headers, new[] { "DEMO-5" }))
             {
-                foreach (Forms.Form form in Forms.Application.OpenForms.Cast<Forms.Form>().Where(f => f.Modal).ToList())
+                Dialogs.Answer(() => Edit(5, 3, "In Progress")).Should().BeEmpty();
+
+                ((string)session.Issue("DEMO-5")["status"]["name"]).Should().Be("In Progress");
+                ((string)sheet.Cells[5, 3].Value).Should().Be("In Progress");
+                ((int)sheet.Cells[5, 3].Interior.ColorIndex).Should().Be(2);
+            }
+        }
+
+        /// <summary>
+        /// A status whose transition has a screen opens the change-status form (F2): its fields and
+        /// the comment go with the transition.
+        /// </summary>
+        [Fact]
+        public void NewStatusWithScreenRunsTheTransitionFromTheForm()
+        {
+            using (var session = fixture.LogIn(Headers, new[] { "DEMO-5" }))
+            {
+                string[] assignees = null;
+                var seen = Dialogs.Answer(() => Edit(5, 3, "Done"), form =>
                 {
-                    closed++;
-                    form.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
+                    var assignee = Dialogs.Find<Forms.ComboBox>(form, "assignee");
+                    assignees = assignee.Items.Cast<string>().ToArray();
+                    assignee.Text = "jsmith";
+                    Dialogs.Find<Forms.ComboBox>(form, "resolution").Text = "Won't Do";
+                    Dialogs.Find<Forms.TextBox>(form, "tbComment").Text = "Cannot reproduce.";
+                    Dialogs.Click(form, "confirmButton");
+                    return true;
+                });
+
+                seen.Should().ContainSingle().Which.Should().StartWith("Done | Resolution");
+                assignees.Should().Equal("admin", "jsmith", "adoe");
+                JObject issue = session.Issue("DEMO-5");
+                ((string)issue["status"]["name"]).Should().Be("Done");
+                ((string)issue["resolution"]["name"]).Should().Be("Won't Do");
+                ((string)issue["assignee"]["name"]).Should().Be("jsmith");
+                ((string)issue["comment"]["comments"].Last["body"]).Should().Be("Cannot reproduce.");
+                ((string)sheet.Cells[5, 3].Value).Should().Be("Done");
             }
-            finally
-            {
-                timer.Dispose();
-            }
-            return closed;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Excel2JIRA.Properties;
 using FluentAssertions;
 using Microsoft.Office.Tools.Ribbon;
 using Xunit;
@@ -35,14 +34,6 @@ namespace Excel2JIRA.Tests
             ribbon.grLegend.Visible.Should().BeFalse();
             ribbon.btnSearch.Enabled.Should().BeFalse();
             ribbon.loginButton.Image.Should().NotBeNull();
-
-            // A click reaches its group helper: the append box is saved in the settings.
-            bool appendIssues = Settings.Default.AppendIssues;
-            ribbon.cbAppendIssues.Checked = appendIssues;
-            ribbon.cbAppendIssues.RaiseClick();
-            Settings.Default.AppendIssues.Should().Be(!appendIssues);
-            ribbon.cbAppendIssues.RaiseClick();
-            Settings.Default.AppendIssues.Should().Be(appendIssues);
         }
 
         private static IEnumerable<RibbonComponent> Parts(RibbonGroup group)

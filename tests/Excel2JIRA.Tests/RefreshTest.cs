@@ -1,0 +1,116 @@
+using System.Linq;
+using Excel2JIRA.Properties;
+using FluentAssertions;
+using Microsoft.Office.Interop.Excel;
+using Xunit;
+using Forms = System.Windows.Forms;
+
+namespace Excel2JIRA.Tests
+{
+    /// <summary>
+    /// J3, J4, J16: the sheet, or the selected rows, read again from JIRA, with sub-tasks or without.
+    /// </summary>
+    [Collection("add-in")]
+    public class RefreshTest
+    {
+        private static readonly string[] Headers = { "Key", "Summary", "Status", "Time Spent" };
+
+        private readonly AddInFixture fixture;
+        private readonly Worksheet sheet;
+
+        public RefreshTest(AddInFixture fixture)
+        {
+            this.fixture = fixture;
+            sheet = fixture.Sheet;
+        }
+
+        private void Edit(int row, int column, string value)
+        {
+            sheet.UserSelect(sheet.Cells[row, column]);
+            sheet.UserEdit(sheet.Cells[row, column], value);
+        }
+
+        /// <summary>
+        /// After the connection prompt (told not to ask again), the edited rows get JIRA's values back
+        /// and are white again.
+        /// </summary>
+        [Fact]
+        public void RefreshSheetAfterThePromptRestoresJirasValues()
+        {
+            using (fixture.LogIn(Headers, new[] { "DEMO-2", "DEMO-5" }))
+            {
+                Edit(5, 2, "Edited");
+                Edit(6, 4, "3h");
+                Settings.Default.SkipInternetConnMessage = false;
+
+                var seen = Dialogs.Answer(() => fixture.Ribbon.refreshSheetButton.RaiseClick(), form =>
+                {
+                    Dialogs.Find<Forms.CheckBox>(form, "cbSkipMessage").Checked = true;
+                    Dialogs.Click(form, "okButton");
+                    return true;
+                });
+
+                seen.Should().ContainSingle().Which.Should().Contain("To refresh sheet, you need Internet connection.");
+                Settings.Default.SkipInternetConnMessage.Should().BeTrue();
+                ((string)sheet.Cells[5, 2].Value).Should().Be("Login page");
+                ((object)sheet.Cells[6, 4].Value).Should().BeNull();
+                ((int)sheet.Cells[5, 2].Interior.ColorIndex).Should().Be(2);
+                ((int)sheet.Cells[6, 1].Interior.ColorIndex).Should().Be(2);
+            }
+        }
+
+        /// <summary>
+        /// Only the rows of the selection are read again.
+        /// </summary>
+        [Fact]
+        public void RefreshSelectedReadsOnlyTheSelectedRows()
+        {
+            using (fixture.LogIn(Headers, new[] { "DEMO-2", "DEMO-5", "SUP-1" }))
+            {
+                Edit(5, 2, "Kept");
+                Edit(6, 2, "Refreshed");
+                sheet.UserSelect(sheet.Range[sheet.Cells[6, 2], sheet.Cells[6, 3]]);
+
+                fixture.Ribbon.btnRefreshSelected.RaiseClick();
+
+                ((string)sheet.Cells[5, 2].Value).Should().Be("Kept");
+                ((string)sheet.Cells[6, 2].Value).Should().Be("Crash on save");
+                ((int)sheet.Cells[6, 2].Interior.ColorIndex).Should().Be(2);
+            }
+        }
+
+        /// <summary>
+        /// With sub-tasks shown, a refresh puts each issue's sub-tasks, linked, in rows below it.
+        /// </summary>
+        [Fact]
+        public void RefreshWithSubtasksAddsTheirRows()
+        {
+            using (var session = fixture.LogIn(Headers, new[] { "DEMO-2", "SUP-1" }))
+            {
+                fixture.Ribbon.cbSubtasks.RaiseClick();
+                fixture.Ribbon.refreshSheetButton.RaiseClick();
+
+                Settings.Default.ShowSubtasks.Should().BeTrue();
+                Enumerable.Range(5, 5).Select(r => (string)sheet.Cells[r, 1].Value).Should().Equal("DEMO-2", "DEMO-3", "DEMO-4", "SUP-1", "Search url:");
+                ((string)sheet.Cells[7, 2].Value).Should().Be("Implement validation");
+                ((string)sheet.Cells[6, 1].Hyperlinks[1].Address).Should().Be(session.Server.BaseUrl + "/browse/DEMO-3");
+            }
+        }
+
+        /// <summary>
+        /// A refresh that fails (JIRA is gone) is reported in the summary, as ERROR7.
+        /// </summary>
+        [Fact]
+        public void FailedRefreshIsReported()
+        {
+            using (var session = fixture.LogIn(Headers, new[] { "DEMO-2" }))
+            {
+                session.Server.Stop();
+
+                var seen = Dialogs.Answer(() => fixture.Ribbon.refreshSheetButton.RaiseClick());
+
+                seen.Should().ContainSingle().Which.Should().Contain("ERROR7:");
+            }
+        }
+    }
+}
