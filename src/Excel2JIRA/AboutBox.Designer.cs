@@ -78,6 +78,7 @@ namespace Excel2JIRA
             this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
             this.CancelButton = this.okButton;
             this.ClientSize = new System.Drawing.Size(324, 155);
             this.Controls.Add(this.okButton);
