@@ -262,7 +262,7 @@ namespace Excel2JIRA
             {
                 String[] users = null;
                 ddList[0].data.TryGetValue(customHeaders[reporterIndex], out users);
-                Range backlogColumnRange = ((_Worksheet)sheet).get_Range(sheet.Cells[ExcelConstants.TableRowIndex + 1, (reporterIndex + 1)], sheet.Cells[ExcelConstants.TableRowIndex + 1 + noOfRows, reporterIndex + 1]);
+                Range backlogColumnRange = ((_Worksheet)sheet).get_Range(sheet.Cells[ExcelConstants.TableRowIndex + 1, (reporterIndex + 1)], sheet.Cells[ExcelConstants.TableRowIndex + noOfRows, reporterIndex + 1]);
                 CreateDropDown(backlogColumnRange, users);
             }
 

@@ -112,6 +112,7 @@ namespace Excel2JIRA.Tests
                 ((string)sheet.Cells[5, 3].Validation.Formula1).Should().Be("In Progress,Done,To Do");
                 ((string)sheet.Cells[6, 7].Validation.Formula1).Should().Be("Critical,Major,Minor");
                 ((string)sheet.Cells[6, 5].Validation.Formula1).Should().Be("Administrator,John Smith,Anna Doe");
+                new System.Action(() => _ = sheet.Cells[7, 5].Validation.Type).Should().Throw<System.Runtime.InteropServices.COMException>("the footer row gets no reporter list");
                 ((bool)sheet.Cells[2, 1].Font.Bold).Should().BeTrue();
             }
         }

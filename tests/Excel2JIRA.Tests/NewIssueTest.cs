@@ -14,7 +14,7 @@ namespace Excel2JIRA.Tests
     [Collection("add-in")]
     public class NewIssueTest
     {
-        private static readonly string[] Headers = { "Key", "Summary", "Priority", "Assignee", "Severity" };
+        private static readonly string[] Headers = { "Key", "Summary", "Priority", "Assignee", "Severity", "Original Estimate" };
 
         private readonly AddInFixture fixture;
         private readonly Worksheet sheet;
@@ -57,11 +57,11 @@ namespace Excel2JIRA.Tests
                 fixture.Ribbon.cbProject.Text.Should().Be("Demo Project - DEMO");
                 StartNewIssue("Yes").Should().ContainSingle().Which.Should().Contain("Issue Type is required field for issue creating.");
 
-                ((string)sheet.Cells[4, 6].Value).Should().Be("Issue Type");
+                ((string)sheet.Cells[4, 7].Value).Should().Be("Issue Type");
                 ((string)sheet.Cells[6, 1].Value).Should().Be("<undefined>");
                 ((bool)sheet.Rows[5].Hidden).Should().BeTrue();
                 ((int)sheet.Cells[6, 2].Interior.ColorIndex).Should().Be(46);
-                ((string)sheet.Cells[6, 6].Validation.Formula1).Should().Be("Epic,Bug,Task,Story");
+                ((string)sheet.Cells[6, 7].Validation.Formula1).Should().Be("Epic,Bug,Task,Story");
                 fixture.Ribbon.btnCreateNew.Visible.Should().BeTrue();
                 fixture.Ribbon.sendToJiraButton.Enabled.Should().BeFalse();
 
@@ -69,7 +69,8 @@ namespace Excel2JIRA.Tests
                 Edit(6, 3, "Low");
                 Edit(6, 4, "John Smith");
                 Edit(6, 5, "Minor");
-                Edit(6, 6, "Task");
+                Edit(6, 6, "2h");
+                Edit(6, 7, "Task");
                 var seen = Dialogs.Answer(() => fixture.Ribbon.btnCreateNew.RaiseClick());
 
                 seen.Should().ContainSingle().Which.Should().Contain("Created issue: DEMO-10");
@@ -79,6 +80,7 @@ namespace Excel2JIRA.Tests
                 ((string)created["priority"]["name"]).Should().Be("Low");
                 ((string)created["assignee"]["name"]).Should().Be("jsmith");
                 ((string)created["customfield_10100"]["value"]).Should().Be("Minor");
+                ((long)created["timeoriginalestimate"]).Should().Be(7200);
                 ((string)sheet.Cells[6, 1].Value).Should().Be("DEMO-10");
                 ((string)sheet.Cells[6, 1].Hyperlinks[1].Address).Should().Be(session.Server.BaseUrl + "/browse/DEMO-10");
                 ((int)sheet.Cells[6, 2].Interior.ColorIndex).Should().Be(2);
@@ -98,7 +100,7 @@ namespace Excel2JIRA.Tests
             using (var session = fixture.LogIn(Headers.Concat(new[] { "Issue Type" }).ToArray(), new[] { "DEMO-2", "SUP-1" }))
             {
                 StartNewIssue("Yes").Should().BeEmpty();
-                Edit(6, 6, "Task");
+                Edit(6, 7, "Task");
 
                 Dialogs.Answer(() => fixture.Ribbon.btnCreateNew.RaiseClick()).Should().ContainSingle().Which.Should().Contain("Summary is required!");
                 fixture.Ribbon.btnCancelCreating.RaiseClick();

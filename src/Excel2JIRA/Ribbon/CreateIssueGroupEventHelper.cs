@@ -73,6 +73,7 @@ namespace Excel2JIRA.Ribbon
                         // Uses the issue the server returns, since only that one carries the new
                         // key.
                         newCreatedIssue = InstanceManager.Instance.JiraConnector.CreateNewIssue(newCreatedIssue);
+                        InstanceManager.Instance.ExcelPopulator.CreateNewIssue(newCreatedIssue);
                         MessageBox.Show("Created issue: " + newCreatedIssue.key);
                         InstanceManager.Instance.ExcelPopulator.SetKeyForNewIssue(newCreatedIssue.key);
                         RibbonUIHelper.EnableControls(jiraRibbon);
