@@ -274,7 +274,7 @@ namespace ExcelConnector
                 LogInWithIssues(server);
                 int bug = Row("DEMO-5");
                 Select(bug, "summary");
-                Ribbon.viewCommentBtn.RaiseClick();
+                Act(() => Ribbon.viewCommentBtn.RaiseClick());
                 var form = Forms().OfType<ViewCommentsForm>().Single();
                 var list = Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "commentsTextBox");
                 list.Text.Should().Contain("Happens every time.").And.Contain("I can reproduce it.").And.NotContain("{0}");
@@ -307,12 +307,16 @@ namespace ExcelConnector
             {
                 Select(story, field.Item1);
                 Ribbon.dateGroup.Visible.Should().BeTrue();
+                WinForms.Form picker = null;
                 Act(() => Ribbon.dateBtn.RaiseClick(), form =>
                 {
+                    picker = form;
                     Controls(form).OfType<WinForms.DateTimePicker>().Single().Value = new DateTime(2025, 1, 2, 3, 4, 0);
                     Controls(form).OfType<WinForms.Button>().Single(button => button.Name == "confirmButton").PerformClick();
                     return true;
                 });
+                // Disposed at once (its date picker's timers would otherwise outlive it under Mono).
+                picker.Dispose();
                 Value(story, field.Item1).Should().Be(field.Item2);
             }
             Select(story, "summary");
@@ -395,10 +399,11 @@ namespace ExcelConnector
         }
 
         /// <summary>
-        /// Dialogs.Answer, then settled as below.
+        /// Dialogs.Answer, settled before and after as below.
         /// </summary>
         protected static List<string> Act(Action action, Func<WinForms.Form, bool> answer = null)
         {
+            Settle();
             var seen = Dialogs.Answer(action, answer);
             Settle();
             return seen;
