@@ -220,7 +220,7 @@ namespace ExcelConnector
                     boxes.Should().HaveCount(2);
                     boxes[0].Items.Cast<string>().Should().Contain("Won't Do");
                     boxes[0].Text = "Won't Do";
-                    Controls(form).OfType<WinForms.Button>().Single(button => button.Name == "doButton").PerformClick();
+                    Click(form, "doButton");
                     return true;
                 });
 
@@ -279,7 +279,7 @@ namespace ExcelConnector
                 var list = Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "commentsTextBox");
                 list.Text.Should().Contain("Happens every time.").And.Contain("I can reproduce it.").And.NotContain("{0}");
                 Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "newCommentTextBox").Text = "Fixed in the next build.";
-                Controls(form).OfType<WinForms.Button>().Single(button => button.Name == "sendButton").PerformClick();
+                Click(form, "sendButton");
                 list.Text.Should().Contain("Fixed in the next build.");
                 form.Close();
                 WinForms.Application.DoEvents();
@@ -299,7 +299,7 @@ namespace ExcelConnector
         }
 
         [Fact]
-        public void DatePickerWritesADateOrADateTimeToTheSelectedCell()
+        public void DatePickerWritesTheDateOrDateTimeOfTheSelectedCell()
         {
             LogInWithIssues(fixture.Server);
             int story = Row("DEMO-2");
@@ -312,7 +312,7 @@ namespace ExcelConnector
                 {
                     picker = form;
                     Controls(form).OfType<WinForms.DateTimePicker>().Single().Value = new DateTime(2025, 1, 2, 3, 4, 0);
-                    Controls(form).OfType<WinForms.Button>().Single(button => button.Name == "confirmButton").PerformClick();
+                    Click(form, "confirmButton");
                     return true;
                 });
                 // Disposed at once (its date picker's timers would otherwise outlive it under Mono).
@@ -483,8 +483,19 @@ namespace ExcelConnector
         protected static bool LogWork(WinForms.Form form, string timeSpent)
         {
             Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "timeSpentTextBox").Text = timeSpent;
-            Controls(form).OfType<WinForms.Button>().Single(button => button.Name == "logButton").PerformClick();
+            Click(form, "logButton");
             return true;
+        }
+
+        /// <summary>
+        /// Clicks a button of a form as the mouse does: the button takes the focus first, so that a
+        /// text box gives up Mono's caret (which otherwise outlives the form; see Dialogs.Press).
+        /// </summary>
+        protected static void Click(WinForms.Form form, string button)
+        {
+            WinForms.Button control = Controls(form).OfType<WinForms.Button>().Single(b => b.Name == button);
+            control.Focus();
+            control.PerformClick();
         }
 
         protected static IEnumerable<WinForms.Control> Controls(WinForms.Control control)
