@@ -57,5 +57,22 @@ namespace ExcelConnector.Forms
         {
             progressBar.PerformStep();
         }
+
+        /// <summary>
+        /// The caller's Close ends the dialog. Under Mono a form ignores Close while it is
+        /// disabled or another form is the active dialog, as happens whenever two dialogs are up
+        /// at once (this one and another thread's); ending the dialog through its result still
+        /// works then.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_CLOSE)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+            base.WndProc(ref m);
+        }
+
+        private const int WM_CLOSE = 0x0010;
     }
 }
