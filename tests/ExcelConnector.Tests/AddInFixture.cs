@@ -202,6 +202,8 @@ namespace ExcelConnector
                     seen.Add(form.GetType().Name + ": " + Text(form));
                     if (answer == null || !answer(form))
                     {
+                        // As a user's click would, the focus leaves any text box first (see Press).
+                        form.Focus();
                         form.Close();
                     }
                 }
@@ -214,14 +216,46 @@ namespace ExcelConnector
             finally
             {
                 timer.Dispose();
+                Settle();
             }
             return seen;
         }
 
-        /// <summary>Clicks the button of a form (a message box's too) that shows text.</summary>
+        /// <summary>
+        /// Waits until the progress dialogs have closed on their threads, as a user waits before the
+        /// next click (Mono's WinForms crashes on a text box's caret drawn from two threads at once).
+        /// </summary>
+        public static void Settle()
+        {
+            for (int wait = 0; wait < 400 && Progress(); wait++)
+            {
+                System.Threading.Thread.Sleep(25);
+            }
+            System.Threading.Thread.Sleep(50);
+            WinForms.Application.DoEvents();
+        }
+
+        private static bool Progress()
+        {
+            try
+            {
+                return WinForms.Application.OpenForms.Cast<WinForms.Form>().Any(f => f is ProgressDialog || f is CancelableProgressDialog);
+            }
+            catch (InvalidOperationException)
+            {
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Clicks the button of a form (a message box's too) that shows text. As with a mouse click,
+        /// the button takes the focus first (so a text box gives up Mono's caret, which otherwise
+        /// outlives a closed form and is drawn by the next dialog).
+        /// </summary>
         public static bool Press(WinForms.Form form, string text)
         {
             WinForms.Button button = form.Controls.OfType<WinForms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == text);
+            button?.Focus();
             button?.PerformClick();
             return button != null;
         }
