@@ -82,6 +82,15 @@ namespace Excel2JIRA.Tests
         }
 
         /// <summary>
+        /// A user's edit of a cell: selecting it, then typing the value.
+        /// </summary>
+        public void Edit(int row, int column, string value)
+        {
+            Sheet.UserSelect(Sheet.Cells[row, column]);
+            Sheet.UserEdit(Sheet.Cells[row, column], value);
+        }
+
+        /// <summary>
         /// Starts a fresh JIRA stand-in, lays the sheet out for it and logs in as admin BEHIND the
         /// licence check, which the stand-in always refuses: the connector gets the state its Login
         /// sets before that check (user, credentials, REST client on the A2 address), then the steps

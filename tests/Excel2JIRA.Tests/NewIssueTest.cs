@@ -25,12 +25,6 @@ namespace Excel2JIRA.Tests
             sheet = fixture.Sheet;
         }
 
-        private void Edit(int row, int column, string value)
-        {
-            sheet.UserSelect(sheet.Cells[row, column]);
-            sheet.UserEdit(sheet.Cells[row, column], value);
-        }
-
         /// <summary>Starts a new issue of the project picked in the ribbon, adding the required column when asked.</summary>
         private System.Collections.Generic.List<string> StartNewIssue(string answer)
         {
@@ -65,12 +59,12 @@ namespace Excel2JIRA.Tests
                 fixture.Ribbon.btnCreateNew.Visible.Should().BeTrue();
                 fixture.Ribbon.sendToJiraButton.Enabled.Should().BeFalse();
 
-                Edit(6, 2, "Add a logout button");
-                Edit(6, 3, "Low");
-                Edit(6, 4, "John Smith");
-                Edit(6, 5, "Minor");
-                Edit(6, 6, "2h");
-                Edit(6, 7, "Task");
+                fixture.Edit(6, 2, "Add a logout button");
+                fixture.Edit(6, 3, "Low");
+                fixture.Edit(6, 4, "John Smith");
+                fixture.Edit(6, 5, "Minor");
+                fixture.Edit(6, 6, "2h");
+                fixture.Edit(6, 7, "Task");
                 var seen = Dialogs.Answer(() => fixture.Ribbon.btnCreateNew.RaiseClick());
 
                 seen.Should().ContainSingle().Which.Should().Contain("Created issue: DEMO-10");
@@ -100,7 +94,7 @@ namespace Excel2JIRA.Tests
             using (var session = fixture.LogIn(Headers.Concat(new[] { "Issue Type" }).ToArray(), new[] { "DEMO-2", "SUP-1" }))
             {
                 StartNewIssue("Yes").Should().BeEmpty();
-                Edit(6, 7, "Task");
+                fixture.Edit(6, 7, "Task");
 
                 Dialogs.Answer(() => fixture.Ribbon.btnCreateNew.RaiseClick()).Should().ContainSingle().Which.Should().Contain("Summary is required!");
                 fixture.Ribbon.btnCancelCreating.RaiseClick();

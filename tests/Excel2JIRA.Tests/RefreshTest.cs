@@ -24,12 +24,6 @@ namespace Excel2JIRA.Tests
             sheet = fixture.Sheet;
         }
 
-        private void Edit(int row, int column, string value)
-        {
-            sheet.UserSelect(sheet.Cells[row, column]);
-            sheet.UserEdit(sheet.Cells[row, column], value);
-        }
-
         /// <summary>
         /// After the connection prompt (told not to ask again), the edited rows get JIRA's values back
         /// and are white again.
@@ -39,8 +33,8 @@ namespace Excel2JIRA.Tests
         {
             using (fixture.LogIn(Headers, new[] { "DEMO-2", "DEMO-5" }))
             {
-                Edit(5, 2, "Edited");
-                Edit(6, 4, "3h");
+                fixture.Edit(5, 2, "Edited");
+                fixture.Edit(6, 4, "3h");
                 Settings.Default.SkipInternetConnMessage = false;
 
                 var seen = Dialogs.Answer(() => fixture.Ribbon.refreshSheetButton.RaiseClick(), form =>
@@ -67,8 +61,8 @@ namespace Excel2JIRA.Tests
         {
             using (fixture.LogIn(Headers, new[] { "DEMO-2", "DEMO-5", "SUP-1" }))
             {
-                Edit(5, 2, "Kept");
-                Edit(6, 2, "Refreshed");
+                fixture.Edit(5, 2, "Kept");
+                fixture.Edit(6, 2, "Refreshed");
                 sheet.UserSelect(sheet.Range[sheet.Cells[6, 2], sheet.Cells[6, 3]]);
 
                 fixture.Ribbon.btnRefreshSelected.RaiseClick();

@@ -21,12 +21,6 @@ namespace Excel2JIRA.Tests
             sheet = fixture.Sheet;
         }
 
-        private void Edit(int row, int column, string value)
-        {
-            sheet.UserSelect(sheet.Cells[row, column]);
-            sheet.UserEdit(sheet.Cells[row, column], value);
-        }
-
         /// <summary>
         /// The form lists the changed rows; Send updates the ticked ones (fields, custom fields,
         /// estimate, security level), logs the time spent and refreshes their rows. An unticked row
@@ -38,17 +32,17 @@ namespace Excel2JIRA.Tests
             string[] headers = { "Key", "Summary", "Priority", "Assignee", "Original Estimate", "Time Spent", "Security Level", "Severity", "Due Date", "Component/s", "Story Points" };
             using (var session = fixture.LogIn(headers, new[] { "DEMO-2", "DEMO-5", "SUP-1" }))
             {
-                Edit(5, 2, "Login page v2");
-                Edit(5, 3, "Highest");
-                Edit(5, 4, "Anna Doe");
-                Edit(5, 5, "3d");
-                Edit(5, 6, "1d 2h");
-                Edit(5, 7, "Public");
-                Edit(5, 8, "Critical");
-                Edit(6, 9, "12/Mar/24");
-                Edit(6, 10, "Backend,Frontend");
-                Edit(6, 11, "7");
-                Edit(7, 2, "Not sent");
+                fixture.Edit(5, 2, "Login page v2");
+                fixture.Edit(5, 3, "Highest");
+                fixture.Edit(5, 4, "Anna Doe");
+                fixture.Edit(5, 5, "3d");
+                fixture.Edit(5, 6, "1d 2h");
+                fixture.Edit(5, 7, "Public");
+                fixture.Edit(5, 8, "Critical");
+                fixture.Edit(6, 9, "12/Mar/24");
+                fixture.Edit(6, 10, "Backend,Frontend");
+                fixture.Edit(6, 11, "7");
+                fixture.Edit(7, 2, "Not sent");
 
                 fixture.Ribbon.sendToJiraButton.RaiseClick();
                 ConfirmationForm form = Mainframe.confirmationForm;

@@ -25,25 +25,19 @@ namespace Excel2JIRA.Tests
             sheet = fixture.Sheet;
         }
 
-        private void Edit(int row, int column, string value)
-        {
-            sheet.UserSelect(sheet.Cells[row, column]);
-            sheet.UserEdit(sheet.Cells[row, column], value);
-        }
-
         [Fact]
         public void EditThatChangesTheValueMarksTheRow()
         {
             using (fixture.LogIn(Headers, new[] { "DEMO-5", "SUP-1" }))
             {
-                Edit(6, 2, "Changed summary");
+                fixture.Edit(6, 2, "Changed summary");
 
                 ((int)sheet.Cells[6, 2].Interior.ColorIndex).Should().Be(45);
                 ((int)sheet.Cells[6, 1].Interior.ColorIndex).Should().Be(44);
                 ((bool)sheet.Cells[6, 2].Font.Bold).Should().BeTrue();
 
-                Edit(5, 2, "Crash on save");
-                Edit(7, 2, "Below the issues");
+                fixture.Edit(5, 2, "Crash on save");
+                fixture.Edit(7, 2, "Below the issues");
 
                 ((int)sheet.Cells[5, 2].Interior.ColorIndex).Should().Be(2);
                 ((int)sheet.Cells[7, 2].Interior.ColorIndex).Should().NotBe(45);
@@ -55,7 +49,7 @@ namespace Excel2JIRA.Tests
         {
             using (fixture.LogIn(Headers, new[] { "SUP-2" }))
             {
-                var seen = Dialogs.Answer(() => Edit(5, 4, "soon"));
+                var seen = Dialogs.Answer(() => fixture.Edit(5, 4, "soon"));
 
                 seen.Should().ContainSingle().Which.Should().Contain("\"soon\" is not a valid time.");
                 ((string)sheet.Cells[5, 4].Value).Should().Be("30m");
@@ -71,7 +65,7 @@ namespace Excel2JIRA.Tests
         {
             using (var session = fixture.LogIn(Headers, new[] { "DEMO-5" }))
             {
-                Dialogs.Answer(() => Edit(5, 3, "In Progress")).Should().BeEmpty();
+                Dialogs.Answer(() => fixture.Edit(5, 3, "In Progress")).Should().BeEmpty();
 
                 ((string)session.Issue("DEMO-5")["status"]["name"]).Should().Be("In Progress");
                 ((string)sheet.Cells[5, 3].Value).Should().Be("In Progress");
@@ -89,7 +83,7 @@ namespace Excel2JIRA.Tests
             using (var session = fixture.LogIn(Headers, new[] { "DEMO-5" }))
             {
                 string[] assignees = null;
-                var seen = Dialogs.Answer(() => Edit(5, 3, "Done"), form =>
+                var seen = Dialogs.Answer(() => fixture.Edit(5, 3, "Done"), form =>
                 {
                     var assignee = Dialogs.Find<Forms.ComboBox>(form, "assignee");
                     assignees = assignee.Items.Cast<string>().ToArray();
