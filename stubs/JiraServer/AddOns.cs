@@ -62,11 +62,6 @@ namespace JiraServer
             return Data.Values(kind, project)?.Select(v => (string)v["name"]).ToList();
         }
 
-        private long Sum(Issue i, string field, bool withSubtasks)
-        {
-            return (withSubtasks ? new[] { i }.Concat(Data.Subtasks(i)) : new[] { i }).Sum(x => x.Secs(field));
-        }
-
         private static long Percent(long part, long whole)
         {
             return whole <= 0 ? 0 : part * 100 / whole;
@@ -201,15 +196,15 @@ namespace JiraServer
             On("GET", e2j + "getSubTasksList/{key}", r => Json(Data.Subtasks(Data.Get(r["key"])).Select(s => s.Key)), "server");
             foreach (var (name, field) in new[] { ("TimeSpent", "timespent"), ("OriginalEstimate", "timeoriginalestimate"), ("RemainingEstimate", "timeestimate") })
             {
-                On("GET", e2j + "get" + name + "/{key}", r => Text(Sum(Data.Get(r["key"]), field, false)), "server");
-                On("GET", e2j + "get" + name + "WithSubTasks/{key}", r => Text(Sum(Data.Get(r["key"]), field, true)), "server");
+                On("GET", e2j + "get" + name + "/{key}", r => Text(Data.Sum(Data.Get(r["key"]), field, false)), "server");
+                On("GET", e2j + "get" + name + "WithSubTasks/{key}", r => Text(Data.Sum(Data.Get(r["key"]), field, true)), "server");
             }
             foreach (var withSubtasks in new[] { false, true })
             {
                 On("GET", e2j + "getIssueProgress" + (withSubtasks ? "WithSubTasks" : "") + "/{key}", r =>
                 {
                     var i = Data.Get(r["key"]);
-                    return Text(Percent(Sum(i, "timespent", withSubtasks), Sum(i, "timespent", withSubtasks) + Sum(i, "timeestimate", withSubtasks)));
+                    return Text(Percent(Data.Sum(i, "timespent", withSubtasks), Data.Sum(i, "timespent", withSubtasks) + Data.Sum(i, "timeestimate", withSubtasks)));
                 }, "server");
             }
             On("GET", e2j + "getWorkRatio/{key}", r =>

@@ -967,18 +967,17 @@ namespace JiraServer
         /// </summary>
         public string Display(Issue i, string column, JObject user)
         {
-            var all = new[] { i }.Concat(Subtasks(i)).ToList();
             switch (column)
             {
                 case "Key": return i.Key;
                 case "Images": return string.Join(",", i.Attachments.Select(a => (string)a["filename"]));
                 case "Sub-Tasks": return string.Join(",", Subtasks(i).Select(s => s.Key));
                 case "Progress": return Percent(i.Secs("timespent"), i.Secs("timespent") + i.Secs("timeestimate"));
-                case "Σ Progress": return Percent(all.Sum(x => x.Secs("timespent")), all.Sum(x => x.Secs("timespent") + x.Secs("timeestimate")));
+                case "Σ Progress": return Percent(Sum(i, "timespent", true), Sum(i, "timespent", true) + Sum(i, "timeestimate", true));
                 case "Work Ratio": return Percent(i.Secs("timespent"), i.Secs("timeoriginalestimate"));
-                case "Σ Original Estimate": return Shown(all.Sum(x => x.Secs("timeoriginalestimate")));
-                case "Σ Remaining Estimate": return Shown(all.Sum(x => x.Secs("timeestimate")));
-                case "Σ Time Spent": return Shown(all.Sum(x => x.Secs("timespent")));
+                case "Σ Original Estimate": return Shown(Sum(i, "timeoriginalestimate", true));
+                case "Σ Remaining Estimate": return Shown(Sum(i, "timeestimate", true));
+                case "Σ Time Spent": return Shown(Sum(i, "timespent", true));
             }
             var field = Field(column) ?? Find(List("fields"), column, "name");
             if (field == null)
@@ -1020,6 +1019,14 @@ namespace JiraServer
                 return v is JArray ? string.Join(",", v.Select(x => (string)Find(list, (string)x, "id")["name"])) : (string)Find(list, (string)v, "id")["name"];
             }
             return v.ToString();
+        }
+
+        /// <summary>
+        /// The seconds of a time field on the issue, with its sub-tasks' when asked.
+        /// </summary>
+        public long Sum(Issue i, string field, bool withSubtasks)
+        {
+            return (withSubtasks ? new[] { i }.Concat(Subtasks(i)) : new[] { i }).Sum(x => x.Secs(field));
         }
 
         private string Shown(long seconds)
