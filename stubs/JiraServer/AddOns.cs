@@ -23,11 +23,6 @@ namespace JiraServer
             return Data.User(name) ?? r.User;
         }
 
-        private JObject FieldByColumn(string column)
-        {
-            return Data.Field(column) ?? Store.Find(Data.List("fields"), column, "name");
-        }
-
         /// <summary>
         /// The values a column of the older add-in's sheet offers for an issue (or for a new issue of
         /// the project when issue is null); null when it offers none.
@@ -38,7 +33,7 @@ namespace JiraServer
             {
                 return i == null ? null : new[] { (string)Data.Status(i.S("status"))["name"] }.Concat(Data.Transitions(i, false, null).Select(t => (string)t["to"]["name"])).Distinct().ToList();
             }
-            var field = FieldByColumn(column);
+            var field = Data.FieldByColumn(column);
             if (field == null)
             {
                 return null;
@@ -245,9 +240,9 @@ namespace JiraServer
             On("POST", e2j + "addWorklogAndRetainRemainingEstimate/{key}/{seconds}", r => E2jWorklog(r, "leave"), "server");
             On("POST", e2j + "addWorklogWithNewRemainingEstimate/{key}/{seconds}/{newSeconds}", r => E2jWorklog(r, "new"), "server");
             On("POST", e2j + "getSubtasksForIssues", r => Json(new JObject(r.Json.Select(k => (string)k).Distinct().Select(k => new JProperty(k, new JArray(Data.Issue(k) == null ? new string[0] : Data.Subtasks(Data.Issue(k)).Select(s => s.Key).ToArray()))))), "server");
-            On("POST", e2j + "isCustomFieldsSupported", r => Json(r.Json.Select(h => (string)h).Select(h => !E2jEditable.Contains(h) && !(FieldByColumn(h) is JObject f && E2jTypes.Contains((string)f["e2j"])))), "server");
+            On("POST", e2j + "isCustomFieldsSupported", r => Json(r.Json.Select(h => (string)h).Select(h => !E2jEditable.Contains(h) && !(Data.FieldByColumn(h) is JObject f && E2jTypes.Contains((string)f["e2j"])))), "server");
             On("POST", e2j + "canWrapTextInExcel", r => Json(r.Json.Select(h => (string)h).Select(h => h == "Summary" || h == "Description" || h == "Environment"
-                || FieldByColumn(h) is JObject f && ((string)f["e2j"] == "TextAreaCFType" || (string)f["e2j"] == "RenderableTextCFType"))), "server");
+                || Data.FieldByColumn(h) is JObject f && ((string)f["e2j"] == "TextAreaCFType" || (string)f["e2j"] == "RenderableTextCFType"))), "server");
             On("POST", e2j + "getActualData", r =>
             {
                 var user = As(r, (string)r.Json["username"]);

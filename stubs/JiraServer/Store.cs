@@ -163,6 +163,14 @@ namespace JiraServer
             return Find(List("fields"), id, "id");
         }
 
+        /// <summary>
+        /// The field a column of the older add-in's sheet names: by field id, else by field name.
+        /// </summary>
+        public JObject FieldByColumn(string column)
+        {
+            return Field(column) ?? Find(List("fields"), column, "name");
+        }
+
         public JObject Status(string id)
         {
             return Find(List("statuses"), id, "id");
@@ -979,7 +987,7 @@ namespace JiraServer
                 case "Σ Remaining Estimate": return Shown(Sum(i, "timeestimate", true));
                 case "Σ Time Spent": return Shown(Sum(i, "timespent", true));
             }
-            var field = Field(column) ?? Find(List("fields"), column, "name");
+            var field = FieldByColumn(column);
             if (field == null)
             {
                 return "";
