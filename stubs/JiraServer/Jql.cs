@@ -294,13 +294,21 @@ namespace JiraServer
             }
             else if (Lists.Contains(field))
             {
-                known = Store.Find(field == "status" ? data.List("statuses") : field == "resolution" ? data.List("resolutions") : field == "issuetype" ? data.List("issueTypes") : data.List("priorities"), v, "id", "name") != null;
+                known = Store.Find(ListOf(field), v, "id", "name") != null;
             }
             if (!known)
             {
                 throw Error("The value '" + v + "' does not exist for the field '" + name + "'.");
             }
             return v.ToLowerInvariant();
+        }
+
+        /// <summary>
+        /// The seed list of one of the list fields (status, resolution, issuetype, priority).
+        /// </summary>
+        private JArray ListOf(string field)
+        {
+            return data.List(field == "status" ? "statuses" : field == "resolution" ? "resolutions" : field == "issuetype" ? "issueTypes" : "priorities");
         }
 
         /// <summary>
@@ -330,7 +338,7 @@ namespace JiraServer
             }
             else if (Lists.Contains(field))
             {
-                have.AddRange(new[] { (string)v, (string)Store.Find(field == "status" ? data.List("statuses") : field == "resolution" ? data.List("resolutions") : field == "issuetype" ? data.List("issueTypes") : data.List("priorities"), (string)v, "id")["name"] });
+                have.AddRange(new[] { (string)v, (string)Store.Find(ListOf(field), (string)v, "id")["name"] });
             }
             else
             {
