@@ -147,7 +147,7 @@ namespace JiraServer
             On("GET", e2j + "getUserFavouriteFilters/{user}", r =>
             {
                 var user = As(r, r["user"]);
-                return Json(Data.List("filters").Where(f => f["favouriteOf"].Any(u => (string)u == (string)user["name"])).Select(f => new JObject
+                return Json(Data.List("filters").Where(f => IsFavourite(f, user)).Select(f => new JObject
                 {
                     ["name"] = f["name"],
                     ["issuesCount"] = Jql.Search(Data, user, (string)f["jql"]).Count.ToString(),

@@ -288,13 +288,18 @@ namespace JiraServer
                 ["jql"] = f["jql"],
                 ["viewUrl"] = BaseUrl + "/issues/?filter=" + f["id"],
                 ["searchUrl"] = Data.Self("search?jql=" + Uri.EscapeDataString((string)f["jql"])),
-                ["favourite"] = f["favouriteOf"].Any(u => (string)u == (string)user["name"])
+                ["favourite"] = IsFavourite(f, user)
             };
+        }
+
+        private static bool IsFavourite(JToken filter, JObject user)
+        {
+            return filter["favouriteOf"].Any(u => (string)u == (string)user["name"]);
         }
 
         internal IEnumerable<JObject> VisibleFilters(JObject user)
         {
-            return Data.List("filters").Cast<JObject>().Where(f => (bool)f["shared"] || (string)f["owner"] == (string)user["name"] || f["favouriteOf"].Any(u => (string)u == (string)user["name"]));
+            return Data.List("filters").Cast<JObject>().Where(f => (bool)f["shared"] || (string)f["owner"] == (string)user["name"] || IsFavourite(f, user));
         }
 
         private JObject Board(Request r)
@@ -510,7 +515,7 @@ namespace JiraServer
                 Data.DoTransition(Data.Get(r["key"]), (JObject)r.Json, r.User);
                 return NoContent();
             });
-            On("GET", "/rest/api/2/filter/favourite", r => Json(Data.List("filters").Cast<JObject>().Where(f => f["favouriteOf"].Any(u => (string)u == (string)r.User["name"])).Select(f => RenderFilter(f, r.User))));
+            On("GET", "/rest/api/2/filter/favourite", r => Json(Data.List("filters").Cast<JObject>().Where(f => IsFavourite(f, r.User)).Select(f => RenderFilter(f, r.User))));
             On("GET", "/rest/api/2/filter/{id}", r => Json(RenderFilter(Store.Find(VisibleFilters(r.User), r["id"], "id")
                 ?? throw new Fail(400, "The selected filter is not available to you, perhaps it has been deleted or had its permissions changed."), r.User)));
             On("GET", "/rest/gadget/1.0/pickers/filters", r => Json(new JObject
