@@ -260,7 +260,15 @@ namespace JiraServer
 
         internal static Reply Error(int status, string message, JObject errors)
         {
-            return Json(new JObject { ["errorMessages"] = message == null ? new JArray() : new JArray(message), ["errors"] = errors ?? new JObject() }, status);
+            return Json(ErrorBody(message, errors), status);
+        }
+
+        /// <summary>
+        /// JIRA's error shape: the messages and the field errors.
+        /// </summary>
+        private static JObject ErrorBody(string message, JObject errors)
+        {
+            return new JObject { ["errorMessages"] = message == null ? new JArray() : new JArray(message), ["errors"] = errors ?? new JObject() };
         }
 
         /// <summary>
@@ -454,7 +462,7 @@ namespace JiraServer
                     }
                     catch (Fail f)
                     {
-                        errors.Add(new JObject { ["status"] = f.Status, ["elementErrors"] = new JObject { ["errorMessages"] = new JArray(f.Text == null ? new string[0] : new[] { f.Text }), ["errors"] = f.Errors }, ["failedElementNumber"] = n });
+                        errors.Add(new JObject { ["status"] = f.Status, ["elementErrors"] = ErrorBody(f.Text, f.Errors), ["failedElementNumber"] = n });
                     }
                     n++;
                 }
