@@ -310,6 +310,14 @@ namespace JiraServer
             return Data.List("filters").Cast<JObject>().Where(f => (bool)f["shared"] || (string)f["owner"] == (string)user["name"] || IsFavourite(f, user));
         }
 
+        /// <summary>
+        /// What a create answers for a new issue.
+        /// </summary>
+        private JObject Created(Issue i)
+        {
+            return new JObject { ["id"] = i.Id, ["key"] = i.Key, ["self"] = Data.Self("issue/" + i.Id) };
+        }
+
         private JObject Board(Request r)
         {
             return Store.Find(Data.List("boards"), r["id"], "id") ?? throw new Fail(404, "Board does not exist or you do not have permission to see it.");
@@ -458,7 +466,7 @@ namespace JiraServer
                     try
                     {
                         var i = Data.Create(update["fields"] as JObject ?? new JObject(), r.User);
-                        issues.Add(new JObject { ["id"] = i.Id, ["key"] = i.Key, ["self"] = Data.Self("issue/" + i.Id) });
+                        issues.Add(Created(i));
                     }
                     catch (Fail f)
                     {
@@ -471,7 +479,7 @@ namespace JiraServer
             On("POST", "/rest/api/2/issue", r =>
             {
                 var i = Data.Create(r.Json["fields"] as JObject ?? throw new Fail(400, "The fields of the issue are required."), r.User);
-                return Json(new JObject { ["id"] = i.Id, ["key"] = i.Key, ["self"] = Data.Self("issue/" + i.Id) }, 201);
+                return Json(Created(i), 201);
             });
             On("GET", "/rest/api/2/issue/{key}", r => Json(Data.RenderIssue(Data.Get(r["key"]), r["fields"] == null || r["fields"].Contains("*all") ? null : r["fields"].Split(','), r["expand"])));
             On("PUT", "/rest/api/2/issue/{key}", r =>
