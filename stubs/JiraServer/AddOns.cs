@@ -57,6 +57,14 @@ namespace JiraServer
             return Data.Values(kind, project)?.Select(v => (string)v["name"]).ToList();
         }
 
+        /// <summary>
+        /// The columns' values for an issue (or a new issue of the project), those that offer any.
+        /// </summary>
+        private JObject DropDowns(Issue i, JObject project, List<string> columns)
+        {
+            return new JObject(columns.Select(c => (c, o: Options(i, project, c))).Where(x => x.o != null).Select(x => new JProperty(x.c, new JArray(x.o))));
+        }
+
         private static long Percent(long part, long whole)
         {
             return whole <= 0 ? 0 : part * 100 / whole;
@@ -259,7 +267,7 @@ namespace JiraServer
                 return Json(r.Json["issueKeys"].Select(k => Data.Issue((string)k)).Where(i => i != null).Select(i => new JObject
                 {
                     ["issueKey"] = i.Key,
-                    ["data"] = new JObject(columns.Select(c => (c, o: Options(i, Data.ProjectOf(i), c))).Where(x => x.o != null).Select(x => new JProperty(x.c, new JArray(x.o))))
+                    ["data"] = DropDowns(i, Data.ProjectOf(i), columns)
                 }));
             }, "server");
             On("POST", e2j + "getDropDownsForIssueCreate", r =>
@@ -269,7 +277,7 @@ namespace JiraServer
                 return Json(new JArray(new JObject
                 {
                     ["issueKey"] = null,
-                    ["data"] = new JObject(columns.Select(c => (c, o: Options(null, project, c))).Where(x => x.o != null).Select(x => new JProperty(x.c, new JArray(x.o))))
+                    ["data"] = DropDowns(null, project, columns)
                 }));
             }, "server");
         }
