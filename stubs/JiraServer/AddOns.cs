@@ -194,7 +194,11 @@ namespace JiraServer
                 return Text("");
             }, "server");
             On("GET", e2j + "getSecurityLevels/{user}/{project}", r => Json(Data.Values("securitylevel", Data.GetProject(r["project"])).Select(l => Data.Ref("securitylevel", l))), "server");
-            On("GET", e2j + "getIssueTypesForIssue/{key}/{project}/{user}", r => Json(Options(Data.Get(r["key"]), Data.ProjectOf(Data.Get(r["key"])), "Issue Type")), "server");
+            On("GET", e2j + "getIssueTypesForIssue/{key}/{project}/{user}", r =>
+            {
+                var i = Data.Get(r["key"]);
+                return Json(Options(i, Data.ProjectOf(i), "Issue Type"));
+            }, "server");
             On("GET", e2j + "getAllIssueUsers/{key}", r => Json(Data.ProjectOf(Data.Get(r["key"]))["members"]), "server");
             On("GET", e2j + "getSubTasksList/{key}", r => Json(Data.Subtasks(Data.Get(r["key"])).Select(s => s.Key)), "server");
             foreach (var (name, field) in new[] { ("TimeSpent", "timespent"), ("OriginalEstimate", "timeoriginalestimate"), ("RemainingEstimate", "timeestimate") })
@@ -247,7 +251,7 @@ namespace JiraServer
             On("POST", e2j + "addWorklogAndAutoAdjustRemainingEstimate/{key}/{seconds}", r => E2jWorklog(r, "auto"), "server");
             On("POST", e2j + "addWorklogAndRetainRemainingEstimate/{key}/{seconds}", r => E2jWorklog(r, "leave"), "server");
             On("POST", e2j + "addWorklogWithNewRemainingEstimate/{key}/{seconds}/{newSeconds}", r => E2jWorklog(r, "new"), "server");
-            On("POST", e2j + "getSubtasksForIssues", r => Json(new JObject(r.Json.Select(k => (string)k).Distinct().Select(k => new JProperty(k, new JArray(Data.Issue(k) == null ? new string[0] : Data.Subtasks(Data.Issue(k)).Select(s => s.Key).ToArray()))))), "server");
+            On("POST", e2j + "getSubtasksForIssues", r => Json(new JObject(r.Json.Select(k => (string)k).Distinct().Select(k => new JProperty(k, new JArray(Data.Issue(k) is Issue i ? Data.Subtasks(i).Select(s => s.Key).ToArray() : new string[0]))))), "server");
             On("POST", e2j + "isCustomFieldsSupported", r => Json(r.Json.Select(h => (string)h).Select(h => !E2jEditable.Contains(h) && !(Data.FieldByColumn(h) is JObject f && E2jTypes.Contains((string)f["e2j"])))), "server");
             On("POST", e2j + "canWrapTextInExcel", r => Json(r.Json.Select(h => (string)h).Select(h => h == "Summary" || h == "Description" || h == "Environment"
                 || Data.FieldByColumn(h) is JObject f && ((string)f["e2j"] == "TextAreaCFType" || (string)f["e2j"] == "RenderableTextCFType"))), "server");

@@ -438,8 +438,16 @@ namespace JiraServer
                 var statuses = new JArray(Data.List("statuses").Cast<JObject>().Select(s => Data.Ref("status", s)));
                 return Json(Data.Values("issuetype", p).Select(t => new JObject(Data.Ref("issuetype", t).Properties()) { ["statuses"] = statuses }));
             });
-            On("GET", "/rest/api/2/project/{key}/versions", r => Json(Data.Values("versions", Data.GetProject(r["key"])).Select(v => new JObject(Data.Ref("version", v).Properties()) { ["projectId"] = Data.GetProject(r["key"])["id"] })));
-            On("GET", "/rest/api/2/project/{key}/components", r => Json(Data.Values("components", Data.GetProject(r["key"])).Select(c => new JObject(Data.Ref("component", c).Properties()) { ["project"] = Data.GetProject(r["key"])["key"] })));
+            On("GET", "/rest/api/2/project/{key}/versions", r =>
+            {
+                var p = Data.GetProject(r["key"]);
+                return Json(Data.Values("versions", p).Select(v => new JObject(Data.Ref("version", v).Properties()) { ["projectId"] = p["id"] }));
+            });
+            On("GET", "/rest/api/2/project/{key}/components", r =>
+            {
+                var p = Data.GetProject(r["key"]);
+                return Json(Data.Values("components", p).Select(c => new JObject(Data.Ref("component", c).Properties()) { ["project"] = p["key"] }));
+            });
             On("POST", "/rest/api/2/search", r =>
             {
                 var body = r.Json;

@@ -534,7 +534,8 @@ namespace JiraServer
             expand = expand ?? "";
             if (expand.Contains("editmeta"))
             {
-                o["editmeta"] = new JObject { ["fields"] = new JObject(ScreenFields(ProjectOf(i), TypeOf(i), false).Select(f => new JProperty((string)f["id"], Meta(f, ProjectOf(i), TypeOf(i), false)))) };
+                JObject project = ProjectOf(i), type = TypeOf(i);
+                o["editmeta"] = new JObject { ["fields"] = new JObject(ScreenFields(project, type, false).Select(f => new JProperty((string)f["id"], Meta(f, project, type, false)))) };
             }
             if (expand.Contains("transitions"))
             {
