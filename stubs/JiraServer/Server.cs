@@ -591,7 +591,7 @@ namespace JiraServer
                 var issues = (body["issues"] ?? new JArray()).Select(k => Data.Issue((string)k) ?? throw new Fail(400, "Issue '" + k + "' does not exist.")).ToList();
                 foreach (var i in issues)
                 {
-                    var kept = new JArray((i[(string)field["id"]] ?? new JArray()).Where(s => (string)Data.Sprint((int)s)["state"] == "closed"));
+                    var kept = new JArray(Data.ClosedSprints(i, (string)field["id"]));
                     i[(string)field["id"]] = (bool?)body["addToBacklog"] != true ? Data.Resolve(field, body["sprintId"], Data.ProjectOf(i), i) : kept.Count > 0 ? kept : null;
                     i["updated"] = Store.Now();
                 }

@@ -319,6 +319,15 @@ namespace JiraServer
         }
 
         /// <summary>
+        /// The closed sprints of an issue's sprint field: they stay when the issue moves to another
+        /// sprint or to the backlog.
+        /// </summary>
+        public IEnumerable<JToken> ClosedSprints(Issue i, string field)
+        {
+            return (i?[field] ?? new JArray()).Where(s => (string)Sprint((int)s)["state"] == "closed");
+        }
+
+        /// <summary>
         /// A sprint as the sprint field shows it: "Sprint@...[id=N,rapidViewId=B,state=...,name=...,...]".
         /// </summary>
         public string SprintText(int id)
@@ -613,8 +622,7 @@ namespace JiraServer
                     {
                         throw Fail.Field(id, "Sprint with id " + v + " does not exist or is closed.");
                     }
-                    var kept = (issue?[id] ?? new JArray()).Where(s => (string)Sprint((int)s)["state"] == "closed");
-                    return new JArray(kept.Concat(new JToken[] { sid }));
+                    return new JArray(ClosedSprints(issue, id).Concat(new JToken[] { sid }));
                 case "epiclink":
                     var epic = Issue(Name(v));
                     return epic != null && (string)TypeOf(epic)["name"] == "Epic" ? epic.Key : throw Fail.Field(id, "Epic '" + Name(v) + "' does not exist or is not an epic.");
