@@ -120,7 +120,7 @@ namespace JiraServer
             int at = Array.IndexOf(args, "--port");
             var server = new Server(at >= 0 ? int.Parse(args[at + 1]) : 8089, args.Contains("--cloud")) { Verbose = true };
             server.Start();
-            Console.WriteLine("Stand-in JIRA (" + (args.Contains("--cloud") ? "Cloud" : "Server") + ") listening on " + server.BaseUrl + "; users admin/admin, jsmith/jsmith, adoe/adoe");
+            Console.WriteLine("Stand-in JIRA (" + (args.Contains("--cloud") ? "Cloud" : "Server") + ") listening on " + server.BaseUrl + "; users " + string.Join(", ", server.Data.List("users").Select(u => u["name"] + "/" + u["password"])));
             var stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) =>
             {
