@@ -80,7 +80,7 @@ namespace Ninject
 
         private object Resolve(Type service)
         {
-            if (service.IsGenericType && service.GetGenericTypeDefinition() == typeof(List<>))
+            if (IsList(service))
             {
                 var list = (IList)Activator.CreateInstance(service);
                 foreach (Binding binding in BindingsOf(service.GetGenericArguments()[0]))
@@ -149,8 +149,15 @@ namespace Ninject
 
         private bool CanResolve(Type service)
         {
-            return (service.IsGenericType && service.GetGenericTypeDefinition() == typeof(List<>))
-                || bindings.Any(binding => binding.Service == service) || IsSelfBindable(service);
+            return IsList(service) || bindings.Any(binding => binding.Service == service) || IsSelfBindable(service);
+        }
+
+        /// <summary>
+        /// A List&lt;T&gt; request gets every binding of T.
+        /// </summary>
+        private static bool IsList(Type service)
+        {
+            return service.IsGenericType && service.GetGenericTypeDefinition() == typeof(List<>);
         }
 
         private static bool IsSelfBindable(Type type)
