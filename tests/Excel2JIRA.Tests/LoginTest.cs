@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Excel2JIRA.Constants;
 using Excel2JIRA.Properties;
@@ -23,6 +24,22 @@ namespace Excel2JIRA.Tests
             sheet = fixture.Sheet;
         }
 
+        /// <summary>The login button clicked and its form answered as admin with the password; the dialogs seen.</summary>
+        private List<string> LogInThroughTheForm(string password)
+        {
+            return Dialogs.Answer(() => fixture.Ribbon.loginButton.RaiseClick(), form =>
+            {
+                if (form is LoginForm)
+                {
+                    Dialogs.Find<Forms.TextBox>(form, "tbUsername").Text = "admin";
+                    Dialogs.Find<Forms.TextBox>(form, "tbPassword").Text = password;
+                    Dialogs.Click(form, "loginButton");
+                    return true;
+                }
+                return false;
+            });
+        }
+
         /// <summary>
         /// The user types the server's link into A2 and logs in: the date formats are stored, the
         /// server refuses the licence, the About box shows the licence information and the ribbon
@@ -37,17 +54,7 @@ namespace Excel2JIRA.Tests
             sheet.UserEdit(sheet.Cells[2, 1], server.BaseUrl + "/secure/IssueNavigator.jspa");
             Settings.Default.DateTimeFormat = "";
 
-            var seen = Dialogs.Answer(() => fixture.Ribbon.loginButton.RaiseClick(), form =>
-            {
-                if (form is LoginForm)
-                {
-                    Dialogs.Find<Forms.TextBox>(form, "tbUsername").Text = "admin";
-                    Dialogs.Find<Forms.TextBox>(form, "tbPassword").Text = "admin";
-                    Dialogs.Click(form, "loginButton");
-                    return true;
-                }
-                return false;
-            });
+            var seen = LogInThroughTheForm("admin");
             server.Stop();
 
             seen.Should().HaveCount(3);
@@ -70,17 +77,7 @@ namespace Excel2JIRA.Tests
             server.Start();
             fixture.LayOut(server.BaseUrl, new[] { "Key", "Summary" }, "DEMO-2");
 
-            var seen = Dialogs.Answer(() => fixture.Ribbon.loginButton.RaiseClick(), form =>
-            {
-                if (form is LoginForm)
-                {
-                    Dialogs.Find<Forms.TextBox>(form, "tbUsername").Text = "admin";
-                    Dialogs.Find<Forms.TextBox>(form, "tbPassword").Text = "wrong";
-                    Dialogs.Click(form, "loginButton");
-                    return true;
-                }
-                return false;
-            });
+            var seen = LogInThroughTheForm("wrong");
             server.Stop();
 
             seen.Should().HaveCount(2);
