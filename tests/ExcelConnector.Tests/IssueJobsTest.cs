@@ -372,62 +372,35 @@ namespace ExcelConnector
             return (JArray)data.GetType().GetMethod("List").Invoke(data, new object[] { list });
         }
 
-        /// <summary>fixture.LogIn, settled.</summary>
+        /// <summary>fixture.LogIn (settled after, as Dialogs.Answer is).</summary>
         protected List<string> LogIn(JiraServer.Server server = null, string user = "admin")
         {
-            List<string> seen;
             try
             {
-                seen = fixture.LogIn(server, user, user);
+                return fixture.LogIn(server, user, user);
             }
             catch (InvalidOperationException)
             {
                 // Mono's ShowDialog walks the open forms while a progress dialog of another thread
                 // leaves them: once more.
-                Settle();
-                seen = fixture.LogIn(server, user, user);
+                Dialogs.Settle();
+                return fixture.LogIn(server, user, user);
             }
-            Settle();
-            return seen;
         }
 
         protected void LogInWithIssues(JiraServer.Server server)
         {
             LogIn(server);
             fixture.GetResults("project = DEMO ORDER BY key");
-            Settle();
         }
 
         /// <summary>
-        /// Dialogs.Answer, settled before and after as below.
+        /// Dialogs.Answer (settled after), settled before too.
         /// </summary>
         protected static List<string> Act(Action action, Func<WinForms.Form, bool> answer = null)
         {
-            Settle();
-            var seen = Dialogs.Answer(action, answer);
-            Settle();
-            return seen;
-        }
-
-        /// <summary>
-        /// Once an action has returned, its progress dialogs (each shown on a thread of its own)
-        /// are closed; under Mono a Close the action asked for before a dialog's loop ran may be
-        /// lost, and a dialog left open stalls the next form shown. The messages are pumped, as the
-        /// host's loop would.
-        /// </summary>
-        protected static void Settle()
-        {
-            for (int wait = 0; wait < 250; wait++)
-            {
-                WinForms.Application.DoEvents();
-                var open = Forms().Where(form => form.Visible && (form is ProgressDialog || form is CancelableProgressDialog)).ToList();
-                if (open.Count == 0)
-                {
-                    return;
-                }
-                open.ForEach(form => form.BeginInvoke(new WinForms.MethodInvoker(form.Close)));
-                System.Threading.Thread.Sleep(20);
-            }
+            Dialogs.Settle();
+            return Dialogs.Answer(action, answer);
         }
 
         /// <summary>The open forms (a copy; other threads open and close progress dialogs).</summary>
