@@ -227,7 +227,7 @@ namespace ExcelConnector
         /// </summary>
         public static void Settle()
         {
-            for (int wait = 0; wait < 400 && Progress(); wait++)
+            for (int wait = 0; wait < 400 && Forms().Any(f => f is ProgressDialog || f is CancelableProgressDialog); wait++)
             {
                 System.Threading.Thread.Sleep(25);
             }
@@ -235,15 +235,19 @@ namespace ExcelConnector
             WinForms.Application.DoEvents();
         }
 
-        private static bool Progress()
+        /// <summary>The open forms (a copy; other threads open and close progress dialogs).</summary>
+        public static List<WinForms.Form> Forms()
         {
-            try
+            for (int attempt = 0; ; attempt++)
             {
-                return WinForms.Application.OpenForms.Cast<WinForms.Form>().Any(f => f is ProgressDialog || f is CancelableProgressDialog);
-            }
-            catch (InvalidOperationException)
-            {
-                return true;
+                try
+                {
+                    return WinForms.Application.OpenForms.Cast<WinForms.Form>().ToList();
+                }
+                catch (InvalidOperationException) when (attempt < 100)
+                {
+                    System.Threading.Thread.Sleep(10);
+                }
             }
         }
 

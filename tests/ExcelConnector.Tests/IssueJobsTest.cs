@@ -254,7 +254,7 @@ namespace ExcelConnector
 
                 Select(Row("DEMO-5"), "summary");
                 Ribbon.viewWorkLogButton.RaiseClick();
-                var view = Forms().OfType<ViewLogWork>().Single();
+                var view = Dialogs.Forms().OfType<ViewLogWork>().Single();
                 view.IssueWorklogs.Worklogs.Should().HaveCount(1);
                 view.Close();
                 WinForms.Application.DoEvents();
@@ -275,7 +275,7 @@ namespace ExcelConnector
                 int bug = Row("DEMO-5");
                 Select(bug, "summary");
                 Act(() => Ribbon.viewCommentBtn.RaiseClick());
-                var form = Forms().OfType<ViewCommentsForm>().Single();
+                var form = Dialogs.Forms().OfType<ViewCommentsForm>().Single();
                 var list = Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "commentsTextBox");
                 list.Text.Should().Contain("Happens every time.").And.Contain("I can reproduce it.").And.NotContain("{0}");
                 Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "newCommentTextBox").Text = "Fixed in the next build.";
@@ -286,7 +286,7 @@ namespace ExcelConnector
                 AddInFixture.Get<IApiFacade>().GetComments("DEMO-5").Select(comment => comment.Body).Should().Contain("Fixed in the next build.");
 
                 Sheet.UserDoubleClick(Cell(bug, "comment")).Should().BeTrue();
-                form = Forms().OfType<ViewCommentsForm>().Single();
+                form = Dialogs.Forms().OfType<ViewCommentsForm>().Single();
                 Controls(form).OfType<WinForms.TextBox>().Single(box => box.Name == "commentsTextBox").Text.Should().Contain("Fixed in the next build.");
                 form.Close();
                 WinForms.Application.DoEvents();
@@ -401,22 +401,6 @@ namespace ExcelConnector
         {
             Dialogs.Settle();
             return Dialogs.Answer(action, answer);
-        }
-
-        /// <summary>The open forms (a copy; other threads open and close progress dialogs).</summary>
-        protected static List<WinForms.Form> Forms()
-        {
-            for (int attempt = 0; ; attempt++)
-            {
-                try
-                {
-                    return WinForms.Application.OpenForms.Cast<WinForms.Form>().ToList();
-                }
-                catch (InvalidOperationException) when (attempt < 100)
-                {
-                    System.Threading.Thread.Sleep(10);
-                }
-            }
         }
 
         /// <summary>A new-issue row of the project in the project box; it is selected.</summary>
