@@ -197,7 +197,7 @@ namespace ExcelConnector
             timer.Tick += (s, e) =>
             {
                 foreach (WinForms.Form form in WinForms.Application.OpenForms.Cast<WinForms.Form>()
-                    .Where(f => f.Modal && f.Visible && !(f is ProgressDialog || f is CancelableProgressDialog) && handled.Add(f)).ToList())
+                    .Where(f => f.Modal && f.Visible && !(f is ProgressDialog) && handled.Add(f)).ToList())
                 {
                     seen.Add(form.GetType().Name + ": " + Text(form));
                     if (answer == null || !answer(form))
@@ -227,7 +227,7 @@ namespace ExcelConnector
         /// </summary>
         public static void Settle()
         {
-            for (int wait = 0; wait < 400 && Forms().Any(f => f is ProgressDialog || f is CancelableProgressDialog); wait++)
+            for (int wait = 0; wait < 400 && Forms().Any(f => f is ProgressDialog); wait++)
             {
                 System.Threading.Thread.Sleep(25);
             }
