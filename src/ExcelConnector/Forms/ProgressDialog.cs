@@ -37,8 +37,8 @@ namespace ExcelConnector.Forms
 
         /// <summary>
         /// Under Mono, ShowDialog walks the open forms of every thread and fails when another
-        /// thread opens or closes one meanwhile; the dialog is then disposed, so that the caller's
-        /// BeginInvokeIfRequired stops waiting for it, and the work goes on without it.
+        /// thread opens or closes one meanwhile; the dialog is then disposed, and the work goes on
+        /// without it.
         /// </summary>
         public new DialogResult ShowDialog()
         {
