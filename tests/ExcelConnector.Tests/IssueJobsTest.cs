@@ -163,6 +163,9 @@ namespace ExcelConnector
             {
                 LogInWithIssues(server);
                 Sheet.UserSelect(Sheet.Range[Cell(Row("DEMO-1"), "summary"), Cell(Row("DEMO-2"), "summary")]);
+                // Answered No, nothing is deleted (and its unshown progress dialog holds nothing up).
+                Act(() => Ribbon.deleteMultipleIssuesFromJiraButton.RaiseClick(), form => Dialogs.Press(form, "No")).Should().ContainSingle();
+                Row("DEMO-1").Should().BePositive();
                 var seen = Act(() => Ribbon.deleteMultipleIssuesFromJiraButton.RaiseClick(), Yes);
 
                 seen.Should().ContainSingle();
