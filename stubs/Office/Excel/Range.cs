@@ -225,12 +225,9 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 else
                 {
-                    for (int r = r1; r <= r2; r++)
+                    foreach ((int r, int c) in area.Coordinates())
                     {
-                        for (int c = c1; c <= c2; c++)
-                        {
-                            yield return Block(r, c, r, c);
-                        }
+                        yield return Block(r, c, r, c);
                     }
                 }
             }
@@ -304,14 +301,11 @@ namespace Microsoft.Office.Interop.Excel
                 bool flat = array.Rank == 1;
                 int rows = flat ? 1 : array.GetLength(0), columns = array.GetLength(flat ? 0 : 1);
                 int b0 = array.GetLowerBound(0), b1 = flat ? 0 : array.GetLowerBound(1);
-                for (int r = r1; r <= r2; r++)
+                foreach ((int r, int c) in Coordinates())
                 {
-                    for (int c = c1; c <= c2; c++)
-                    {
-                        int i = rows == 1 ? 0 : r - r1, j = columns == 1 ? 0 : c - c1;
-                        object item = i >= rows || j >= columns ? NotAvailable : flat ? array.GetValue(b1 + j + b0) : array.GetValue(b0 + i, b1 + j);
-                        Set(r, c, item);
-                    }
+                    int i = rows == 1 ? 0 : r - r1, j = columns == 1 ? 0 : c - c1;
+                    object item = i >= rows || j >= columns ? NotAvailable : flat ? array.GetValue(b1 + j + b0) : array.GetValue(b0 + i, b1 + j);
+                    Set(r, c, item);
                 }
                 return;
             }
@@ -323,12 +317,9 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 return;
             }
-            for (int r = r1; r <= r2; r++)
+            foreach ((int r, int c) in Coordinates())
             {
-                for (int c = c1; c <= c2; c++)
-                {
-                    Set(r, c, value);
-                }
+                Set(r, c, value);
             }
         }
 
@@ -477,14 +468,11 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 return;
             }
-            for (int r = r1; r <= r2; r++)
+            foreach ((int r, int c) in Coordinates())
             {
-                for (int c = c1; c <= c2; c++)
-                {
-                    Cell cell = Sheet.Make(r, c);
-                    cell.F[k] = value;
-                    Sheet.Put(r, c, cell);
-                }
+                Cell cell = Sheet.Make(r, c);
+                cell.F[k] = value;
+                Sheet.Put(r, c, cell);
             }
         }
 
