@@ -259,14 +259,7 @@ namespace Microsoft.Office.Interop.Excel
         public void set_Value(object RangeValueDataType, object value) => Write(value);
 
         /// <summary>The value as shown: "" when empty; for a block, the common text or null.</summary>
-        public dynamic Text
-        {
-            get
-            {
-                string[] texts = Coordinates().Select(p => Show(Sheet.At(p.r, p.c)?.Value)).Distinct().Take(2).ToArray();
-                return texts.Length == 1 ? texts[0] : null;
-            }
-        }
+        public dynamic Text => Common(Coordinates().Select(p => Show(Sheet.At(p.r, p.c)?.Value)));
 
         private dynamic Read(bool asValue2)
         {
@@ -418,16 +411,17 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The formatting k common to all cells of the first area, or null when they differ.</summary>
         internal object GetFormat(int k)
         {
-            object[] found;
             if ((long)Height * Width <= 1000000)
             {
-                found = Coordinates().Select(p => Sheet.FormatAt(p.r, p.c, k)).Distinct().Take(2).ToArray();
+                return Common(Coordinates().Select(p => Sheet.FormatAt(p.r, p.c, k)));
             }
-            else
-            {
-                found = Sheet.In(R1, C1, R2, C2).Select(e => Sheet.FormatAt(e.r, e.c, k))
-                    .Concat(new[] { Sheet.all.F[k] ?? Format.Defaults[k] }).Distinct().Take(2).ToArray();
-            }
+            return Common(Sheet.In(R1, C1, R2, C2).Select(e => Sheet.FormatAt(e.r, e.c, k)).Concat(new[] { Sheet.all.F[k] ?? Format.Defaults[k] }));
+        }
+
+        /// <summary>The one value all cells share, or null when they differ.</summary>
+        private static object Common(IEnumerable<object> values)
+        {
+            object[] found = values.Distinct().Take(2).ToArray();
             return found.Length == 1 ? found[0] : null;
         }
 
@@ -511,14 +505,7 @@ namespace Microsoft.Office.Interop.Excel
 
         private bool HidesRows => kind != ColumnsKind && !(WholeColumns && !WholeRows);
 
-        public dynamic MergeCells
-        {
-            get
-            {
-                bool[] merged = Coordinates().Select(p => Sheet.At(p.r, p.c)?.Merged == true).Distinct().Take(2).ToArray();
-                return merged.Length == 1 ? (object)merged[0] : null;
-            }
-        }
+        public dynamic MergeCells => Common(Coordinates().Select(p => (object)(Sheet.At(p.r, p.c)?.Merged == true)));
 
         public void Merge(object Across = null)
         {
