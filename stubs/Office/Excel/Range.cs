@@ -853,7 +853,7 @@ namespace Microsoft.Office.Interop.Excel
             Clip clip = Sheet.Application.clipboard;
             Sheet.Application.clipboard = null;
             int r1 = R1, c1 = C1, r2 = R2, c2 = C2;
-            bool down = WholeRows || !WholeColumns && (Missing(Shift) ? Width >= Height : Convert.ToInt32(Shift) == (int)XlInsertShiftDirection.xlShiftDown);
+            bool down = ShiftsRows(Shift, (int)XlInsertShiftDirection.xlShiftDown);
             int n = clip != null ? (down ? clip.Height : clip.Width) : (down ? Height : Width);
             int at = down ? r1 : c1, lo = down ? c1 : r1;
             int hi = clip == null ? (down ? c2 : r2) : Math.Min(lo + (down ? clip.Width : clip.Height) - 1, down ? Worksheet.MaxColumns : Worksheet.MaxRows);
@@ -893,10 +893,13 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Delete(object Shift = null)
         {
             int r1 = R1, c1 = C1, r2 = R2, c2 = C2;
-            bool up = WholeRows || !WholeColumns && (Missing(Shift) ? Width >= Height : Convert.ToInt32(Shift) == (int)XlDeleteShiftDirection.xlShiftUp);
+            bool up = ShiftsRows(Shift, (int)XlDeleteShiftDirection.xlShiftUp);
             Sheet.Shift(up, up ? r1 : c1, -(up ? r2 - r1 + 1 : c2 - c1 + 1), up ? c1 : r1, up ? c2 : r2);
             return true;
         }
+
+        /// <summary>Whether Insert or Delete moves cells along rows: whole rows, or Shift is the vertical one (without Shift, a range wider than high).</summary>
+        private bool ShiftsRows(object shift, int vertical) => WholeRows || !WholeColumns && (Missing(shift) ? Width >= Height : Convert.ToInt32(shift) == vertical);
 
         /// <summary>Moves the cells (values, formatting, hyperlinks, validation) to Destination; without one, to the clipboard.</summary>
         public dynamic Cut(object Destination = null)
