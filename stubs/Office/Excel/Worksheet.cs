@@ -166,7 +166,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range get_Range(object Cell1, object Cell2 = null)
         {
             Range first = Cell1 as Range ?? Excel.Range.Parse(Alive(), Cell1.ToString(), 0, 0);
-            if (Cell2 == null || Cell2 is System.Reflection.Missing)
+            if (Excel.Range.Missing(Cell2))
             {
                 return first;
             }
