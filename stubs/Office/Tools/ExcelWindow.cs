@@ -86,9 +86,6 @@ namespace Microsoft.Office.Tools
         /// <summary>The grid of the active sheet (row i, column j is cell (i + 1, j + 1)).</summary>
         public DataGridView Grid { get; }
 
-        /// <summary>The WinForms control showing a ribbon part (null when it is not shown).</summary>
-        public Control ControlOf(RibbonComponent part) => shown.TryGetValue(part, out Control control) ? control : null;
-
         /// <summary>Re-reads the ribbons and the active sheet.</summary>
         public void Reload()
         {
