@@ -62,8 +62,6 @@ namespace Microsoft.Office.Tools.Ribbon
         public RibbonBox CreateRibbonBox() => new RibbonBox();
 
         public RibbonButtonGroup CreateRibbonButtonGroup() => new RibbonButtonGroup();
-
-        public RibbonSeparator CreateRibbonSeparator() => new RibbonSeparator();
     }
 
     /// <summary>A ribbon (the add-in's JIRARibbon derives from it); it registers with the factory it is built with.</summary>
@@ -165,10 +163,6 @@ namespace Microsoft.Office.Tools.Ribbon
     }
 
     public class RibbonLabel : RibbonControl
-    {
-    }
-
-    public class RibbonSeparator : RibbonControl
     {
     }
 
