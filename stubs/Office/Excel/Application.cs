@@ -102,9 +102,6 @@ namespace Microsoft.Office.Interop.Excel
             target.Value = undoValue;
         }
 
-        /// <summary>One range made of the areas of all arguments (a multi-area selection).</summary>
-        public Range Union(Range Arg1, Range Arg2, params Range[] more) => Range.Union(new[] { Arg1, Arg2 }.Concat(more));
-
         internal void OnWorkbookActivate(Workbook book)
         {
             if (EnableEvents)
