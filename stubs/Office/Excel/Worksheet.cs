@@ -159,8 +159,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool EnableOutlining { get; set; }
 
-        public bool ProtectContents { get; private set; }
-
         public XlSheetType Type => XlSheetType.xlWorksheet;
 
         public Range get_Range(object Cell1, object Cell2 = null)
@@ -181,12 +179,10 @@ namespace Microsoft.Office.Interop.Excel
             object AllowInsertingHyperlinks = null, object AllowDeletingColumns = null, object AllowDeletingRows = null,
             object AllowSorting = null, object AllowFiltering = null, object AllowUsingPivotTables = null)
         {
-            ProtectContents = true;
         }
 
         public void Unprotect(object Password = null)
         {
-            ProtectContents = false;
         }
 
         public void Calculate()
