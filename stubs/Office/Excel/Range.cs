@@ -288,7 +288,7 @@ namespace Microsoft.Office.Interop.Excel
         private void Write(object value)
         {
             Sheet.Application.clipboard = null;
-            int r1 = R1, c1 = C1, r2 = R2, c2 = C2;
+            int r1 = R1, c1 = C1;
             if (value is Array array && array.Rank <= 2)
             {
                 bool flat = array.Rank == 1;
@@ -304,10 +304,7 @@ namespace Microsoft.Office.Interop.Excel
             }
             if (value == null || value is string s && s.Length == 0)
             {
-                foreach ((int r, int c, Cell cell) in Sheet.In(r1, c1, r2, c2))
-                {
-                    Set(r, c, null);
-                }
+                ClearEach(cell => cell.Value = null);
                 return;
             }
             foreach ((int r, int c) in Coordinates())
@@ -455,11 +452,7 @@ namespace Microsoft.Office.Interop.Excel
                         Line(isRow, i, true).F[k] = value;
                     }
                 }
-                foreach ((int r, int c, Cell cell) in Sheet.In(r1, c1, r2, c2))
-                {
-                    cell.F[k] = null;
-                    Sheet.Put(r, c, cell);
-                }
+                ClearEach(cell => cell.F[k] = null);
                 return;
             }
             foreach ((int r, int c) in Coordinates())
@@ -570,9 +563,15 @@ namespace Microsoft.Office.Interop.Excel
 
         public void ClearHyperlinks()
         {
+            ClearEach(cell => cell.Link = null);
+        }
+
+        /// <summary>Clears one part of every stored cell of the block; a cell left holding nothing is dropped.</summary>
+        internal void ClearEach(Action<Cell> clear)
+        {
             foreach ((int r, int c, Cell cell) in Sheet.In(R1, C1, R2, C2))
             {
-                cell.Link = null;
+                clear(cell);
                 Sheet.Put(r, c, cell);
             }
         }
@@ -1134,11 +1133,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Delete()
         {
-            foreach ((int r, int c, Cell cell) in range.Sheet.In(range.R1, range.C1, range.R2, range.C2))
-            {
-                cell.Rule = null;
-                range.Sheet.Put(r, c, cell);
-            }
+            range.ClearEach(cell => cell.Rule = null);
         }
 
         /// <summary>The rule type of the top left cell (3 = list); fails when it has none, as Excel does.</summary>
