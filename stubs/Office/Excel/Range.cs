@@ -1089,7 +1089,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    /// <summary>The borders of a range (not drawn: their style is kept only).</summary>
+    /// <summary>The borders of a range (not drawn, and their style is not kept: nothing reads it back).</summary>
     public class Borders
     {
         public Border this[XlBordersIndex Index] => new Border();
