@@ -3,7 +3,6 @@ using FluentAssertions;
 using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json.Linq;
 using Xunit;
-using Forms = System.Windows.Forms;
 
 namespace Excel2JIRA.Tests
 {
