@@ -35,13 +35,40 @@ namespace ExcelConnector.Forms
             });
         }
 
+        private readonly object showing = new object();
+        private bool shown;
+
         /// <summary>
-        /// Under Mono, ShowDialog walks the open forms of every thread and fails when another
-        /// thread opens or closes one meanwhile; the dialog is then disposed, and the work goes on
-        /// without it.
+        /// Runs the action here and now, unless ShowDialog has begun; true when it ran. A dialog
+        /// closed so, before it was shown, is never shown.
+        /// </summary>
+        internal bool RunIfNotShown(MethodInvoker action)
+        {
+            lock (showing)
+            {
+                if (!shown)
+                {
+                    action();
+                }
+                return !shown;
+            }
+        }
+
+        /// <summary>
+        /// A dialog closed before it was shown is not shown. Under Mono, ShowDialog walks the open
+        /// forms of every thread and fails when another thread opens or closes one meanwhile; the
+        /// dialog is then disposed, and the work goes on without it.
         /// </summary>
         public new DialogResult ShowDialog()
         {
+            lock (showing)
+            {
+                if (IsDisposed)
+                {
+                    return DialogResult.None;
+                }
+                shown = true;
+            }
             try
             {
                 return base.ShowDialog();
