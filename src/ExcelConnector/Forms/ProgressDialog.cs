@@ -17,10 +17,23 @@ namespace ExcelConnector.Forms
         {
             InitializeComponent();
             titleLabel.Text = title;
+            this.showWorkingMarquee = showWorkingMarquee;
+        }
+
+        private readonly bool showWorkingMarquee;
+
+        /// <summary>
+        /// The marquee starts here, on the dialog's own thread: its animation timer ticks on the
+        /// thread that sets the style, and under Mono a tick on the caller's thread invalidates
+        /// the bar across threads.
+        /// </summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
             if (showWorkingMarquee)
             {
                 progressBar.Style = ProgressBarStyle.Marquee;
             }
+            base.OnLoad(e);
         }
 
         /// <summary>
