@@ -74,7 +74,8 @@ namespace Excel2JIRA.Tests
         }
 
         /// <summary>
-        /// With sub-tasks shown, a refresh puts each issue's sub-tasks, linked, in rows below it.
+        /// With sub-tasks shown, a refresh puts each issue's sub-tasks, linked, in rows below it; a second
+        /// refresh keeps each issue once.
         /// </summary>
         [Fact]
         public void RefreshWithSubtasksAddsTheirRows()
@@ -82,12 +83,15 @@ namespace Excel2JIRA.Tests
             using (var session = fixture.LogIn(Headers, new[] { "DEMO-2", "SUP-1" }))
             {
                 fixture.Ribbon.cbSubtasks.RaiseClick();
-                fixture.Ribbon.refreshSheetButton.RaiseClick();
-
                 Settings.Default.ShowSubtasks.Should().BeTrue();
-                Enumerable.Range(5, 5).Select(r => (string)sheet.Cells[r, 1].Value).Should().Equal("DEMO-2", "DEMO-3", "DEMO-4", "SUP-1", "Search url:");
-                ((string)sheet.Cells[7, 2].Value).Should().Be("Implement validation");
-                ((string)sheet.Cells[6, 1].Hyperlinks[1].Address).Should().Be(session.Server.BaseUrl + "/browse/DEMO-3");
+                for (var refresh = 0; refresh < 2; refresh++)
+                {
+                    fixture.Ribbon.refreshSheetButton.RaiseClick();
+
+                    Enumerable.Range(5, 5).Select(r => (string)sheet.Cells[r, 1].Value).Should().Equal("DEMO-2", "DEMO-3", "DEMO-4", "SUP-1", "Search url:");
+                    ((string)sheet.Cells[7, 2].Value).Should().Be("Implement validation");
+                    ((string)sheet.Cells[6, 1].Hyperlinks[1].Address).Should().Be(session.Server.BaseUrl + "/browse/DEMO-3");
+                }
             }
         }
 
