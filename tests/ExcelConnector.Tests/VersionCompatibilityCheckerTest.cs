@@ -1,3 +1,4 @@
+using ExcelConnector.Api.REST.Models;
 using ExcelConnector.Services.Implementations;
 using FluentAssertions;
 using Xunit;
@@ -9,6 +10,7 @@ namespace ExcelConnector.Services
    /// <summary>
    /// The rows below run under whichever platform ServerInfo reports during the test.
    /// </summary>
+   [Collection("AddIn")]
    public class VersionCompatibilityCheckerTest
    {
       private readonly VersionCompatibilityChecker checker;
@@ -16,6 +18,8 @@ namespace ExcelConnector.Services
       public VersionCompatibilityCheckerTest()
       {
          this.checker = new VersionCompatibilityChecker();
+         // The platform of a fresh start (not Cloud): other tests of the collection log in to a Cloud server.
+         ServerInfo.CURRENT = ServerInfo.UNKNOWN;
       }
 
       [Fact]
