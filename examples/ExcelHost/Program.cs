@@ -1,5 +1,5 @@
 // Does what Excel does with the two add-ins: opens a new workbook, starts each add-in (its startup, then its
-// ribbons), shows the Excel window with their ribbons, and stops them when the window is closed.
+// ribbons), shows the Excel window with their ribbons.
 using System;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools;
@@ -24,10 +24,6 @@ namespace ExcelHost
                 addIn.Load();
             }
             System.Windows.Forms.Application.Run(new ExcelWindow(application, addIns));
-            foreach (AddInBase addIn in addIns)
-            {
-                addIn.Unload();
-            }
         }
     }
 }

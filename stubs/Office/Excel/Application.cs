@@ -81,8 +81,6 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public dynamic StatusBar { get; set; } = false;
-
         public void SendKeys(object Keys, object Wait = null)
         {
         }

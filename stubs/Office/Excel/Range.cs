@@ -191,12 +191,6 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Cells, rows or columns, depending on how the range was reached.</summary>
         public int Count => AllAreas.Sum(a => kind == RowsKind ? a.Height : kind == ColumnsKind ? a.Width : a.Height * a.Width);
 
-        public Range get_Offset(object RowOffset = null, object ColumnOffset = null)
-        {
-            int dr = Missing(RowOffset) ? 0 : Convert.ToInt32(RowOffset), dc = Missing(ColumnOffset) ? 0 : Convert.ToInt32(ColumnOffset);
-            return Block(R1 + dr, C1 + dc, R2 + dr, C2 + dc);
-        }
-
         /// <summary>xlCellTypeLastCell: the cell at the last used row and column of the sheet.</summary>
         public Range SpecialCells(XlCellType Type, object Value = null)
         {
@@ -602,12 +596,6 @@ namespace Microsoft.Office.Interop.Excel
             }));
             bool external = !Missing(External) && Convert.ToBoolean(External);
             return external ? "[" + Sheet.book.Name + "]" + Sheet.Name + "!" + text : text;
-        }
-
-        public string get_AddressLocal(object RowAbsolute = null, object ColumnAbsolute = null, XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1,
-            object External = null, object RelativeTo = null)
-        {
-            return get_Address(RowAbsolute, ColumnAbsolute, ReferenceStyle, External, RelativeTo);
         }
 
         internal static string Letters(int column)

@@ -185,10 +185,6 @@ namespace Microsoft.Office.Interop.Excel
         {
         }
 
-        public void Calculate()
-        {
-        }
-
         /// <summary>Makes the sheet active (raises SheetActivate when it was not).</summary>
         public void Activate()
         {

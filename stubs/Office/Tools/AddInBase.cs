@@ -6,7 +6,7 @@ using Microsoft.Office.Tools.Ribbon;
 
 namespace Microsoft.Office.Tools
 {
-    /// <summary>The base of an add-in class (ThisAddIn): started by the host with Load and stopped with Unload.</summary>
+    /// <summary>The base of an add-in class (ThisAddIn): started by the host with Load.</summary>
     public abstract class AddInBase
     {
         protected AddInBase(Excel.ApplicationFactory factory, Microsoft.Office.Interop.Excel.Application application)
@@ -16,8 +16,6 @@ namespace Microsoft.Office.Tools
         }
 
         public event EventHandler Startup;
-
-        public event EventHandler Shutdown;
 
         protected Excel.ApplicationFactory HostFactory { get; }
 
@@ -43,11 +41,6 @@ namespace Microsoft.Office.Tools
                 ribbon.OnLoad();
             }
             Startup?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void Unload()
-        {
-            Shutdown?.Invoke(this, EventArgs.Empty);
         }
     }
 
