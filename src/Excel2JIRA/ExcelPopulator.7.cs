@@ -27,6 +27,8 @@ namespace Excel2JIRA
                     // Missing required columns are added before the row is inserted, so every
                     // required field has a cell to highlight.
                     AddSelectedColumns(needReloadHeaders);
+                    // AddSelectedColumns protects the sheet again, which turns the events back on.
+                    UnProtectSheet();
                 }
             }
             int lastRow = FindLastRow();

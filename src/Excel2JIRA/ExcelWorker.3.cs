@@ -92,6 +92,8 @@ namespace Excel2JIRA
                 // up last. The non-flipping variant is used because CanWrapText is rebuilt after
                 // the loop.
                 MoveColumnRight2(FindLastColumn() - 1);
+                // MoveColumnRight2 protects the sheet again, which turns the events back on.
+                UnProtectSheet();
                 ExcelConstants.SetHeaderAvailable(item);
             }
             InstanceManager.Instance.ExcelPopulator.RefreshSheetNew();

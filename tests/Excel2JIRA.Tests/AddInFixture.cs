@@ -55,6 +55,8 @@ namespace Excel2JIRA.Tests
             settings.ShowSubtasks = settings.AppendIssues = settings.OriginalEstimate = settings.RemainingEstimate = settings.TimeSpent = false;
             settings.DateFormat = "d\\/MMM\\/yy";
             settings.DateTimeFormat = "dd\\/MMM\\/yy h:mm tt";
+            // The add-in writes its sheet with events off (ExcelWorker.UnProtectSheet); so does this layout.
+            Application.EnableEvents = false;
             Sheet.AutoFilterMode = false;
             Sheet.Cells.Delete();
             // The add-in keeps which headers its sheet has; this is a new sheet.
@@ -77,8 +79,8 @@ namespace Excel2JIRA.Tests
                 Sheet.Range[Sheet.Cells[5 + r, 1], Sheet.Cells[5 + r, headers.Length]].Interior.ColorIndex = 2;
             }
             Sheet.Cells[5 + keys.Length, 1].Value = "Search url:";
-            Sheet.UserSelect(Sheet.Cells[1, 1]);
             Application.EnableEvents = true;
+            Sheet.UserSelect(Sheet.Cells[1, 1]);
         }
 
         /// <summary>

@@ -2,8 +2,8 @@
 // an Excel that keeps its workbooks and sheets in memory. Only the members the add-ins call are here.
 // Events: the application raises WorkbookActivate, SheetActivate and SheetBeforeDelete when a workbook or sheet is
 // activated (Activate/Select/Sheets.Add/Workbooks.Add, or a deleted active sheet's neighbour) and before a sheet is
-// deleted; the sheet events come from the User* methods of Worksheet (and SelectionChange from Range.Select).
-// Programmatic writes raise no Change event. EnableEvents = false silences every event, as in Excel.
+// deleted; the sheet events come from the User* methods of Worksheet, SelectionChange also from Range.Select, and
+// Change also from writes made by code. EnableEvents = false silences every event, as in Excel.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -87,7 +87,7 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>
         /// Reverts the values of the last user edit (Worksheet.UserEdit); programmatic writes are not recorded.
-        /// Raises no Change event. Fails when there is nothing to undo, as Excel does.
+        /// Raises Change, as Excel does. Fails when there is nothing to undo, as Excel does.
         /// </summary>
         public void Undo()
         {

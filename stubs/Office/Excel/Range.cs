@@ -2,7 +2,8 @@
 // Validation) over the in-memory sheet of Worksheet.cs. A Range is live: it replays the sheet's row and column
 // inserts and deletes, so it follows its cells; a Range whose cells were all deleted fails when used.
 // Values: an empty cell reads null; a block reads a 1-based object[,]; numbers are kept as double, as Excel does.
-// Invalid indexes and Excel's other failures throw COMException. Programmatic writes raise no Change event.
+// Invalid indexes and Excel's other failures throw COMException. Writes made by code (Value, Value2, Clear,
+// ClearContents, Copy to a destination, Insert, Delete) raise the sheet's Change, as in Excel.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -232,25 +233,25 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Value
         {
             get => Read(false);
-            set => Write(value);
+            set => WriteAndRaise(value);
         }
 
         public dynamic Value2
         {
             get => Read(true);
-            set => Write(value);
+            set => WriteAndRaise(value);
         }
 
         /// <summary>Value under its lowercase name (COM binds names case-insensitively).</summary>
         public dynamic value
         {
             get => Read(false);
-            set => Write(value);
+            set => WriteAndRaise(value);
         }
 
         public dynamic get_Value(object RangeValueDataType = null) => Read(false);
 
-        public void set_Value(object RangeValueDataType, object value) => Write(value);
+        public void set_Value(object RangeValueDataType, object value) => WriteAndRaise(value);
 
         /// <summary>The value as shown: "" when empty; for a block, the common text or null.</summary>
         public dynamic Text => Common(Coordinates().Select(p => Show(Sheet.At(p.r, p.c)?.Value)));
@@ -275,11 +276,18 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Excel's #N/A error value, as a cell reads it (an Int32 error code).</summary>
         internal static readonly object NotAvailable = -2146826246;
 
+        /// <summary>A write made by code: the value, then the sheet's Change (Worksheet.Changed).</summary>
+        private void WriteAndRaise(object value)
+        {
+            Write(value);
+            Sheet.Changed(this);
+        }
+
         /// <summary>
         /// Writes a value to every cell, or a 2-D array (any lower bounds) cell by cell, or a 1-D array as one row;
         /// an array with one row or column fills every row or column of the range; cells past a smaller array get #N/A.
         /// </summary>
-        private void Write(object value)
+        internal void Write(object value)
         {
             Sheet.Application.clipboard = null;
             int r1 = R1, c1 = C1;
@@ -688,6 +696,7 @@ namespace Microsoft.Office.Interop.Excel
                     }
                 }
             }
+            Sheet.Changed(this);
             return true;
         }
 
@@ -698,6 +707,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 area.Write(null);
             }
+            Sheet.Changed(this);
             return true;
         }
 
@@ -845,6 +855,7 @@ namespace Microsoft.Office.Interop.Excel
             int at = down ? r1 : c1, lo = down ? c1 : r1;
             int hi = clip == null ? (down ? c2 : r2) : Math.Min(lo + (down ? clip.Width : clip.Height) - 1, down ? Worksheet.MaxColumns : Worksheet.MaxRows);
             Sheet.Shift(down, at, n, lo, hi);
+            Range inserted = down ? Block(at, lo, at + n - 1, hi) : Block(lo, at, hi, at + n - 1);
             if (clip != null)
             {
                 Paste(clip, Sheet, r1, c1);
@@ -852,6 +863,7 @@ namespace Microsoft.Office.Interop.Excel
                 {
                     clip.Source.Clear();
                 }
+                Sheet.Changed(inserted);
                 return true;
             }
             int from = !Missing(CopyOrigin) && Convert.ToInt32(CopyOrigin) == 1 ? at + n : at - 1;
@@ -873,6 +885,7 @@ namespace Microsoft.Office.Interop.Excel
                     }
                 }
             }
+            Sheet.Changed(inserted);
             return true;
         }
 
@@ -882,6 +895,7 @@ namespace Microsoft.Office.Interop.Excel
             int r1 = R1, c1 = C1, r2 = R2, c2 = C2;
             bool up = ShiftsRows(Shift, (int)XlDeleteShiftDirection.xlShiftUp);
             Sheet.Shift(up, up ? r1 : c1, -(up ? r2 - r1 + 1 : c2 - c1 + 1), up ? c1 : r1, up ? c2 : r2);
+            Sheet.Changed(Block(r1, c1, r2, c2));
             return true;
         }
 
@@ -913,7 +927,7 @@ namespace Microsoft.Office.Interop.Excel
             Clip clip = Snapshot(false);
             if (Destination is Range to)
             {
-                Paste(clip, to.Sheet, to.R1, to.C1);
+                to.Sheet.Changed(Paste(clip, to.Sheet, to.R1, to.C1));
             }
             else
             {
@@ -935,7 +949,8 @@ namespace Microsoft.Office.Interop.Excel
             };
         }
 
-        private static void Paste(Clip clip, Worksheet sheet, int r1, int c1)
+        /// <summary>Puts the clip's cells at (r1, c1) in place of the cells there; returns the block it covers.</summary>
+        private static Range Paste(Clip clip, Worksheet sheet, int r1, int c1)
         {
             int r2 = Math.Min(r1 + clip.Height - 1, Worksheet.MaxRows), c2 = Math.Min(c1 + clip.Width - 1, Worksheet.MaxColumns);
             foreach ((int r, int c, Cell cell) in sheet.In(r1, c1, r2, c2))
@@ -949,6 +964,7 @@ namespace Microsoft.Office.Interop.Excel
                     sheet.Put(r1 + dr, c1 + dc, cell.Copy());
                 }
             }
+            return new Range(sheet, r1, c1, r2, c2);
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 // Stand-in for Excel's Worksheet (Microsoft.Office.Interop.Excel: Worksheet, _Worksheet, DocEvents_Event, the sheet's
 // event delegates, Hyperlinks, Shapes, Outline) and the in-memory store of a sheet's cells, rows and columns.
 // A user's acts are simulated with UserEdit, UserSelect and UserDoubleClick, which raise Change, SelectionChange and
-// BeforeDoubleClick. Programmatic writes (Value, Value2, Cells[r, c] = x, Clear...) raise no Change event.
+// BeforeDoubleClick. Writes made by code (Value, Value2, Cells[r, c] = x, Clear, Insert, Delete...) raise Change too,
+// as in Excel, while Application.EnableEvents is true.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -224,7 +225,7 @@ namespace Microsoft.Office.Interop.Excel
         public void UserEdit(Range Target, object value)
         {
             object old = Target.Value;
-            Target.Value = value;
+            Target.Write(value);
             if (value is string text && (text.StartsWith("http://", StringComparison.OrdinalIgnoreCase)
                 || text.StartsWith("https://", StringComparison.OrdinalIgnoreCase)))
             {
@@ -232,6 +233,12 @@ namespace Microsoft.Office.Interop.Excel
             }
             Application.undoTarget = Target;
             Application.undoValue = old;
+            Changed(Target);
+        }
+
+        /// <summary>Raises Change for cells written by a user or by code, unless Application.EnableEvents is false.</summary>
+        internal void Changed(Range Target)
+        {
             if (Application.EnableEvents)
             {
                 Change?.Invoke(Target);
@@ -492,7 +499,10 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>Links Anchor to Address; the anchor shows TextToDisplay, or the address when it is empty.</summary>
+        /// <summary>
+        /// Links Anchor to Address; the anchor shows TextToDisplay, or the address when it is empty. Raises no Change,
+        /// as in Excel.
+        /// </summary>
         public dynamic Add(object Anchor, string Address, object SubAddress = null, object ScreenTip = null, object TextToDisplay = null)
         {
             var anchor = (Range)Anchor;
@@ -502,11 +512,11 @@ namespace Microsoft.Office.Interop.Excel
             }
             if (TextToDisplay is string text)
             {
-                anchor.Value = text;
+                anchor.Write(text);
             }
             else if (anchor.Value == null)
             {
-                anchor.Value = Address;
+                anchor.Write(Address);
             }
             return new Hyperlink(new Range(anchor.Sheet, anchor.R1, anchor.C1, anchor.R1, anchor.C1));
         }
