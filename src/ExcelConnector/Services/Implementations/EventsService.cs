@@ -337,7 +337,7 @@ namespace ExcelConnector.Services.Implementations
             {
                 return;
             }
-            var rowIndex = Globals.ThisAddIn.Application.ActiveCell.Row;
+            var rowIndex = target.Row;
             var parentColumnIndex = locationService.GetIndexOfColumnByHeader("parent");
             // A sub-task needs a parent, so that cell is flagged as required; for any other type
             // the parent value is cleared.
