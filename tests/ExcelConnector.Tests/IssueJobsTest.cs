@@ -77,7 +77,10 @@ namespace ExcelConnector
             Edit(task, "issuetype", "Task");
             Value(task, "parent").Should().BeNullOrEmpty();
 
+            // A new row's issue type is its own: the selected sub-task keeps its parent.
+            Select(Row("DEMO-9"), "summary");
             int row = NewIssueRow();
+            Value(Row("DEMO-9"), "parent").Should().Be("DEMO-5");
             Edit(row, "summary", "New one");
             Color(row, "summary").Should().Be(50);
             Color(row, "customfield_10113").Should().Be(50, "an epic needs its name");
@@ -180,26 +183,41 @@ namespace ExcelConnector
         }
 
         [Fact]
-        public void IssueTabFollowsTheSelectedRowAndWritesTheChosenAssigneeAndReporter()
+        public void IssueTabFollowsTheSelectedRowAndSendsTheChosenAssigneeAndReporter()
         {
-            LogInWithIssues(fixture.Server);
-            int story = Row("DEMO-2");
-            Select(story, "summary");
+            var server = StartServer();
+            try
+            {
+                LogInWithIssues(server);
+                int story = Row("DEMO-2");
+                Select(story, "summary");
 
-            Ribbon.issueTab.Visible.Should().BeTrue();
-            Ribbon.issueTab.Label.Should().EndWith("DEMO-2");
-            Ribbon.CurrentStateLabel.Label.Should().EndWith("In Progress");
-            Ribbon.selectStateDropdown.Items.Select(item => item.Label).Should().Equal("", "Done", "Stop Progress");
-            Ribbon.assigneSelect.Text.Should().Be("John Smith [jsmith]");
-            Act(() => Ribbon.assigneSelect.RaiseTextChanged("Anna Doe [adoe]"));
-            Act(() => Ribbon.reporterSelect.RaiseTextChanged("john"));
-            Value(story, "assignee").Should().Be("adoe");
-            Value(story, "reporter").Should().Be("jsmith");
+                Ribbon.issueTab.Visible.Should().BeTrue();
+                Ribbon.issueTab.Label.Should().EndWith("DEMO-2");
+                Ribbon.CurrentStateLabel.Label.Should().EndWith("In Progress");
+                Ribbon.selectStateDropdown.Items.Select(item => item.Label).Should().Equal("", "Done", "Stop Progress");
+                Ribbon.assigneSelect.Text.Should().Be("John Smith [jsmith]");
+                Act(() => Ribbon.assigneSelect.RaiseTextChanged("Anna Doe [adoe]"));
+                Act(() => Ribbon.reporterSelect.RaiseTextChanged("john"));
+                Value(story, "assignee").Should().Be("adoe");
+                Value(story, "reporter").Should().Be("jsmith");
+                Color(story, "issueKey").Should().Be(36);
 
-            Select(Row("DEMO-5"), "summary");
-            Ribbon.issueTab.Label.Should().EndWith("DEMO-5");
-            Sheet.UserSelect(Cell(2, "summary"));
-            Ribbon.issueTab.Visible.Should().BeFalse();
+                Select(Row("DEMO-5"), "summary");
+                Ribbon.issueTab.Label.Should().EndWith("DEMO-5");
+                Sheet.UserSelect(Cell(2, "summary"));
+                Ribbon.issueTab.Visible.Should().BeFalse();
+
+                Select(story, "summary");
+                Act(() => Ribbon.sendSingleIssueToJIRA.RaiseClick(), Yes);
+                var fields = Search("key = DEMO-2").Single()["fields"];
+                fields["assignee"].ToString().Should().Be("adoe");
+                fields["reporter"].ToString().Should().Be("jsmith");
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
 
         [Fact]
@@ -302,28 +320,43 @@ namespace ExcelConnector
         }
 
         [Fact]
-        public void DatePickerWritesTheDateOrDateTimeOfTheSelectedCell()
+        public void DatePickerWritesTheDateOrDateTimeOfTheSelectedCellAndSendSendsThem()
         {
-            LogInWithIssues(fixture.Server);
-            int story = Row("DEMO-2");
-            foreach (var field in new[] { ("duedate", "2025-01-02"), ("customfield_10106", "2025-01-02 03:04:00") })
+            var server = StartServer();
+            try
             {
-                Select(story, field.Item1);
-                Ribbon.dateGroup.Visible.Should().BeTrue();
-                WinForms.Form picker = null;
-                Act(() => Ribbon.dateBtn.RaiseClick(), form =>
+                LogInWithIssues(server);
+                int story = Row("DEMO-2");
+                foreach (var field in new[] { ("duedate", "2025-01-02"), ("customfield_10106", "2025-01-02 03:04:00") })
                 {
-                    picker = form;
-                    Controls(form).OfType<WinForms.DateTimePicker>().Single().Value = new DateTime(2025, 1, 2, 3, 4, 0);
-                    Click(form, "confirmButton");
-                    return true;
-                });
-                // Disposed at once (its date picker's timers would otherwise outlive it under Mono).
-                picker.Dispose();
-                Value(story, field.Item1).Should().Be(field.Item2);
+                    Select(story, field.Item1);
+                    Ribbon.dateGroup.Visible.Should().BeTrue();
+                    WinForms.Form picker = null;
+                    Act(() => Ribbon.dateBtn.RaiseClick(), form =>
+                    {
+                        picker = form;
+                        Controls(form).OfType<WinForms.DateTimePicker>().Single().Value = new DateTime(2025, 1, 2, 3, 4, 0);
+                        Click(form, "confirmButton");
+                        return true;
+                    });
+                    // Disposed at once (its date picker's timers would otherwise outlive it under Mono).
+                    picker.Dispose();
+                    Value(story, field.Item1).Should().Be(field.Item2);
+                    Color(story, field.Item1).Should().Be(40);
+                }
+                Select(story, "summary");
+                Ribbon.dateGroup.Visible.Should().BeFalse();
+
+                Act(() => Ribbon.sendToJiraButton.RaiseClick(), Yes);
+                // As JIRA keeps them (the date-time is sent in this machine's zone).
+                var fields = AddInFixture.Get<IApiFacade>().RequestData<JObject>("/rest/api/2/issue/DEMO-2", null)["fields"];
+                fields["duedate"].ToString().Should().Be("2025-01-02");
+                fields["customfield_10106"].Value<DateTime>().ToUniversalTime().Should().Be(new DateTime(2025, 1, 2, 3, 4, 0).ToUniversalTime());
             }
-            Select(story, "summary");
-            Ribbon.dateGroup.Visible.Should().BeFalse();
+            finally
+            {
+                server.Stop();
+            }
         }
 
         [Fact]
