@@ -251,8 +251,8 @@ namespace JiraServer
             On("POST", e2j + "addWorklogAndAutoAdjustRemainingEstimate/{key}/{seconds}", r => E2jWorklog(r, "auto"), "server");
             On("POST", e2j + "addWorklogAndRetainRemainingEstimate/{key}/{seconds}", r => E2jWorklog(r, "leave"), "server");
             On("POST", e2j + "addWorklogWithNewRemainingEstimate/{key}/{seconds}/{newSeconds}", r => E2jWorklog(r, "new"), "server");
-            On("POST", e2j + "getSubtasksForIssues", r => Json(new JObject(r.Json.Select(k => (string)k).Distinct().Where(k => Data.Issue(k) is Issue i && !Data.IsSubtask(i))
-                .Select(k => new JProperty(k, new JArray(Data.Subtasks(Data.Issue(k)).Select(s => s.Key).ToArray()))))), "server");
+            On("POST", e2j + "getSubtasksForIssues", r => Json(new JObject(r.Json.Select(k => (string)k).Distinct().Select(k => (k, i: Data.Issue(k))).Where(e => e.i != null && !Data.IsSubtask(e.i))
+                .Select(e => new JProperty(e.k, new JArray(Data.Subtasks(e.i).Select(s => s.Key).ToArray()))))), "server");
             On("POST", e2j + "isCustomFieldsSupported", r => Json(r.Json.Select(h => (string)h).Select(h => !E2jEditable.Contains(h) && !(Data.FieldByColumn(h) is JObject f && E2jTypes.Contains((string)f["e2j"])))), "server");
             On("POST", e2j + "canWrapTextInExcel", r => Json(r.Json.Select(h => (string)h).Select(h => h == "Summary" || h == "Description" || h == "Environment"
                 || Data.FieldByColumn(h) is JObject f && ((string)f["e2j"] == "TextAreaCFType" || (string)f["e2j"] == "RenderableTextCFType"))), "server");
