@@ -97,21 +97,18 @@ namespace Excel2JIRA
                     break;
                 case "Reopen Issue":
                     additionalParameters = new List<RemoteFieldValue>();
-                    if (cbAssignee.Checked)
+                    foreach (RemoteIssue issue in selectedTransition.Value)
                     {
-                        foreach (RemoteIssue issue in selectedTransition.Value)
+                        // SelectedItem is compared with the issue's current assignee, so an
+                        // issue already assigned to that user gets no assignee field.
+                        if (cbAssignee.Checked && cbAssigneeList.SelectedItem != null && !cbAssigneeList.SelectedItem.Equals(issue.assignee))
                         {
-                            // SelectedItem is compared with the issue's current assignee, so an
-                            // issue already assigned to that user gets no assignee field.
-                            if (!cbAssigneeList.SelectedItem.Equals(issue.assignee))
-                            {
-                                RemoteFieldValue assigneeField = new RemoteFieldValue();
-                                assigneeField.id = "assignee";
-                                assigneeField.values = new string[] { cbAssigneeList.SelectedItem.ToString() };
-                                additionalParameters.Add(assigneeField);
-                            }
-                            InstanceManager.Instance.JiraConnector.ProgressWorkflowAction(issue.key, selectedTransition.Key.id, additionalParameters.ToArray());
+                            RemoteFieldValue assigneeField = new RemoteFieldValue();
+                            assigneeField.id = "assignee";
+                            assigneeField.values = new string[] { cbAssigneeList.SelectedItem.ToString() };
+                            additionalParameters.Add(assigneeField);
                         }
+                        InstanceManager.Instance.JiraConnector.ProgressWorkflowAction(issue.key, selectedTransition.Key.id, additionalParameters.ToArray());
                     }
                     break;
 
