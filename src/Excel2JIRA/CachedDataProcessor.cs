@@ -448,8 +448,9 @@ namespace Excel2JIRA {
 
             long seconds = 0;
             long value = 0;
-            // Parts are split on single spaces. The last character of each part selects the unit.
-            string[] estimates = estimate.Trim().Split(' ');
+            // Each part is a run of digits and its unit letter, whether or not whitespace separates
+            // the parts. The last character of each part selects the unit.
+            string[] estimates = Regex.Matches(estimate, @"[0-9]+[d|w|h|m]").Cast<Match>().Select(m => m.Value).ToArray();
 
             foreach (string est in estimates) {
                 switch (est[est.Length - 1]) {
