@@ -531,7 +531,7 @@ namespace Excel2JIRA
                                     values = new List<string>();
                                     foreach (string version in newComponents)
                                     {
-                                        values.Add(InstanceManager.Instance.CachedDataProcessor.TranslateVersionName(projectKey, version));
+                                        values.Add(InstanceManager.Instance.CachedDataProcessor.TranslateComponentName(projectKey, version));
                                     }
                                     fieldValue.values = values.ToArray();
                                     break;
@@ -547,7 +547,7 @@ namespace Excel2JIRA
                                 values = new List<string>();
                                 foreach (string item in newComponents)
                                 {
-                                    values.Add(InstanceManager.Instance.CachedDataProcessor.TranslateVersionName(projectKey, item));
+                                    values.Add(InstanceManager.Instance.CachedDataProcessor.TranslateComponentName(projectKey, item));
                                 }
                                 fieldValue.values = values.ToArray();
                             }
@@ -1058,7 +1058,7 @@ namespace Excel2JIRA
                     {
                         addNewComboBox(field);
                         populatePriorities((ComboBox)controls[field]);
-                        controls[field].Text = InstanceManager.Instance.CachedDataProcessor.TranslateResolutionID(projectKey, issue.priority);
+                        controls[field].Text = InstanceManager.Instance.CachedDataProcessor.TranslatePriorityID(projectKey, issue.priority);
                         break;
                     }
                 default:
