@@ -47,9 +47,10 @@ namespace Excel2JIRA
 
             columnNames = new Dictionary<string, int>();
             List<string> headers = GetAllHeaders();
-            int i = 1;
+            int i = 0;
             foreach (string header in headers)
             {
+                i++;
                 if (!String.IsNullOrEmpty(header))
                 {
                     // A repeated header is reported and skipped, and only its first occurrence
@@ -60,7 +61,7 @@ namespace Excel2JIRA
                     }
                     else
                     {
-                        columnNames.Add(header, i++);
+                        columnNames.Add(header, i);
                         ExcelConstants.SetHeaderAvailable(header);
                     }
                 }
@@ -190,11 +191,14 @@ namespace Excel2JIRA
                     }
                 }
                 bool[] protectIndices = InstanceManager.Instance.JiraConnector.IsCustomFieldsSupported(headerList);
+                UnProtectSheet();
 
                 i = 0;
                 foreach (String header in headers)
                 {
-                    ProtectColumns(header, protectIndices[i++]);
+                    bool protect = protectIndices[i++];
+                    if (!String.IsNullOrEmpty(header))
+                        ProtectColumns(header, protect);
                 }
 
                 sheet.Cells.Columns.AutoFit();
