@@ -318,16 +318,19 @@ namespace Excel2JIRA
                                     }
                                     else
                                     {
-                                        // The dot is swapped for a comma before parsing with the
-                                        // thread's current culture. For example, "2.5" becomes
-                                        // "2,5" first.
-                                        customFieldValue = customFieldValue.Replace(".", ",");
+                                        // The dot is swapped for the current culture's decimal separator
+                                        // before parsing with the thread's current culture. For example,
+                                        // "2.5" becomes "2,5" first in a culture that uses a comma.
+                                        customFieldValue = customFieldValue.Replace(".", System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                                         double tmpCFValue = double.Parse(customFieldValue);
                                         sheet.Cells[rowNumber, columnNumber].Value = tmpCFValue;
                                     }
                                 }
 
-                                sheet.Cells[rowNumber, columnNumber].Value2 = customFieldValue;
+                                else
+                                {
+                                    sheet.Cells[rowNumber, columnNumber].Value2 = customFieldValue;
+                                }
                             }
                         }
                         else
