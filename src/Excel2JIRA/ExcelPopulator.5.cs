@@ -181,6 +181,7 @@ namespace Excel2JIRA
                                           sheet.Cells[this.FindLastRow(), this.FindLastColumn()]].Borders;
                 panelBorder[XlBordersIndex.xlInsideVertical].LineStyle = XlLineStyle.xlContinuous;
                 panelBorder[XlBordersIndex.xlInsideHorizontal].LineStyle = XlLineStyle.xlContinuous;
+                this.ProtectSheet();
             }
         
 
