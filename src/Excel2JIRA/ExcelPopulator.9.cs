@@ -174,9 +174,9 @@ namespace Excel2JIRA
                                     catch (Exception ex)
                                     {
                                         // The fallback keeps only the language part before the
-                                        // first '-', so "de-AT" becomes "de". A name without '-'
-                                        // cannot be shortened this way.
-                                        jiraLocale = jiraLocale.Substring(0, jiraLocale.IndexOf('-'));
+                                        // first '-' or '_', so "de-AT" becomes "de". A name without
+                                        // either is kept whole.
+                                        jiraLocale = jiraLocale.Split('-', '_')[0];
                                         customCultureDateFormatInfo = new CultureInfo(jiraLocale, false).DateTimeFormat;
                                     }
 
@@ -194,20 +194,20 @@ namespace Excel2JIRA
                                     }
                                     catch (Exception ex)
                                     {
-                                        jiraLocal = jiraLocal.Substring(0, jiraLocal.IndexOf('-'));
+                                        jiraLocal = jiraLocal.Split('-', '_')[0];
                                         customCultureDateFormatInfoCF = new CultureInfo(jiraLocal, false).DateTimeFormat;
                                     }
 
                                     cf.customfieldId = InstanceManager.Instance.CachedDataProcessor.TranslateCustomFieldName(columnName);
                                     var cResult = DateTime.Parse(currentValue).ToString(Excel2JIRA.Properties.Settings.Default.DateTimeFormat.ToString(), customCultureDateFormatInfoCF);
                                     // 't' is the .NET AM/PM specifier. Cultures with empty AM/PM
-                                    // designators print nothing for it, so "AM" is appended to
-                                    // keep the text parseable as a 12-hour time.
+                                    // designators print nothing for it, so "AM" or "PM" is appended
+                                    // to keep the text parseable as a 12-hour time.
                                     if (Excel2JIRA.Properties.Settings.Default.DateTimeFormat.ToString().Contains('a') ||
                                         Excel2JIRA.Properties.Settings.Default.DateTimeFormat.ToString().Contains('t'))
                                     {
                                         if (!cResult.Contains("PM") && !cResult.Contains("AM"))
-                                            cResult = cResult + "AM";
+                                            cResult = cResult + (DateTime.Parse(currentValue).Hour < 12 ? "AM" : "PM");
                                     }
 
                                     cf.values = new string[] { cResult };
