@@ -21,7 +21,7 @@ namespace Excel2JIRA
         private static string dateTimeFormater = "yyyy-MMM-dd HH:mm";
         private static string dateFormater2 = "yyyyMMMdd";
         private static string dateTimeFormater2 = "yyyyMMMddHHmm";
-        private static string numberFormat = "{0:0" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator + "########}";
+        private static string numberFormat = "{0:0.########}";
 
         private Dictionary<string, int> columnNames = new Dictionary<string, int>();
         private List<Microsoft.Office.Interop.Excel.Range> groupedRanges;
@@ -322,8 +322,8 @@ namespace Excel2JIRA
             for (int rowIndex = 5; rowIndex < lastRow; rowIndex++)
             {
                 String cellValue = (string)sheet.Cells[rowIndex, InstanceManager.Instance.ExcelPopulator.ColumnNames[ExcelConstants.LocaleUserFieldsInv["Key"]]].Text;
-                // The same key in two rows makes Add throw ArgumentException.
-                if (!String.IsNullOrEmpty(cellValue)) issuesToBeRefreshed.Add(cellValue, rowIndex);
+                // When the same key is in two rows, only the first row is kept.
+                if (!String.IsNullOrEmpty(cellValue) && !issuesToBeRefreshed.ContainsKey(cellValue)) issuesToBeRefreshed.Add(cellValue, rowIndex);
             }
             Dictionary<RemoteIssue, int> refreshedIssues = new Dictionary<RemoteIssue, int>();
             foreach (var entry in issuesToBeRefreshed)
