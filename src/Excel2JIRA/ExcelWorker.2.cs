@@ -123,7 +123,7 @@ namespace Excel2JIRA
             Range range = this.sheet.Range[this.sheet.Cells[4, 1], this.sheet.Cells[this.FindLastRow() - 1, lastColumnWithFilterActive]];
             // A column number past the last column falls back to column 1. Wrapping the word in
             // "*" matches cells that contain it anywhere.
-            range.AutoFilter((columnNumber > lastColumnWithFilterActive ? 1 : columnNumber), ("*" + search + "*"), XlAutoFilterOperator.xlFilterValues, Type.Missing, false);
+            range.AutoFilter((columnNumber > lastColumnWithFilterActive ? 1 : columnNumber), ("*" + search + "*"), XlAutoFilterOperator.xlAnd, Type.Missing, false);
             this.ProtectSheet();
         }
 
