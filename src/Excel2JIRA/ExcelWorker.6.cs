@@ -72,9 +72,16 @@ namespace Excel2JIRA
         private void ChangeStatus(Excel.Range target)
         {
             UnProtectSheet();
-            RemoteIssue remoteIssue = InstanceManager.Instance.JiraConnector.GetIssue
-                (sheet.Cells[target.Row, GetIndexOfColumnByHeader(ExcelConstants.LocaleUserFieldsInv["Key"])].Value);
-            ProtectSheet();
+            RemoteIssue remoteIssue;
+            try
+            {
+                remoteIssue = InstanceManager.Instance.JiraConnector.GetIssue
+                    (sheet.Cells[target.Row, GetIndexOfColumnByHeader(ExcelConstants.LocaleUserFieldsInv["Key"])].Value);
+            }
+            finally
+            {
+                ProtectSheet();
+            }
             var issueIdString = remoteIssue.key;
             string prefix = null;
             if (issueIdString.Contains("-"))
@@ -95,7 +102,7 @@ namespace Excel2JIRA
             {
                 
 
-                String newStatus = target.Cells.Value.ToString();
+                String newStatus = Convert.ToString((object)target.Cells.Value);
 
                 RemoteNamedObject[] availableActions = InstanceManager.Instance.JiraConnector.getAvailableActionsForTransition(remoteIssue.key);
                 RemoteNamedObject findedActions = null;
@@ -109,19 +116,22 @@ namespace Excel2JIRA
                     }
                 }
 
-                RemoteField[] fields =  InstanceManager.Instance.JiraConnector.GetFieldsForAction(remoteIssue.key, findedActions.id);
-                if (fields.Length == 0)
+                if (findedActions != null)
                 {
-                    //Если аддитивных полей нет, то мы сразу меняем статус
-                    InstanceManager.Instance.JiraConnector.ProgressWorkflowAction(remoteIssue.key, findedActions.id, null);
-                }
-                else 
-                {
-                    //Если тебуются какие-то доп. поля, то показываем форму с ними
-                    ChangeStatusForm changeStatusForm = new ChangeStatusForm(target.Cells.Value, remoteIssue, prefix, findedActions, fields);
-                    // The dialog result is not checked, so the refresh below runs however the form
-                    // closes.
-                    changeStatusForm.ShowDialog();
+                    RemoteField[] fields =  InstanceManager.Instance.JiraConnector.GetFieldsForAction(remoteIssue.key, findedActions.id);
+                    if (fields.Length == 0)
+                    {
+                        //Если аддитивных полей нет, то мы сразу меняем статус
+                        InstanceManager.Instance.JiraConnector.ProgressWorkflowAction(remoteIssue.key, findedActions.id, null);
+                    }
+                    else 
+                    {
+                        //Если тебуются какие-то доп. поля, то показываем форму с ними
+                        ChangeStatusForm changeStatusForm = new ChangeStatusForm(target.Cells.Value, remoteIssue, prefix, findedActions, fields);
+                        // The dialog result is not checked, so the refresh below runs however the form
+                        // closes.
+                        changeStatusForm.ShowDialog();
+                    }
                 }
 
                 InstanceManager.Instance.JiraConnector.GetSubTasksList(remoteIssue.key);
@@ -131,13 +141,17 @@ namespace Excel2JIRA
                 InstanceManager.Instance.ExcelPopulator.RefreshUpdatedIssues(issueKeys);
             }
             UnProtectSheet();
-
-
-            //get issue key
-            string key = InstanceManager.Instance.ExcelPopulator.GetIssueKeysFromSheet()[target.Row - 4 - 1];
-            //refresh row in the spreadsheet
-            InstanceManager.Instance.ExcelPopulator.RefreshOneIssueNew(target.Row, key);
-            ProtectSheet();
+            try
+            {
+                //get issue key
+                string key = InstanceManager.Instance.ExcelPopulator.GetIssueKeysFromSheet()[target.Row - 4 - 1];
+                //refresh row in the spreadsheet
+                InstanceManager.Instance.ExcelPopulator.RefreshOneIssueNew(target.Row, key);
+            }
+            finally
+            {
+                ProtectSheet();
+            }
 
         }
     }
