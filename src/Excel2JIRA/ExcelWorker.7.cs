@@ -46,6 +46,15 @@ namespace Excel2JIRA
             return true;
         }
 
+        private static bool SheetExists(string name)
+        {
+            foreach (Excel.Worksheet sheet in workingWorkbook.Worksheets)
+            {
+                if (sheet.Name == name) return true;
+            }
+            return false;
+        }
+
         private static void SetBaseRange()
         {
             // Covers columns A through ZZ, which is 26 + 26 * 26 = 702 columns. All ticket
@@ -61,7 +70,7 @@ namespace Excel2JIRA
     {
         if (ConfigManagement.config.jira_credentialsConfigPointer == 1)
         {
-            if (workingWorkbook.Worksheets[ConfigManagement.config.s_jira_connections] != null)
+            if (SheetExists(ConfigManagement.config.s_jira_connections))
             {
                 try
                 {
@@ -131,6 +140,11 @@ namespace Excel2JIRA
                 // offsets from it.
                 JIRATickets = basicRange.Find(ConfigManagement.config.s_jira_tickes, Type.Missing, Excel.XlFindLookIn.xlValues, Excel.XlLookAt.xlPart,
                     Excel.XlSearchOrder.xlByColumns, Excel.XlSearchDirection.xlNext, false, Type.Missing, Type.Missing);
+                if (JIRATickets == null)
+                {
+                    JiraConnector.sw.Close();
+                    return;
+                }
 
                 // FindNext wraps around, so the loop stops when the search comes back to this
                 // first match's address.
@@ -177,6 +191,7 @@ namespace Excel2JIRA
                     catch (System.Runtime.InteropServices.COMException ex)
                     {
                         Console.WriteLine(ex);
+                        JIRATickets = basicRange.FindNext(JIRATickets);
                     }
                     catch (InvalidCastException ex)
                     {
@@ -268,7 +283,7 @@ namespace Excel2JIRA
                     // Row 1 of each connection column holds the server name. Rows 2 to 4 hold the
                     // values that the per-server sheet below labels baseURL, username and
                     // password.
-                    if (jiraCredentials.Cells[1, i].Value != "" && i >= connectionToken)
+                    if (Convert.ToString((object)jiraCredentials.Cells[1, i].Value) != "" && i >= connectionToken)
                     {
                         colorJira = Connector_8080.AsConnect(
                             jiraCredentials.Cells[2, i].Value,
@@ -358,10 +373,10 @@ namespace Excel2JIRA
                             iteratorWorksheet.Cells[3, 2].Value = "username";
                             iteratorWorksheet.Cells[4, 2].Value = "password";
 
-                            iteratorWorksheet.Cells[1, 3].Value = jiraCredentials.Cells[1, 2].Value;
-                            iteratorWorksheet.Cells[2, 3].Value = jiraCredentials.Cells[2, 2].Value;
-                            iteratorWorksheet.Cells[3, 3].Value = jiraCredentials.Cells[3, 2].Value;
-                            iteratorWorksheet.Cells[4, 3].Value = jiraCredentials.Cells[4, 2].Value;
+                            iteratorWorksheet.Cells[1, 3].Value = jiraCredentials.Cells[1, i].Value;
+                            iteratorWorksheet.Cells[2, 3].Value = jiraCredentials.Cells[2, i].Value;
+                            iteratorWorksheet.Cells[3, 3].Value = jiraCredentials.Cells[3, i].Value;
+                            iteratorWorksheet.Cells[4, 3].Value = jiraCredentials.Cells[4, i].Value;
 
                             // Returning here stops the column loop after the first connection that
                             // reaches this branch.
