@@ -517,7 +517,7 @@ namespace Excel2JIRA
                         }
                         catch (Exception)
                         {
-                            locale = locale.Substring(0, locale.IndexOf('-'));
+                            locale = locale.Split('-', '_')[0];
                             dateFormatter = new CultureInfo(locale, false).DateTimeFormat;
                         }
                         // The due date is sent in the fixed ISO form, e.g. 2024-03-05 becomes
@@ -531,7 +531,7 @@ namespace Excel2JIRA
             else
             {
                 int ind = requiredFields.IndexOf(ExcelConstants.LocaleJIRAFieldsInv["Due Date"]);
-                if (ind >= 0)
+                if (ind >= 0 && origIssue.duedate != null)
                 {
                     string locale = InstanceManager.Instance.JiraConnector.UserLocale;
                     DateTimeFormatInfo dateFormatter = null;
@@ -541,7 +541,7 @@ namespace Excel2JIRA
                     }
                     catch (Exception)
                     {
-                        locale = locale.Substring(0, locale.IndexOf('-'));
+                        locale = locale.Split('-', '_')[0];
                         dateFormatter = new CultureInfo(locale, false).DateTimeFormat;
                     }
                     RemoteFieldValue duedateFV = new RemoteFieldValue();
@@ -788,7 +788,7 @@ namespace Excel2JIRA
                 {
                     String origSecurityLevel = null;
                     RemoteSecurityLevel origInfo = InstanceManager.Instance.JiraConnector.GetSecurityLevelForIssue(issue.key);
-                    origSecurityLevel = origInfo.name;
+                    origSecurityLevel = origInfo != null ? origInfo.name : null;
                     if (origSecurityLevel != null)
                     {
                         SetSecurityLevelForIssue(issue.key, origSecurityLevel);
