@@ -404,6 +404,7 @@ namespace Excel2JIRA.JiraSoapService
             environment = fields.environment;
 
             var names = new List<string>();
+            if (fields.attachment != null)
             foreach (Excel2JIRA.REST.Models.Attachment attachment in fields.attachment)
             {
                 if (attachment != null)
