@@ -694,13 +694,15 @@ namespace Excel2JIRA.REST
 
                         DateTime newDateTime = DateTime.ParseExact(datePart, "dd/MMM/yy",
                                                          CultureInfo.InvariantCulture);
-                        // The hour added is one less than the parsed hour. Example: "05/Mar/21
-                        // 2:30 PM" parses to 14:30, so 13 hours and then 30 minutes are added to
-                        // midnight, giving 2021-03-05T13:30:00.
-                        DateTime newerDateTime = newDateTime.AddHours(Int32.Parse(formattedTimePart.Split(':')[0]) - 1);
+                        // The parsed hour and minutes are added to midnight, and while daylight
+                        // saving applies its delta is taken off to match the standard offset
+                        // appended below. Example: "05/Mar/21 2:30 PM" in standard time gives
+                        // 2021-03-05T14:30:00.
+                        DateTime newerDateTime = newDateTime.AddHours(Int32.Parse(formattedTimePart.Split(':')[0]));
                         DateTime newestDateTime = newerDateTime.AddMinutes(Int32.Parse(formattedTimePart.Split(':')[1]));
+                        newestDateTime = newestDateTime.Add(TimeZoneInfo.Local.BaseUtcOffset - TimeZoneInfo.Local.GetUtcOffset(newestDateTime));
 
-                        // The result looks like "2021-03-05T13:30:00.000+0100". The minutes of the
+                        // The result looks like "2021-03-05T14:30:00.000+0100". The minutes of the
                         // offset are always "00".
                         var pozw = newestDateTime.ToString("s") + ".000" + timeZonePlus + "00";
                         fields.Add(rcfValue.customfieldId, pozw);
@@ -874,7 +876,7 @@ namespace Excel2JIRA.REST
                             {
                                 // This uses the same conversion as createNewIssue. A value of
                                 // "05/Mar/21 2:30 PM" at UTC+1 is sent as
-                                // "2021-03-05T13:30:00.000+0100".
+                                // "2021-03-05T14:30:00.000+0100".
                                 int time = TimeZoneInfo.Local.BaseUtcOffset.Hours;
 
                                 string datePart = rfValue.values[0].Split(' ')[0];
@@ -885,8 +887,9 @@ namespace Excel2JIRA.REST
 
                                 DateTime newDateTime = DateTime.ParseExact(datePart, "dd/MMM/yy",
                                                                  CultureInfo.InvariantCulture);
-                                DateTime newerDateTime = newDateTime.AddHours(Int32.Parse(formattedTimePart.Split(':')[0]) - 1);
+                                DateTime newerDateTime = newDateTime.AddHours(Int32.Parse(formattedTimePart.Split(':')[0]));
                                 DateTime newestDateTime = newerDateTime.AddMinutes(Int32.Parse(formattedTimePart.Split(':')[1]));
+                                newestDateTime = newestDateTime.Add(TimeZoneInfo.Local.BaseUtcOffset - TimeZoneInfo.Local.GetUtcOffset(newestDateTime));
 
                                 var pozw = newestDateTime.ToString("s") + ".000" + timeZonePlus + "00";
                                 fields.Add(rfValue.id, pozw);
