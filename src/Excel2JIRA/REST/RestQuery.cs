@@ -1,12 +1,12 @@
 namespace Excel2JIRA.REST {
     /// <summary>
-    /// The constructors set only the private fields, and the public properties keep separate
-    /// values.
+    /// The constructors set the private fields, and the public properties read and write those
+    /// fields.
     /// </summary>
     class RestQuery {
-        public string Url { get; set; }
-        public string Method { get; set; }
-        public string Data { get; set; }
+        public string Url { get { return url; } set { url = value; } }
+        public string Method { get { return method; } set { method = value; } }
+        public string Data { get { return data; } set { data = value; } }
         private string url;
         /// <summary>
         /// Used when the one-argument constructor gives no method.
