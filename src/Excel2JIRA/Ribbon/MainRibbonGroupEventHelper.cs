@@ -34,9 +34,11 @@ namespace Excel2JIRA.Ribbon
             }
             //Init and show login form
             LoginForm loginForm = new LoginForm();
-            // The url, username and password are read however the dialog was closed. The
-            // connector's Login alone decides whether the login goes ahead.
-            loginForm.ShowDialog();
+            // The url, username and password are read only when the dialog is confirmed.
+            if (loginForm.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             Logger.WriteLog(LogLevel.INFO, "Login step 2");
             //Login and check for error
             bool loginStateResult = InstanceManager.Instance.JiraConnector.Login(loginForm.url,
