@@ -61,8 +61,8 @@ namespace ExcelConnector.Api.REST
         {
             String serverResponse = jiraRestClientWrapper.RestClient.MakeRequest("/rest/excelConnector/1.0/configuration");
             // DeserializeAnonymousType uses Configuration.EMPTY only as a type template; the
-            // result is a new object, and a null body gives null rather than EMPTY.
-            return JsonConvert.DeserializeAnonymousType(serverResponse, Configuration.EMPTY);
+            // result is a new object, and an empty body, which gives null, falls back to EMPTY.
+            return JsonConvert.DeserializeAnonymousType(serverResponse, Configuration.EMPTY) ?? Configuration.EMPTY;
         }
     }
 }
