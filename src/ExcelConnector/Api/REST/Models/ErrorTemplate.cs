@@ -29,15 +29,17 @@ namespace ExcelConnector.Api.REST.Models
             List<string> messages = new List<string>();
             List<string> elements = new List<string>();
 
-            // Every Error must have ElementErrors with non-null ErrorMessages and Errors,
-            // otherwise this throws.
+            // Every Error must have ElementErrors; a null ErrorMessages or Errors collection is
+            // skipped.
             foreach (Error error in errors)
             {
+                if (error.ElementErrors.ErrorMessages != null)
                 foreach (string elementErrorMessage in error.ElementErrors.ErrorMessages)
                 {
                     messages.Add(elementErrorMessage);
                 }
 
+                if (error.ElementErrors.Errors != null)
                 foreach (string elementErrorElement in error.ElementErrors.Errors.Keys)
                 {
                     // Each field error becomes "field: message", e.g. "summary: Field required".
