@@ -351,7 +351,7 @@ namespace ExcelConnector.Api.REST
                 {
                     errorMessages.Add(string.Format("{0}: {1}\n", issue.key, e.Message));
                 }
-                catch (WebException)
+                catch (Exception e) when (e is WebException || e is Exceptions.ECExceptions.ECConnectionErrorException || e is NoResponseException)
                 {
                     System.Windows.Forms.MessageBox.Show(Translations.translate.JiraRestConnectorConnectionFailedTryAgain, Translations.translate.JiraRestConnectorConnectionFailed, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     break;

@@ -98,6 +98,8 @@ namespace ExcelConnector.Api.REST
             }
 
 
+            try
+            {
             if (!String.IsNullOrEmpty(requestBody))
             {
                 // ContentLength must be the byte count, not the character count, for non-ASCII
@@ -114,8 +116,6 @@ namespace ExcelConnector.Api.REST
                 webRequest.ContentLength = 0;
             }
 
-            try
-            {
                 HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse();
 
                 if (response == null)
@@ -249,8 +249,19 @@ namespace ExcelConnector.Api.REST
                             }
                         }
 
-                        ErrorResponeTemplate errorResponeTemplate = JsonConvert.DeserializeObject<ErrorResponeTemplate>(data);
-                        throw new ApplicationException($"Request failed. Received HTTP {response.StatusCode}. {errorResponeTemplate.ToString()}");
+                        string details = data;
+                        try
+                        {
+                            ErrorResponeTemplate errorResponeTemplate = JsonConvert.DeserializeObject<ErrorResponeTemplate>(data);
+                            if (errorResponeTemplate?.errors != null)
+                            {
+                                details = errorResponeTemplate.ToString();
+                            }
+                        }
+                        catch (JsonException)
+                        {
+                        }
+                        throw new ApplicationException($"Request failed. Received HTTP {response.StatusCode}. {details}");
 
                     }
                     using (Stream stream = response.GetResponseStream())
