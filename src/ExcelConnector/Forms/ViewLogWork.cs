@@ -34,6 +34,10 @@ namespace ExcelConnector.Forms
         private void LogWorkListBox_DrawItem(object sender, DrawItemEventArgs e)
         {
             header.Text = string.Format(translate.ViewWorklogsIssueHeader, issueKey, "\n", issueSummary);
+            if (e.Index < 0)
+            {
+                return;
+            }
             ListBox lbSender = sender as ListBox;
 
             string text = (string)lbSender.Items[e.Index];
