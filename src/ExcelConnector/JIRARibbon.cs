@@ -337,12 +337,18 @@ namespace ExcelConnector
                     // Sheet change handlers stay off while rows are deleted and meta saved.
                     // Selection data is refreshed by hand before the handlers are added back.
                     globalVariables.eventsService.DisableEventHandlerOnSheet(); //Disable event handler on sheet to prevent trigger from Globals.ThisAddIn.Application.Worksheet_Change
-                    issueKeys.ForEach(key => singleIssueActions.DeleteIssueFromJira(key, issueSubtasksDict[key]));
+                    try
+                    {
+                        issueKeys.ForEach(key => singleIssueActions.DeleteIssueFromJira(key, issueSubtasksDict[key]));
 
-                    globalVariables.metaService.SaveEditMetaToFile();
+                        globalVariables.metaService.SaveEditMetaToFile();
 
-                    globalVariables.eventsService.SelectionChangedEvent(Globals.ThisAddIn.Application.ActiveCell);   //Refresh data on sheet
-                    globalVariables.eventsService.AddEventHandlerToSheet();  //Reenable event handler on sheet
+                        globalVariables.eventsService.SelectionChangedEvent(Globals.ThisAddIn.Application.ActiveCell);   //Refresh data on sheet
+                    }
+                    finally
+                    {
+                        globalVariables.eventsService.AddEventHandlerToSheet();  //Reenable event handler on sheet
+                    }
                                
                 }
             }
