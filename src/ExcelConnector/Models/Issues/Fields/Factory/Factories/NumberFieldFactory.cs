@@ -2,6 +2,7 @@ namespace ExcelConnector.Models.Issues.Fields.Factory.Factories
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using ExcelConnector.Models.Issues.Fields.Patterns;
     using ExcelConnector.Models.Metas;
     using ExcelConnector.Translations;
@@ -30,9 +31,9 @@ namespace ExcelConnector.Models.Issues.Fields.Factory.Factories
             {
                 try
                 {
-                    // Parsing uses the current culture, so the accepted decimal mark depends on
-                    // the user's settings. An empty cell sends null to clear the field.
-                    return new PreparedField(field.Key, Convert.ToDouble(field.Value));
+                    // A comma is read as a dot, as Resolve writes it, and the dot is the decimal
+                    // mark. An empty cell sends null to clear the field.
+                    return new PreparedField(field.Key, Convert.ToDouble(field.Value.Replace(",", "."), CultureInfo.InvariantCulture));
                 }
                 catch (FormatException)
                 {
