@@ -53,6 +53,7 @@ namespace ExcelConnector.Models.Metas
         {
 
             //find index of child we are looking for
+            if (children == null) return false;
             int index = children.FindIndex(obj => obj.Value.Equals(data[0]));
             // Matching is exact and case-sensitive. Each level removes the first entry of data, so
             // the caller's list shrinks.
