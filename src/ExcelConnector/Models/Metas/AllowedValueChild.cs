@@ -37,6 +37,7 @@ namespace ExcelConnector.Models.Metas
         {
 
             //find index of child we are looking for
+            if (children == null) return false;
             int index = children.FindIndex(obj => obj.Value.Equals(data[0]));
             // Exact, case-sensitive match. The first entry of data is removed at each level, so
             // the caller's list is changed.
