@@ -83,12 +83,13 @@ namespace ExcelConnector.Services.Implementations
             {
                 if (board.IsBoardPresentOnProject(projectName))
                 {
-                    // Only the first board present on the project is searched; a sprint on a later
-                    // board of the same project is never found.
-                    return board.GetActiveOrFutureSprintId(sprintName);
+                    // Every board present on the project is searched until one holds the sprint.
+                    var sprintId = board.GetActiveOrFutureSprintId(sprintName);
+                    if (!string.IsNullOrEmpty(sprintId))
+                        return sprintId;
                 }
             }
-            // An empty string, not null, means no board belongs to the project.
+            // An empty string, not null, means no board of the project holds the sprint.
             return "";
         }
 
