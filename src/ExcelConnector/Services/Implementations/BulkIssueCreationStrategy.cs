@@ -28,10 +28,14 @@ namespace ExcelConnector.Services.Implementations
 
                     //Create a list of Issues from the response
                     var bulkIssues = JsonConvert.DeserializeAnonymousType(result, TemporaryBulkIssues.EMPTY);
+                    var bulkErrors = JsonConvert.DeserializeAnonymousType(result, new { errors = new[] { new { failedElementNumber = 0 } } });
+                    var failedElements = bulkErrors.errors == null
+                        ? new HashSet<int>()
+                        : new HashSet<int>(bulkErrors.errors.Select(e => e.failedElementNumber));
                     // Zip pairs request and response by position, which relies on the response
                     // listing created issues in request order. Extra items on either side are
                     // dropped.
-                    var issuesWithDetails = createIssueBatch.Zip(bulkIssues.issues, (sheetIssue, createdIssue) => new
+                    var issuesWithDetails = createIssueBatch.Where((sheetIssue, index) => !failedElements.Contains(index)).Zip(bulkIssues.issues, (sheetIssue, createdIssue) => new
                     {
                         SheetIssue = sheetIssue,
                         CreatedIssue = createdIssue
