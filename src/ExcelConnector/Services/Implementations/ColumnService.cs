@@ -278,7 +278,14 @@ namespace ExcelConnector.Services.Implementations
                     {
                         if (columnLocation.ContainsKey(pair.Key))
                         {
+                            activeSheetService.Sheet.Cells[4, pair.Value].Value = columnLocation[pair.Key];
+                            activeSheetService.Sheet.Cells[3, pair.Value].Value = pair.Key;
                             columnLocation.Remove(pair.Key);
+                        }
+                        else if (pair.Key == "issueKey")
+                        {
+                            activeSheetService.Sheet.Cells[4, pair.Value].Value = "Key";
+                            activeSheetService.Sheet.Cells[3, pair.Value].Value = "issueKey";
                         }
                     }
 
@@ -348,6 +355,8 @@ namespace ExcelConnector.Services.Implementations
         public void MoveColumn(bool moveRight)
         {
             eventsService.DisableEventHandlerOnSheet();
+            try
+            {
             Range currentSelection = activeSheetService.Sheet.Application.Selection;
             if (currentSelection.Columns.Count == 1)
             {
@@ -396,7 +405,11 @@ namespace ExcelConnector.Services.Implementations
             // saved order always matches the sheet when the method returns.
             Dictionary<string, int> columnLocationsFromSheet = locationService.RefreshAndGetColumnLocations();
             locationService.SaveNewOrderSettings(columnLocationsFromSheet);
-            eventsService.AddEventHandlerToSheet();
+            }
+            finally
+            {
+                eventsService.AddEventHandlerToSheet();
+            }
         }
 
         private void SwitchColumns(int targetColumnIndex, int selectedColumnIndex)
