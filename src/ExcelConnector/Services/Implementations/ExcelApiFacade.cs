@@ -17,7 +17,7 @@ namespace ExcelConnector.Services.Implementations
             }
             else
             {
-                return new string[]{row.Cells.Value};
+                return new string[]{Convert.ToString(row.Cells.Value)};
             }
         }
     }
