@@ -73,7 +73,13 @@ namespace ExcelConnector.Services.Implementations
 
             var dropdown = Ninjector.ninject.Get<DropdownListImplemented>();
 
+            if (issues.Count == 0) {
+                columnService.SetVisibilityFromSettings();
+                return;
+            }
+
             eventsService.DisableEventHandlerOnSheet();
+            try {
 
             // Rows are issues and columns follow the column settings, so a field whose header
             // index is n lands in array column n - 1, because sheet columns start at 1 and the
@@ -81,8 +87,7 @@ namespace ExcelConnector.Services.Implementations
             var objectArray = new object[issues.Count, locationService.ColumnLocationsFromSettings.Count];
             var firstEmptyRow = locationService.GetFirstEmptyRow();
             // The target block begins at the first empty row and spans one row per issue. With
-            // first empty row 7 and 3 issues it covers rows 7 to 9. An empty list gives an end row
-            // one above the start row.
+            // first empty row 7 and 3 issues it covers rows 7 to 9.
             var range = activeSheetService.Sheet.Range[activeSheetService.Sheet.Cells[firstEmptyRow, 1], activeSheetService.Sheet.Cells[issues.Count + firstEmptyRow - 1, locationService.ColumnLocationsFromSettings.Count]];
             // Row height and column width are read here and written back after the bulk write and
             // the dropdown setup, so that writing values does not leave the layout resized.
@@ -131,7 +136,9 @@ namespace ExcelConnector.Services.Implementations
 
             // Sheet events are turned off for the whole bulk insert and turned back on only at the
             // end, so the sheet's own writes are not handled as user edits.
-            eventsService.AddEventHandlerToSheet();
+            } finally {
+                eventsService.AddEventHandlerToSheet();
+            }
             columnService.SetVisibilityFromSettings();
         }
 
@@ -149,6 +156,7 @@ namespace ExcelConnector.Services.Implementations
             var formerRowHeight = range.RowHeight;
             var formerColumnWidth = range.ColumnWidth;
             eventsService.DisableEventHandlerOnSheet();
+            try {
             // The row is cleared first so that old validation, hyperlinks and grey fill from the
             // previous issue in that row do not remain.
             ClearRangenOnSheet(range);
@@ -203,8 +211,9 @@ namespace ExcelConnector.Services.Implementations
 
             DisableFieldsForIssue(rowNumber, projectName, issueTypeName, issue.Key);   
 
-            eventsService.AddEventHandlerToSheet();
-
+            } finally {
+                eventsService.AddEventHandlerToSheet();
+            }
         }
 
         public void ClearRangenOnSheet(Excel.Range clearRange) {
