@@ -174,7 +174,7 @@ namespace ExcelConnector.Services.Implementations
         {
             int row = 5;
             int issueKeyColumn = GetIndexOfColumnByHeader("issueKey");
-            while (!String.IsNullOrEmpty(eCActiveSheet.Sheet.Cells[row, issueKeyColumn].Value))
+            while (issueKeyColumn != -1 && !String.IsNullOrEmpty(Convert.ToString(eCActiveSheet.Sheet.Cells[row, issueKeyColumn].Value)))
             {
                 row++;
             }
