@@ -110,7 +110,7 @@ namespace ExcelConnector.Services.Implementations
         private void AddAllReporterts()
         {
             Worksheet reportersSheet = GetReportersSheet();
-            for (int i = 0; i < reportersCount; i++)
+            for (int i = 0; i < allReportersFields.Count; i++)
             {
                 Range uniqueCell = reportersSheet.Cells[i + 1, COLUMN_REPORTER_DISPLAY_NAME];
                 Range accountIdCell = reportersSheet.Cells[i + 1, COLUMN_REPORTER_ACCOUNT_ID];
