@@ -167,8 +167,8 @@ namespace ExcelConnector.Services.Implementations
             // 5.
             HideRow(3);
 
-            // Columns are auto-fitted only when the AutoFitColumns setting is off.
-            if (Properties.Settings.Default != null && !Properties.Settings.Default.AutoFitColumns)
+            // Columns are auto-fitted only when the AutoFitColumns setting is on.
+            if (Properties.Settings.Default != null && Properties.Settings.Default.AutoFitColumns)
             {
                 activeSheetService.Sheet.Cells.Columns.AutoFit();
             }
@@ -370,13 +370,13 @@ namespace ExcelConnector.Services.Implementations
 
                 for (int i = 5; i < firstEmptyRow; i++)
                 {
-                    issueKey = activeSheetService.Sheet.Cells[i, issueKeyColumn].Value;
+                    issueKey = Convert.ToString(activeSheetService.Sheet.Cells[i, issueKeyColumn].Value);
                     issueKeys.Add(issueKey);
                 }
 
-                // A "%" cell is dropped from the result; a null key read from an empty cell would
-                // throw here and land in the catch below.
-                issueKeys.RemoveAll(item => item.Equals("%"));
+                // A "%" cell is dropped from the result; an empty cell gives an empty key, which
+                // is kept.
+                issueKeys.RemoveAll(item => item == "%");
                 return issueKeys.ToArray();
 
             }
