@@ -187,7 +187,7 @@ namespace ExcelConnector.Services.Implementations
       {
          // Must run before EnsureSheetCacheEntry registers the sheet, otherwise it would never
          // generate anything.
-         if (!WorkbookList[Workbook].ContainsKey(activeSheetService.Sheet))
+         if (!WorkbookList.ContainsKey(Workbook) || !WorkbookList[Workbook].ContainsKey(activeSheetService.Sheet))
          {
             _sheetService.GenerateSheet(_sheetService.GetURLFromSheet(GetAnyOnlineSheet()));
          }
