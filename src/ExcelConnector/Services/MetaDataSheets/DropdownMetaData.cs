@@ -106,9 +106,9 @@ namespace ExcelConnector.Services.MetaDataSheets
             // Sorts a copy so the caller's list keeps its order.
             var newValue = values.ToList();
             newValue.Sort();
-            // Values are joined with no separator, so ["ab","c"] and ["a","bc"] give the same key
-            // "abc". An empty list makes Aggregate throw.
-            return newValue.Aggregate((element1, element2) => element1 + element2);
+            // Each value is prefixed with its length, so ["ab","c"] and ["a","bc"] give different
+            // keys. An empty list makes Aggregate throw.
+            return newValue.Select(v => v?.Length + ":" + v).Aggregate((element1, element2) => element1 + element2);
         }
 
         private List<string> GetContentFromRow(Range row)
