@@ -262,6 +262,7 @@ namespace ExcelConnector.Utils
                 // still runs and, when it returns values, its InsertDropDown deletes and replaces
                 // this validation.
                 if (isCloudPlatform()
+                    && issueTypeObj != null
                     && issueTypeObj.Fields.ContainsKey(fieldValue)
                     && issueTypeObj.Fields[fieldValue].Schema.Type.Equals("user"))
                 {
