@@ -105,9 +105,9 @@ namespace ExcelConnector.Utils.Events
             foreach (Range column in row.Columns)
             {
                 // Row 3 holds the field keys that name each column, so the key is read from there
-                // for every cell of the row; a null key is passed on as is.
+                // for every cell of the row; a null key yields no field metadata.
                 string key = activeSheetService.Sheet.Cells[3, column.Column].Value;
-                var fieldMeta = GetFieldMeta(key, fields);
+                var fieldMeta = key == null ? null : GetFieldMeta(key, fields);
                 // Only custom fields whose schema names a multiselect or multicheckboxes type get
                 // the choice handling; fields with no custom schema are skipped.
                 if (fieldMeta != null && fieldMeta.Schema.Custom != null && (fieldMeta.Schema.Custom.Contains("multiselect") || fieldMeta.Schema.Custom.Contains("multicheckboxes")))
