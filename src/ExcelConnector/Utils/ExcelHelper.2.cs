@@ -160,7 +160,7 @@ namespace ExcelConnector.Utils
             }
             Sheet.Rows[3].Font.Bold = true;
             hideRow(4);
-            if (Properties.Settings.Default != null && !Properties.Settings.Default.AutoFitColumns)
+            if (Properties.Settings.Default != null && Properties.Settings.Default.AutoFitColumns)
             {
                 Sheet.Cells.Columns.AutoFit();
             }
