@@ -87,6 +87,8 @@ namespace ExcelConnector.Utils
             // Handlers are off while cells are written so these writes are not handled as user
             // edits. They are switched back on as the last step.
             disableEventHandlerOnSheet();
+            try
+            {
             int emptyRow = getFirstEmptyRow(4);
             //Issue key
             int issueKeyCol = GetIndexOfColumnByHeader("issueKey");
@@ -133,7 +135,11 @@ namespace ExcelConnector.Utils
             }
             // Field locking runs only after all values and drop-downs are in place.
             disableFieldsForIssue(fileIO, emptyRow);
-            addEventHandlerToSheet();
+            }
+            finally
+            {
+                addEventHandlerToSheet();
+            }
         }
 
         public void insertNewIssueToSheet(Issue issue)
@@ -170,6 +176,8 @@ namespace ExcelConnector.Utils
             MetaFileIO fileIO = globals.MetaFileIO;
             Agile agile = Globals.Ribbons.ExcelConnectorRibbon.helper.Agile;
             disableEventHandlerOnSheet();
+            try
+            {
             // The whole row is cleared first, which also removes its formats and validation, so
             // nothing from the previous issue remains.
             Sheet.Rows[rowNumber, Missing.Value].Clear();
@@ -226,7 +234,11 @@ namespace ExcelConnector.Utils
             }
             // Locking is applied after the row has been fully rewritten.
             disableFieldsForIssue(fileIO, rowNumber);
-            addEventHandlerToSheet();
+            }
+            finally
+            {
+                addEventHandlerToSheet();
+            }
         }
     }
 }
