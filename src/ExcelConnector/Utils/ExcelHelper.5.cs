@@ -71,6 +71,8 @@ namespace ExcelConnector.Utils
         {
             // Sheet events stay off during the swap and are turned back on at the end.
             disableEventHandlerOnSheet();
+            try
+            {
             Excel.Range selectedRange = Sheet.Application.Selection;
             if (selectedRange.Columns.Count == 1)
             {
@@ -121,7 +123,11 @@ namespace ExcelConnector.Utils
                 MessageBox.Show("You must select 1 column.");
             }
             getColumnLocations();
-            addEventHandlerToSheet();
+            }
+            finally
+            {
+                addEventHandlerToSheet();
+            }
         }
     }
 }
