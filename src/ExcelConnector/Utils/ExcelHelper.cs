@@ -39,6 +39,11 @@ namespace ExcelConnector.Utils
                     // the value is then converted to text.
                     try { issueKey = (string)Sheet.Cells[r.Row, issueKeyHeader].Value; }
                     catch (Exception e) { issueKey = Convert.ToString(Sheet.Cells[r.Row, issueKeyHeader].Value); }
+                    // Rows with no issue key aren't issue rows and are left uncoloured.
+                    if (issueKey == null)
+                    {
+                        continue;
+                    }
                     bool flag = false;
                     var issueType = (string)Sheet.Cells[r.Row, issueTypeHeader].Value;
                     var project = (string)Sheet.Cells[r.Row, projectHeader].Value;
@@ -228,7 +233,8 @@ namespace ExcelConnector.Utils
                             }
                             else
                             {
-                                issueKey = (string)Sheet.Cells[r.Row, issueKeyHeader].Value;
+                                try { issueKey = (string)Sheet.Cells[r.Row, issueKeyHeader].Value; }
+                                catch (Exception e) { issueKey = Convert.ToString(Sheet.Cells[r.Row, issueKeyHeader].Value); }
                                 var dropdownField = (string)Sheet.Cells[4, cc.Column].Value;
                                 if (dropdownField.Equals("issuetype"))
                                 {
