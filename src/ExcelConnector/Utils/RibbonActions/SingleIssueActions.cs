@@ -151,7 +151,7 @@ namespace ExcelConnector.Utils.RibbonActions
             string fieldName = Globals.ThisAddIn.Application.Cells[3, worksheetActiveCell.Column].Value;
             Dictionary<string, MetaField> metaFields = metaService.GetAllFields();
 
-            if (metaFields.ContainsKey(fieldName) && (metaFields[fieldName].Schema.Type.Equals("date") || metaFields[fieldName].Schema.Type.Equals("datetime")))
+            if (fieldName != null && metaFields.ContainsKey(fieldName) && (metaFields[fieldName].Schema.Type.Equals("date") || metaFields[fieldName].Schema.Type.Equals("datetime")))
             {
                 this.JiraRibbon.dateGroup.Visible = true;
             }
@@ -465,7 +465,7 @@ namespace ExcelConnector.Utils.RibbonActions
                         IEnumerable<AssigneNameWithIndex> newAssigneeList = from newAssignee in filteredAssignableUsersByFilter
                                                                 where (newAssignee.Contains(selectedUser))
                                                                 select newAssignee into assignee
-                                                                select new AssigneNameWithIndex(assignee, JiraRibbon.assignableUsersForIssue.IndexOf(assignee));
+                                                                select new AssigneNameWithIndex(assignee, filteredAssignableUsersByFilter.IndexOf(assignee));
                         foreach (AssigneNameWithIndex tmpAssignee in newAssigneeList.Take(997))
                         {
                             this.InsertAssigneeToCombobox(tmpAssignee.name, tmpAssignee.assingneeIndex);
@@ -582,7 +582,7 @@ namespace ExcelConnector.Utils.RibbonActions
                     default:
                         IEnumerable<ReporterNameWithIndex> newReporterList = from newReporter in filteredReportersByFilter
                                                                              where (newReporter.Contains(selectedReporter))
-                                                                             select new ReporterNameWithIndex(newReporter, JiraRibbon.reportersForIssue.IndexOf(newReporter));
+                                                                             select new ReporterNameWithIndex(newReporter, filteredReportersByFilter.IndexOf(newReporter));
                         foreach (ReporterNameWithIndex tmpReporter in newReporterList.Take(997))
                         {
                             this.InsertReporterToCombobox(tmpReporter.name, tmpReporter.reporterIndex);
@@ -661,6 +661,11 @@ namespace ExcelConnector.Utils.RibbonActions
                 {
                     selectedTransition = transition;
                 }
+            }
+
+            if (selectedTransition.To == null)
+            {
+                return;
             }
 
             var result = MessageBox.Show(
