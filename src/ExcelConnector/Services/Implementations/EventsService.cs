@@ -361,7 +361,7 @@ namespace ExcelConnector.Services.Implementations
         {
             // Row 3 holds the field keys used as column identifiers throughout this class.
             string name = activeSheetService.Sheet.Cells[3, Target.Column].Value;
-            if (name.Equals("comment"))
+            if ("comment".Equals(name))
             {
                 Ninjector.ninject.Get<SingleIssueActions>().InitComments();
                 // Cancel stops Excel from going into in-cell edit mode, so the double-click only
