@@ -84,6 +84,14 @@ Same(existing, @"{
                 var created = AddInFixture.Get<IApiFacade>().CreateOrUpdate(issues).createdIssues;
                 created.Select(issue => issue.key + " " + issue.GetRowIndex()).Should().Equal("DEMO-10 11", "DEMO-11 12", "DEMO-12 13", "DEMO-13 14");
                 Search("key = DEMO-13").Single()["fields"]["summary"].ToString().Should().Be("Bulk 4");
+
+                // The server rejects the second issue (no summary): the others keep their own rows.
+                issues = Enumerable.Range(1, 4).Select(n => new IssueToSend(new Dictionary<string, string>
+                {
+                    ["issueKey"] = "%", ["project"] = "Demo Project", ["issuetype"] = "Task", ["summary"] = n == 2 ? "" : "Bulk " + n,
+                }, 20 + n)).ToArray();
+                created = AddInFixture.Get<IApiFacade>().CreateOrUpdate(issues).createdIssues;
+                created.Select(issue => issue.key + " " + issue.GetRowIndex()).Should().Equal("DEMO-14 21", "DEMO-15 23", "DEMO-16 24");
             }
             finally
             {
