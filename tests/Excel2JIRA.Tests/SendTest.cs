@@ -72,5 +72,28 @@ namespace Excel2JIRA.Tests
                 form.Visible.Should().BeFalse();
             }
         }
+
+        /// <summary>
+        /// An estimate written without spaces counts every part, and a date-time is sent as the
+        /// local time typed.
+        /// </summary>
+        [Fact]
+        public void SendKeepsAnEstimateWithoutSpacesAndTheTypedDateTime()
+        {
+            using (var session = fixture.LogIn(new[] { "Key", "Original Estimate", "Deployed At" }, new[] { "DEMO-2" }))
+            {
+                fixture.Edit(5, 2, "1d4h");
+                fixture.Edit(5, 3, "05/Mar/21 2:30 PM");
+
+                fixture.Ribbon.sendToJiraButton.RaiseClick();
+                var grid = Dialogs.Find<Forms.DataGridView>(Mainframe.confirmationForm, "issuesDataGrid");
+                grid[0, 0].Value = true;
+                Dialogs.Click(Mainframe.confirmationForm, "sendButton");
+
+                JObject demo2 = session.Issue("DEMO-2");
+                ((long)demo2["timeoriginalestimate"]).Should().Be(12 * 3600);
+                demo2["customfield_10106"].Value<System.DateTime>().ToUniversalTime().Should().Be(new System.DateTime(2021, 3, 5, 14, 30, 0, System.DateTimeKind.Local).ToUniversalTime());
+            }
+        }
     }
 }
