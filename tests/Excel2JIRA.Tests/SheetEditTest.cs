@@ -74,6 +74,25 @@ namespace Excel2JIRA.Tests
         }
 
         /// <summary>
+        /// A status that no transition reaches, or a cleared status, changes nothing on the server
+        /// and the row shows the issue's status again.
+        /// </summary>
+        [Fact]
+        public void StatusWithoutTransitionIsTakenBack()
+        {
+            using (var session = fixture.LogIn(Headers, new[] { "DEMO-5" }))
+            {
+                foreach (string status in new[] { "Closed", "" })
+                {
+                    Dialogs.Answer(() => fixture.Edit(5, 3, status)).Should().BeEmpty();
+
+                    ((string)session.Issue("DEMO-5")["status"]["name"]).Should().Be("To Do");
+                    ((string)sheet.Cells[5, 3].Value).Should().Be("To Do");
+                }
+            }
+        }
+
+        /// <summary>
         /// A status whose transition has a screen opens the change-status form (F2): its fields and
         /// the comment go with the transition.
         /// </summary>
