@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ExcelConnector.Models;
 using ExcelConnector.Translations;
 using FluentAssertions;
@@ -70,6 +71,21 @@ namespace ExcelConnector
             sheet.UserSelect(sheet.Cells[4, 2]);
             Dialogs.Answer(() => Ribbon.btnRefreshSelected.RaiseClick())
                 .Should().Equal("MessageBoxForm: " + translate.Warning + " | " + translate.RefreshActionsSelectIssues + " | OK");
+        }
+
+        [Fact]
+        public void RefreshOfASheetWithNoIssuesLeftKeepsItsHeaders()
+        {
+            fixture.LogIn();
+            fixture.GetResults("key = DEMO-2");
+            Worksheet sheet = fixture.Sheet;
+            Range headerRow = sheet.Range[sheet.Cells[4, 1], sheet.Cells[4, 10]];
+            var headers = ((object[,])headerRow.Value).Cast<object>().ToList();
+            sheet.Rows[5].Delete();
+
+            Dialogs.Answer(() => Ribbon.refreshSheetButton.RaiseClick()).Should().BeEmpty();
+            ((object[,])headerRow.Value).Cast<object>().Should().Equal(headers);
+            fixture.Keys().Should().BeEmpty();
         }
     }
 }
