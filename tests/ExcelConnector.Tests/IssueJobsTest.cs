@@ -175,6 +175,14 @@ namespace ExcelConnector
                 new[] { "DEMO-1", "DEMO-2", "DEMO-3", "DEMO-4" }.Select(Row).Should().OnlyContain(r => r == -1);
                 Row("DEMO-5").Should().BePositive();
                 Search("project = DEMO").Select(issue => (string)issue["key"]).Should().NotContain(new[] { "DEMO-1", "DEMO-2", "DEMO-3", "DEMO-4" }).And.Contain("DEMO-5");
+
+                // A delete the server refuses (the issue is gone already) is reported, and later
+                // edits are still tracked.
+                AddInFixture.Get<IApiFacade>().Delete("DEMO-7");
+                Select(Row("DEMO-7"), "summary");
+                Act(() => Ribbon.deleteMultipleIssuesFromJiraButton.RaiseClick(), Yes).Last().Should().Contain("NotFound");
+                Edit(Row("DEMO-8"), "summary", "Changed");
+                Color(Row("DEMO-8"), "issueKey").Should().Be(36);
             }
             finally
             {
