@@ -7,104 +7,104 @@ namespace Excel2JIRA.JiraSoapService {
         /// removed twice.
         /// </summary>
         public event loginCompletedEventHandler loginCompleted {
-            add { this.eh += value; }
+            add { this.loginCompletedHandlers += value; }
             // Removing a handler that was never added leaves the field unchanged and throws
             // nothing. When a handler was added more than once, only its last occurrence is taken
             // off.
-            remove { this.eh -= value; }
+            remove { this.loginCompletedHandlers -= value; }
         }
         
         public event getUserCompletedEventHandler getUserCompleted {
-            add { this.ei += value; }
-            remove { this.ei -= value; }
+            add { this.getUserCompletedHandlers += value; }
+            remove { this.getUserCompletedHandlers -= value; }
         }
         
         public event getIssueCompletedEventHandler getIssueCompleted {
-            add { this.ej += value; }
-            remove { this.ej -= value; }
+            add { this.getIssueCompletedHandlers += value; }
+            remove { this.getIssueCompletedHandlers -= value; }
         }
         
         public event addCommentCompletedEventHandler addCommentCompleted {
-            add { this.ek += value; }
-            remove { this.ek -= value; }
+            add { this.addCommentCompletedHandlers += value; }
+            remove { this.addCommentCompletedHandlers -= value; }
         }
         
         /// <summary>
         /// As with every event here, adding a null handler leaves the invocation list unchanged.
         /// </summary>
         public event createUserCompletedEventHandler createUserCompleted {
-            add { this.el += value; }
-            remove { this.el -= value; }
+            add { this.createUserCompletedHandlers += value; }
+            remove { this.createUserCompletedHandlers -= value; }
         }
         
         public event createIssueCompletedEventHandler createIssueCompleted {
-            add { this.em += value; }
-            remove { this.em -= value; }
+            add { this.createIssueCompletedHandlers += value; }
+            remove { this.createIssueCompletedHandlers -= value; }
         }
         
         public event getComponentsCompletedEventHandler getComponentsCompleted {
-            add { this.en += value; }
-            remove { this.en -= value; }
+            add { this.getComponentsCompletedHandlers += value; }
+            remove { this.getComponentsCompletedHandlers -= value; }
         }
         
         public event getConfigurationCompletedEventHandler getConfigurationCompleted {
-            add { this.eo += value; }
-            remove { this.eo -= value; }
+            add { this.getConfigurationCompletedHandlers += value; }
+            remove { this.getConfigurationCompletedHandlers -= value; }
         }
         
         public event updateUserCompletedEventHandler updateUserCompleted {
-            add { this.eq += value; }
-            remove { this.eq -= value; }
+            add { this.updateUserCompletedHandlers += value; }
+            remove { this.updateUserCompletedHandlers -= value; }
         }
         
         public event updateGroupCompletedEventHandler updateGroupCompleted {
-            add { this.er += value; }
-            remove { this.er -= value; }
+            add { this.updateGroupCompletedHandlers += value; }
+            remove { this.updateGroupCompletedHandlers -= value; }
         }
         
         public event addUserToGroupCompletedEventHandler addUserToGroupCompleted {
-            add { this.es += value; }
-            remove { this.es -= value; }
+            add { this.addUserToGroupCompletedHandlers += value; }
+            remove { this.addUserToGroupCompletedHandlers -= value; }
         }
         
         public event removeUserFromGroupCompletedEventHandler removeUserFromGroupCompleted {
-            add { this.et += value; }
-            remove { this.et -= value; }
+            add { this.removeUserFromGroupCompletedHandlers += value; }
+            remove { this.removeUserFromGroupCompletedHandlers -= value; }
         }
         
         public event updateIssueCompletedEventHandler updateIssueCompleted {
-            add { this.eu += value; }
-            remove { this.eu -= value; }
+            add { this.updateIssueCompletedHandlers += value; }
+            remove { this.updateIssueCompletedHandlers -= value; }
         }
         
         public event deleteIssueCompletedEventHandler deleteIssueCompleted {
-            add { this.ev += value; }
-            remove { this.ev -= value; }
+            add { this.deleteIssueCompletedHandlers += value; }
+            remove { this.deleteIssueCompletedHandlers -= value; }
         }
         
         public event getAvailableActionsCompletedEventHandler getAvailableActionsCompleted {
-            add { this.ew += value; }
-            remove { this.ew -= value; }
+            add { this.getAvailableActionsCompletedHandlers += value; }
+            remove { this.getAvailableActionsCompletedHandlers -= value; }
         }
         
         public event getSecurityLevelCompletedEventHandler getSecurityLevelCompleted {
-            add { this.ex += value; }
-            remove { this.ex -= value; }
+            add { this.getSecurityLevelCompletedHandlers += value; }
+            remove { this.getSecurityLevelCompletedHandlers -= value; }
         }
         
         public event createProjectCompletedEventHandler createProjectCompleted {
-            add { this.ey += value; }
-            remove { this.ey -= value; }
+            add { this.createProjectCompletedHandlers += value; }
+            remove { this.createProjectCompletedHandlers -= value; }
         }
         
         public event updateProjectCompletedEventHandler updateProjectCompleted {
-            add { this.ez += value; }
-            remove { this.ez -= value; }
+            add { this.updateProjectCompletedHandlers += value; }
+            remove { this.updateProjectCompletedHandlers -= value; }
         }
 
         public event getProjectByKeyCompletedEventHandler getProjectByKeyCompleted {
-            add { this.fa += value; }
-            remove { this.fa -= value; }
+            add { this.getProjectByKeyCompletedHandlers += value; }
+            remove { this.getProjectByKeyCompletedHandlers -= value; }
         }
 
         /// <summary>
@@ -112,28 +112,28 @@ namespace Excel2JIRA.JiraSoapService {
         /// affects subscribers of another call's completion event.
         /// </summary>
         public event removeAllRoleActorsByProjectCompletedEventHandler removeAllRoleActorsByProjectCompleted {
-            add { this.fb += value; }
-            remove { this.fb -= value; }
+            add { this.removeAllRoleActorsByProjectCompletedHandlers += value; }
+            remove { this.removeAllRoleActorsByProjectCompletedHandlers -= value; }
         }
         
         public event getPrioritiesCompletedEventHandler getPrioritiesCompleted {
-            add { this.fc += value; }
-            remove { this.fc -= value; }
+            add { this.getPrioritiesCompletedHandlers += value; }
+            remove { this.getPrioritiesCompletedHandlers -= value; }
         }
         
         public event getResolutionsCompletedEventHandler getResolutionsCompleted {
-            add { this.fd += value; }
-            remove { this.fd -= value; }
+            add { this.getResolutionsCompletedHandlers += value; }
+            remove { this.getResolutionsCompletedHandlers -= value; }
         }
         
         public event getIssueTypesCompletedEventHandler getIssueTypesCompleted {
-            add { this.fe += value; }
-            remove { this.fe -= value; }
+            add { this.getIssueTypesCompletedHandlers += value; }
+            remove { this.getIssueTypesCompletedHandlers -= value; }
         }
         
         public event getSubTaskIssueTypesCompletedEventHandler getSubTaskIssueTypesCompleted {
-            add { this.ff += value; }
-            remove { this.ff -= value; }
+            add { this.getSubTaskIssueTypesCompletedHandlers += value; }
+            remove { this.getSubTaskIssueTypesCompletedHandlers -= value; }
         }
         
         /// <summary>
@@ -141,33 +141,33 @@ namespace Excel2JIRA.JiraSoapService {
         /// subscribers looks the same as one that was never subscribed.
         /// </summary>
         public event getStatusesCompletedEventHandler getStatusesCompleted {
-            add { this.fg += value; }
-            remove { this.fg -= value; }
+            add { this.getStatusesCompletedHandlers += value; }
+            remove { this.getStatusesCompletedHandlers -= value; }
         }
         
         public event getIssueTypesForProjectCompletedEventHandler getIssueTypesForProjectCompleted {
-            add { this.fh += value; }
-            remove { this.fh -= value; }
+            add { this.getIssueTypesForProjectCompletedHandlers += value; }
+            remove { this.getIssueTypesForProjectCompletedHandlers -= value; }
         }
         
         public event getProjectRolesCompletedEventHandler getProjectRolesCompleted {
-            add { this.fi += value; }
-            remove { this.fi -= value; }
+            add { this.getProjectRolesCompletedHandlers += value; }
+            remove { this.getProjectRolesCompletedHandlers -= value; }
         }
         
         public event getProjectRoleCompletedEventHandler getProjectRoleCompleted {
-            add { this.fj += value; }
-            remove { this.fj -= value; }
+            add { this.getProjectRoleCompletedHandlers += value; }
+            remove { this.getProjectRoleCompletedHandlers -= value; }
         }
         
         public event getProjectRoleActorsCompletedEventHandler getProjectRoleActorsCompleted {
-            add { this.fk += value; }
-            remove { this.fk -= value; }
+            add { this.getProjectRoleActorsCompletedHandlers += value; }
+            remove { this.getProjectRoleActorsCompletedHandlers -= value; }
         }
         
         public event getDefaultRoleActorsCompletedEventHandler getDefaultRoleActorsCompleted {
-            add { this.fl += value; }
-            remove { this.fl -= value; }
+            add { this.getDefaultRoleActorsCompletedHandlers += value; }
+            remove { this.getDefaultRoleActorsCompletedHandlers -= value; }
         }
     }
 }

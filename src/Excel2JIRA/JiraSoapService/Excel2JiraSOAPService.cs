@@ -13,51 +13,51 @@ namespace Excel2JIRA.JiraSoapService {
         public event getTimeSpentWithSubTasksCompletedEventHandler getTimeSpentWithSubTasksCompleted {
             // Subscribing the same handler twice adds it twice, so it runs twice on each
             // completion. One remove takes out only one of those copies.
-            add { this.df += value; }
+            add { this.getTimeSpentWithSubTasksCompletedHandlers += value; }
             // Removing a handler that was never added leaves the subscribers unchanged and does
             // not throw.
-            remove { this.df -= value; }
+            remove { this.getTimeSpentWithSubTasksCompletedHandlers -= value; }
         }
 
         public event getOriginalEstimateWithSubTasksCompletedEventHandler getOriginalEstimateWithSubTasksCompleted {
-            add { this.dg += value; }
-            remove { this.dg -= value; }
+            add { this.getOriginalEstimateWithSubTasksCompletedHandlers += value; }
+            remove { this.getOriginalEstimateWithSubTasksCompletedHandlers -= value; }
         }
         
         public event getRemainingEstimateWithSubTasksCompletedEventHandler getRemainingEstimateWithSubTasksCompleted {
-            add { this.dh += value; }
-            remove { this.dh -= value; }
+            add { this.getRemainingEstimateWithSubTasksCompletedHandlers += value; }
+            remove { this.getRemainingEstimateWithSubTasksCompletedHandlers -= value; }
         }
         
         public event getIssueProgressCompletedEventHandler getIssueProgressCompleted {
-            add { this.di += value; }
-            remove { this.di -= value; }
+            add { this.getIssueProgressCompletedHandlers += value; }
+            remove { this.getIssueProgressCompletedHandlers -= value; }
         }
         
         public event getIssueProgressWithSubTasksCompletedEventHandler getIssueProgressWithSubTasksCompleted {
-            add { this.dj += value; }
-            remove { this.dj -= value; }
+            add { this.getIssueProgressWithSubTasksCompletedHandlers += value; }
+            remove { this.getIssueProgressWithSubTasksCompletedHandlers -= value; }
         }
         
         public event isTokenValidCompletedEventHandler isTokenValidCompleted {
-            add { this.dk += value; }
-            remove { this.dk -= value; }
+            add { this.isTokenValidCompletedHandlers += value; }
+            remove { this.isTokenValidCompletedHandlers -= value; }
         }
         
         public event getIssueTypesForIssueCompletedEventHandler getIssueTypesForIssueCompleted {
-            add { this.dl += value; }
-            remove { this.dl -= value; }
+            add { this.getIssueTypesForIssueCompletedHandlers += value; }
+            remove { this.getIssueTypesForIssueCompletedHandlers -= value; }
         }
         
         public event getUsernameByFullNameCompletedEventHandler getUsernameByFullNameCompleted {
-            add { this.dm += value; }
-            remove { this.dm -= value; }
+            add { this.getUsernameByFullNameCompletedHandlers += value; }
+            remove { this.getUsernameByFullNameCompletedHandlers -= value; }
         }
         
 
         public event getRequiredFieldsForCreateCompletedEventHandler getRequiredFieldsForCreateCompleted {
-            add { this.dn += value; }
-            remove { this.dn -= value; }
+            add { this.getRequiredFieldsForCreateCompletedHandlers += value; }
+            remove { this.getRequiredFieldsForCreateCompletedHandlers -= value; }
         }
         
         /// <summary>
@@ -65,84 +65,84 @@ namespace Excel2JIRA.JiraSoapService {
         /// that no other event in this class already uses.
         /// </summary>
         public event getFieldsForIssuesEditCompletedEventHandler getFieldsForIssuesEditCompleted {
-            add { this.dp += value; }
-            remove { this.dp -= value; }
+            add { this.getFieldsForIssuesEditCompletedHandlers += value; }
+            remove { this.getFieldsForIssuesEditCompletedHandlers -= value; }
         }
         
         public event getActualDataCompletedEventHandler getActualDataCompleted {
-            add { this.dq += value; }
-            remove { this.dq -= value; }
+            add { this.getActualDataCompletedHandlers += value; }
+            remove { this.getActualDataCompletedHandlers -= value; }
         }
         
         public event getDropDownsCompletedEventHandler getDropDownsCompleted {
-            add { this.dr += value; }
-            remove { this.dr -= value; }
+            add { this.getDropDownsCompletedHandlers += value; }
+            remove { this.getDropDownsCompletedHandlers -= value; }
         }
         
         public event getDropDownsForIssueCreateCompletedEventHandler getDropDownsForIssueCreateCompleted {
-            add { this.ds += value; }
-            remove { this.ds -= value; }
+            add { this.getDropDownsForIssueCreateCompletedHandlers += value; }
+            remove { this.getDropDownsForIssueCreateCompletedHandlers -= value; }
         }
         
         public event getSubtasksForIssuesCompletedEventHandler getSubtasksForIssuesCompleted {
-            add { this.dt += value; }
-            remove { this.dt -= value; }
+            add { this.getSubtasksForIssuesCompletedHandlers += value; }
+            remove { this.getSubtasksForIssuesCompletedHandlers -= value; }
         }
         
         public event isCustomFieldsSupportedCompletedEventHandler isCustomFieldsSupportedCompleted {
-            add { this.du += value; }
-            remove { this.du -= value; }
+            add { this.isCustomFieldsSupportedCompletedHandlers += value; }
+            remove { this.isCustomFieldsSupportedCompletedHandlers -= value; }
         }
         
         public event getActualDataForSelectedIssuesCompletedEventHandler getActualDataForSelectedIssuesCompleted {
-            add { this.dv += value; }
-            remove { this.dv -= value; }
+            add { this.getActualDataForSelectedIssuesCompletedHandlers += value; }
+            remove { this.getActualDataForSelectedIssuesCompletedHandlers -= value; }
         }
         
         public event isIssueEditableCompletedEventHandler isIssueEditableCompleted {
-            add { this.dw += value; }
-            remove { this.dw -= value; }
+            add { this.isIssueEditableCompletedHandlers += value; }
+            remove { this.isIssueEditableCompletedHandlers -= value; }
         }
         
         public event getJIRALocaleCompletedEventHandler getJIRALocaleCompleted {
-            add { this.dx += value; }
-            remove { this.dx -= value; }
+            add { this.getJIRALocaleCompletedHandlers += value; }
+            remove { this.getJIRALocaleCompletedHandlers -= value; }
         }
         
         public event getIssueTypeNameByIdCompletedEventHandler getIssueTypeNameByIdCompleted {
-            add { this.dy += value; }
-            remove { this.dy -= value; }
+            add { this.getIssueTypeNameByIdCompletedHandlers += value; }
+            remove { this.getIssueTypeNameByIdCompletedHandlers -= value; }
         }
         
         public event setSecurityLevelForIssueCompletedEventHandler setSecurityLevelForIssueCompleted {
-            add { this.dz += value; }
-            remove { this.dz -= value; }
+            add { this.setSecurityLevelForIssueCompletedHandlers += value; }
+            remove { this.setSecurityLevelForIssueCompletedHandlers -= value; }
         }
         
 
         public event getUserFavouriteFiltersCompletedEventHandler getUserFavouriteFiltersCompleted {
-            add { this.ea += value; }
-            remove { this.ea -= value; }
+            add { this.getUserFavouriteFiltersCompletedHandlers += value; }
+            remove { this.getUserFavouriteFiltersCompletedHandlers -= value; }
         }
         
         public event getIssuesFromSelectedFilterCompletedEventHandler getIssuesFromSelectedFilterCompleted {
-            add { this.eb += value; }
-            remove { this.eb -= value; }
+            add { this.getIssuesFromSelectedFilterCompletedHandlers += value; }
+            remove { this.getIssuesFromSelectedFilterCompletedHandlers -= value; }
         }
         
         public event canWrapTextInExcelCompletedEventHandler canWrapTextInExcelCompleted {
-            add { this.ec += value; }
-            remove { this.ec -= value; }
+            add { this.canWrapTextInExcelCompletedHandlers += value; }
+            remove { this.canWrapTextInExcelCompletedHandlers -= value; }
         }
         
         public event getCommentCompletedEventHandler getCommentCompleted {
-            add { this.ed += value; }
-            remove { this.ed -= value; }
+            add { this.getCommentCompletedHandlers += value; }
+            remove { this.getCommentCompletedHandlers -= value; }
         }
         
         public event getServerInfoCompletedEventHandler getServerInfoCompleted {
-            add { this.ee += value; }
-            remove { this.ee -= value; }
+            add { this.getServerInfoCompletedHandlers += value; }
+            remove { this.getServerInfoCompletedHandlers -= value; }
         }
 
 
@@ -151,13 +151,13 @@ namespace Excel2JIRA.JiraSoapService {
         /// are separate from the server info and comment subscribers.
         /// </summary>
         public event getGroupCompletedEventHandler getGroupCompleted {
-            add { this.ef += value; }
-            remove { this.ef -= value; }
+            add { this.getGroupCompletedHandlers += value; }
+            remove { this.getGroupCompletedHandlers -= value; }
         }
         
         public event createGroupCompletedEventHandler createGroupCompleted {
-            add { this.eg += value; }
-            remove { this.eg -= value; }
+            add { this.createGroupCompletedHandlers += value; }
+            remove { this.createGroupCompletedHandlers -= value; }
         }
     }
 }
