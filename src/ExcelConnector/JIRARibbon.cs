@@ -808,10 +808,10 @@ namespace ExcelConnector
                         {
                             // A typed search in paged mode keeps the first 997 matches on "Name
                             // (Key)". Their tags are positions in the full projects list.
-                            IEnumerable<r<string, string, int>> projs = (from project in filteredProjects
+                            IEnumerable<ProjectMatch<string, string, int>> projs = (from project in filteredProjects
                                                                          where (project.Name + " (" + project.Key + ")").Contains(partOfProjectName)
-                                                                         select (new r<string, string, int>(project.Key, project.Name, projects.IndexOf(project)))).Take(997);
-                            foreach (r<string, string, int> proj in projs)
+                                                                         select (new ProjectMatch<string, string, int>(project.Key, project.Name, projects.IndexOf(project)))).Take(997);
+                            foreach (ProjectMatch<string, string, int> proj in projs)
                             {
                                 string s = proj.Name + " (" + proj.Key + ")";
                                 InsertItemtoCombobox(jiraRibbon, s, proj.ProjIndex);

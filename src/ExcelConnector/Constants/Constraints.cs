@@ -6,13 +6,13 @@ namespace ExcelConnector.Constants
         /// A project matching the typed text: its key, its name and its position in the full
         /// project list.
         /// </summary>
-        public class r<TKey, TName, TIndex>
+        public class ProjectMatch<TKey, TName, TIndex>
         {
             public TKey Key { get; }
             public TName Name { get; }
             public TIndex ProjIndex { get; }
 
-            public r(TKey key, TName name, TIndex projIndex)
+            public ProjectMatch(TKey key, TName name, TIndex projIndex)
             {
                 Key = key;
                 Name = name;
