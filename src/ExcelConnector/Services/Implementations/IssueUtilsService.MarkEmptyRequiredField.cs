@@ -8,18 +8,18 @@ public partial class IssueUtilsService : IIssueUtilsService
 {
     public void MarkEmptyRequiredField()
     {
-        var flag = false;
-        var indexOfColumnByHeader = locationService.GetIndexOfColumnByHeader("issueKey");
+        var isEmptyField = false;
+        var issueKeyColumn = locationService.GetIndexOfColumnByHeader("issueKey");
         var firstEmptyRow = locationService.GetFirstEmptyRow(3);
-        for (var index2 = 5; index2 < firstEmptyRow; ++index2)
+        for (var rowIndex = 5; rowIndex < firstEmptyRow; ++rowIndex)
         {
             // Only rows whose issueKey cell has colour index 35 are checked; rows are scanned from
             // 5 up to the first empty row in column 3.
-            if (activeSheetService.Sheet.Cells[index2, indexOfColumnByHeader].Interior.ColorIndex == 35)
+            if (activeSheetService.Sheet.Cells[rowIndex, issueKeyColumn].Interior.ColorIndex == 35)
             {
-                for (var index3 = 1; index3 <= locationService.FindLastColumn(3); ++index3)
+                for (var columnIndex = 1; columnIndex <= locationService.FindLastColumn(3); ++columnIndex)
                 {
-                    var cell = (Range) activeSheetService.Sheet.Cells[index2, index3];
+                    var cell = (Range) activeSheetService.Sheet.Cells[rowIndex, columnIndex];
                     // Only cells already coloured 50 (filled) or 3 (empty) count as required;
                     // every other colour is skipped, so recolouring a required header column's
                     // cells elsewhere removes it from this check.
@@ -29,10 +29,10 @@ public partial class IssueUtilsService : IIssueUtilsService
                     {
                         cell.Interior.ColorIndex = 3;
                         cell.EntireColumn.Hidden = false;
-                        flag = true;
+                        isEmptyField = true;
                         // Focus moves to each empty cell in turn, so the last empty one found ends
                         // up selected.
-                        sheetService.SetFocusToCell(index2, index3);
+                        sheetService.SetFocusToCell(rowIndex, columnIndex);
                     }
                     else
                     {
@@ -43,7 +43,7 @@ public partial class IssueUtilsService : IIssueUtilsService
         }
 
         // The warning shows at most once per call.
-        if (!flag) return;
+        if (!isEmptyField) return;
         MessageBox.Show(ExcelConnector.Translations.translate.IssueUtilsFillRedCells,
             ExcelConnector.Translations.translate.IssueUtilsValidationError, MessageBoxButtons.OK,
             MessageBoxIcon.Exclamation);
