@@ -704,8 +704,8 @@ namespace Excel2JIRA.REST
 
                         // The result looks like "2021-03-05T14:30:00.000+0100". The minutes of the
                         // offset are always "00".
-                        var pozw = newestDateTime.ToString("s") + ".000" + timeZonePlus + "00";
-                        fields.Add(rcfValue.customfieldId, pozw);
+                        var jiraDateTime = newestDateTime.ToString("s") + ".000" + timeZonePlus + "00";
+                        fields.Add(rcfValue.customfieldId, jiraDateTime);
 
                     }
                     else if (type.Contains("customfieldtypes:userpicker"))
@@ -891,8 +891,8 @@ namespace Excel2JIRA.REST
                                 DateTime newestDateTime = newerDateTime.AddMinutes(Int32.Parse(formattedTimePart.Split(':')[1]));
                                 newestDateTime = newestDateTime.Add(TimeZoneInfo.Local.BaseUtcOffset - TimeZoneInfo.Local.GetUtcOffset(newestDateTime));
 
-                                var pozw = newestDateTime.ToString("s") + ".000" + timeZonePlus + "00";
-                                fields.Add(rfValue.id, pozw);
+                                var jiraDateTime = newestDateTime.ToString("s") + ".000" + timeZonePlus + "00";
+                                fields.Add(rfValue.id, jiraDateTime);
                             }
                             else if (type.Contains("customfieldtypes:userpicker"))
                             {
