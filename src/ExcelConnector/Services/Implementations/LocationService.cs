@@ -128,7 +128,7 @@ namespace ExcelConnector.Services.Implementations
             try
             {
                 int issueKeyColumn = GetIndexOfColumnByHeader("issueKey");
-                bool searchpeak = true;
+                bool keepSearching = true;
                 // Rows above 5 are not searched.
                 int index = 5;
                 do
@@ -137,7 +137,7 @@ namespace ExcelConnector.Services.Implementations
                     {
                         if (String.IsNullOrEmpty(eCActiveSheet.Sheet.Cells[index, issueKeyColumn].Value))
                         {
-                            searchpeak = false;
+                            keepSearching = false;
                         }
                         if (eCActiveSheet.Sheet.Cells[index, issueKeyColumn].Value.ToUpper() == issueKey.ToUpper()) return index;
                     }
@@ -154,7 +154,7 @@ namespace ExcelConnector.Services.Implementations
                     }
                     index++;
                 }
-                while (searchpeak);
+                while (keepSearching);
 
                 return -1;
             } catch (Exception ex)
