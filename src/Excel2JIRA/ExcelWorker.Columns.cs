@@ -91,8 +91,8 @@ namespace Excel2JIRA
                 // This swaps the inserted column with the old last column, so the new field ends
                 // up last. The non-flipping variant is used because CanWrapText is rebuilt after
                 // the loop.
-                MoveColumnRight2(FindLastColumn() - 1);
-                // MoveColumnRight2 protects the sheet again, which turns the events back on.
+                MoveColumnRightKeepingWrapFlags(FindLastColumn() - 1);
+                // MoveColumnRightKeepingWrapFlags protects the sheet again, which turns the events back on.
                 UnProtectSheet();
                 ExcelConstants.SetHeaderAvailable(item);
             }
@@ -159,7 +159,7 @@ namespace Excel2JIRA
         }
 
         //doenst flip canWrap
-        public void MoveColumnRight2(int colNum)
+        public void MoveColumnRightKeepingWrapFlags(int colNum)
         {
             UnProtectSheet();
             int lastCol = FindLastColumn();
