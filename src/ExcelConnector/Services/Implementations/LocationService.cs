@@ -112,9 +112,9 @@ namespace ExcelConnector.Services.Implementations
 
         public void ClearColumns()
         {
-            Excel.Range rang = eCActiveSheet.Sheet.Range[eCActiveSheet.Sheet.Cells[4, 1],
+            Excel.Range headerRows = eCActiveSheet.Sheet.Range[eCActiveSheet.Sheet.Cells[4, 1],
                 eCActiveSheet.Sheet.Cells[3, FindLastColumn()]];
-            rang.Clear();
+            headerRows.Clear();
             columnLocationsFromSettings = new Dictionary<string, int>();
         }
 
