@@ -32,9 +32,8 @@ namespace ExcelConnector.Utils
                         log.Debug("No fields in issueType: " + issueType.Name);
                         continue;
                     }
-                    foreach (var key in issueType.Fields)
+                    foreach (var field in issueType.Fields)
                     {
-                        var field = key;
                         if (!toDisplay.ContainsKey(field.Key))
                         {
                             toDisplay.Add(field.Key, field.Value.Name);
@@ -55,9 +54,8 @@ namespace ExcelConnector.Utils
             }
             foreach (Issue issue in issues)
             {
-                foreach (var key in issue.Editmeta.Fields)
+                foreach (var field in issue.Editmeta.Fields)
                 {
-                    var field = key;
                     if (!toDisplay.ContainsKey(field.Key))
                     {
                         // Every key found on an issue must exist in allFields. Otherwise the
@@ -65,9 +63,8 @@ namespace ExcelConnector.Utils
                         toDisplay.Add(field.Key, allFields[field.Key].Name);
                     }
                 }
-                foreach (var key in issue.Fields)
+                foreach (var field in issue.Fields)
                 {
-                    var field = key;
                     if (!toDisplay.ContainsKey(field.Key))
                     {
                         toDisplay.Add(field.Key, allFields[field.Key].Name);
@@ -103,9 +100,8 @@ namespace ExcelConnector.Utils
                             issueKeyInserted = true;
                         }
                     }
-                    foreach (var key in toDisplay)
+                    foreach (var field in toDisplay)
                     {
-                        var field = key;
                         // These keys never get a column. "issuekey" in lower case is different
                         // from "issueKey", which is handled separately.
                         if (field.Key == "aggregatetimespent" || field.Key == "thumbnail" || field.Key == "aggregatetimeoriginalestimate" || field.Key == "timetracking" || field.Key == "aggregatetimeestimate" || field.Key == "aggregateprogress" || field.Key == "worklog" || field.Key == "lastViewed" || field.Key == "issuekey")
@@ -138,9 +134,8 @@ namespace ExcelConnector.Utils
                         Sheet.Cells[4, lastCol].Value = "issueKey";
                         lastCol += 1;
                     }
-                    foreach (var key in toDisplay)
+                    foreach (var field in toDisplay)
                     {
-                        var field = key;
                         if (field.Key == "aggregatetimespent" || field.Key == "thumbnail" || field.Key == "aggregatetimeoriginalestimate" || field.Key == "timetracking" || field.Key == "aggregatetimeestimate" || field.Key == "aggregateprogress" || field.Key == "worklog" || field.Key == "lastViewed" || field.Key == "issuekey")
                             continue;
                         Sheet.Cells[3, lastCol].Value = field.Value;
@@ -205,18 +200,17 @@ namespace ExcelConnector.Utils
                 log.Debug("No fields in issueType: " + targetType.Name);
                 return values;
             }
-            System.Collections.Generic.List<string> pryFields = new System.Collections.Generic.List<string>();
-            pryFields.Add("priority");
-            pryFields.Add("fixVersions");
-            pryFields.Add("versions");
-            pryFields.Add("components");
+            System.Collections.Generic.List<string> normalDropdownFields = new System.Collections.Generic.List<string>();
+            normalDropdownFields.Add("priority");
+            normalDropdownFields.Add("fixVersions");
+            normalDropdownFields.Add("versions");
+            normalDropdownFields.Add("components");
             // These fixed fields list allowed values by Name. Custom fields use Value instead.
-            if (pryFields.Contains(field) && targetType.Fields.ContainsKey(field))
+            if (normalDropdownFields.Contains(field) && targetType.Fields.ContainsKey(field))
             {
-                foreach (AllowedValues prys in targetType.Fields[field].AllowedValues)
+                foreach (AllowedValues allowedValue in targetType.Fields[field].AllowedValues)
                 {
-                    AllowedValues pry = prys;
-                    values.Add(pry.Name);
+                    values.Add(allowedValue.Name);
                 }
             }
             else if (field.Equals("issuetype"))
@@ -225,22 +219,21 @@ namespace ExcelConnector.Utils
             }
             else if (field.Contains("custom") && targetType.Fields.ContainsKey(field) && targetType.Fields[field].AllowedValues != null)
             {
-                foreach (var cas in targetType.Fields[field].AllowedValues)
+                foreach (AllowedValues allowedValue in targetType.Fields[field].AllowedValues)
                 {
-                    AllowedValues ca = cas;
                     // Options with children are flattened to "parent - child". For example,
                     // "Hardware" with children "Disk" and "RAM" gives "Hardware - Disk" and
                     // "Hardware - RAM".
-                    if (ca.Children != null)
+                    if (allowedValue.Children != null)
                     {
-                        foreach (ExcelConnector.REST.Models.AllowedValuesChild dmc in ca.Children)
+                        foreach (ExcelConnector.REST.Models.AllowedValuesChild child in allowedValue.Children)
                         {
-                            values.Add(ca.Value + " - " + dmc.Value);
+                            values.Add(allowedValue.Value + " - " + child.Value);
                         }
                     }
                     else
                     {
-                        values.Add(ca.Value);
+                        values.Add(allowedValue.Value);
                     }
                 }
             }
