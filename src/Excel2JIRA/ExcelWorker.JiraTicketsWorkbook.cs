@@ -41,7 +41,7 @@ namespace Excel2JIRA
         public bool Connect2Excel(Excel.Application excelApp)
         {
             activeApplication = excelApp;
-            workingWorkbook = (Excel.Workbook)activeApplication.ActiveWorkbook;
+            workingWorkbook = activeApplication.ActiveWorkbook;
             htmlDataWorksheet = (Excel.Worksheet)activeApplication.ActiveSheet;
             return true;
         }
@@ -110,7 +110,7 @@ namespace Excel2JIRA
         /// </summary>
         public static void StartupSequence()
         {
-            workingWorkbook = (Excel.Workbook)activeApplication.ActiveWorkbook;
+            workingWorkbook = activeApplication.ActiveWorkbook;
             htmlDataWorksheet = (Excel.Worksheet)activeApplication.ActiveSheet;
             ConfigManagement.config = ConfigManagement.ReadConfig();
             SetBaseRange();
@@ -296,8 +296,8 @@ namespace Excel2JIRA
                         // This check runs before the branch chain below. A colour with R of 255
                         // therefore posts the request here and then also reaches the logout
                         // branch.
-                        if((byte)colorJira.R == 255 || 
-                           ((byte)colorJira.R == 0 && (byte)colorJira.B == 255 && (byte)colorJira.G == 0))
+                        if(colorJira.R == 255 || 
+                           (colorJira.R == 0 && colorJira.B == 255 && colorJira.G == 0))
                         {
                             jiraHandler.JiraConnectParams = jiraCredentials.Columns[i];
                             jiraHandler.PostRequest();
@@ -322,7 +322,7 @@ namespace Excel2JIRA
                         }
                         #endregion
                         #region <<< Connector_8081 >>>
-                        else if ((byte)colorJira.R == 255)
+                        else if (colorJira.R == 255)
                         {
                             jiraCredentials.Application.StatusBar = "";
                             LosConnect8081 abmelden = new LosConnect8081();
