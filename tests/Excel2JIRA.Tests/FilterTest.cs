@@ -8,7 +8,7 @@ using Xunit;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// J8, J9, J10: the favourite filters reloaded, and a filter's issues loaded into the sheet in
+    /// The favourite filters reloaded, and a filter's issues loaded into the sheet in
     /// place of its issues or after them.
     /// </summary>
     [Collection("add-in")]

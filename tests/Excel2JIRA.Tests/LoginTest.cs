@@ -10,7 +10,7 @@ using Forms = System.Windows.Forms;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// J1: the login button, and the rest of the login behind the licence check.
+    /// The login button, and the rest of the login behind the licence check.
     /// </summary>
     [Collection("add-in")]
     public class LoginTest

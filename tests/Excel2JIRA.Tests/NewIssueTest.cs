@@ -7,7 +7,7 @@ using Xunit;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// J5, J6, J7: a new issue's row started for the picked project, then created in JIRA, or
+    /// A new issue's row started for the picked project, then created in JIRA, or
     /// cancelled.
     /// </summary>
     [Collection("add-in")]

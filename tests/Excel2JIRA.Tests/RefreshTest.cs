@@ -8,7 +8,7 @@ using Forms = System.Windows.Forms;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// J3, J4, J16: the sheet, or the selected rows, read again from JIRA, with sub-tasks or without.
+    /// The sheet, or the selected rows, read again from JIRA, with sub-tasks or without.
     /// </summary>
     [Collection("add-in")]
     public class RefreshTest

@@ -7,7 +7,7 @@ using Forms = System.Windows.Forms;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// J2: changed cells sent to JIRA through the confirmation form.
+    /// Changed cells sent to JIRA through the confirmation form.
     /// </summary>
     [Collection("add-in")]
     public class SendTest

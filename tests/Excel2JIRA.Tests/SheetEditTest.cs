@@ -8,7 +8,7 @@ using Forms = System.Windows.Forms;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// S1, S2, F2: a user's edit of an issue cell, through the sheet events the add-in hooks at
+    /// A user's edit of an issue cell, through the sheet events the add-in hooks at
     /// start.
     /// </summary>
     [Collection("add-in")]

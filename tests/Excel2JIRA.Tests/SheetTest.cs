@@ -8,7 +8,7 @@ using Forms = System.Windows.Forms;
 namespace Excel2JIRA.Tests
 {
     /// <summary>
-    /// J11-J15, J17: searching, sorting, moving, adding and removing columns, blocking the work-log
+    /// Searching, sorting, moving, adding and removing columns, blocking the work-log
     /// columns and the licence information.
     /// </summary>
     [Collection("add-in")]
