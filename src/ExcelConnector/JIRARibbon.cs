@@ -744,11 +744,11 @@ namespace ExcelConnector
             jiraRibbon.cbProject.Items.Clear();
             // The tag 999999 marks control entries rather than project positions. The count below
             // tells the layouts apart: one such entry means unpaged and three means paged.
-            InsertItemtoCombobox(jiraRibbon, "<< show all >>", 999999);
+            InsertItemtoCombobox(jiraRibbon, "<< show all >>", ProjectComboBox.NO_PROJ_TAG);
             List<RibbonDropDownItem> displayedProjects;
             // Fewer than 997 matches are listed in one go. Otherwise pages of up to 997 projects
             // plus the three control entries keep the dropdown at 1000 items at most.
-            if (filteredProjects.Count < 997)
+            if (filteredProjects.Count < ProjectComboBox.MAX_AMOUNT_OF_ELEMENTS)
             {   //projects will be displayed from <0, 996>
                 foreach (Project project in filteredProjects)
                 {
@@ -763,7 +763,7 @@ namespace ExcelConnector
             }
             else
             {
-                InsertItemtoCombobox(jiraRibbon, "<< previous >>", 999999);
+                InsertItemtoCombobox(jiraRibbon, "<< previous >>", ProjectComboBox.NO_PROJ_TAG);
                 switch (partOfProjectName)
                 {
                     case "<< previous >>":
@@ -786,7 +786,7 @@ namespace ExcelConnector
                             // The next page starts at the former last project, so it repeats. For
                             // example, nextIndex 1993 shows 1993 through 2989, capped at the list
                             // end.
-                            for (ddIndex = nextIndex; ddIndex < nextIndex + 997 && ddIndex < filteredProjects.Count; ddIndex++)
+                            for (ddIndex = nextIndex; ddIndex < nextIndex + ProjectComboBox.MAX_AMOUNT_OF_ELEMENTS && ddIndex < filteredProjects.Count; ddIndex++)
                             {
                                 string s = filteredProjects[ddIndex].Name + " (" + filteredProjects[ddIndex].Key + ")";
                                 InsertItemtoCombobox(jiraRibbon, s, ddIndex);
@@ -797,7 +797,7 @@ namespace ExcelConnector
                         {
                             // This branch only runs with at least 997 filtered projects, so
                             // positions 0 through 996 exist.
-                            for (ddIndex = 0; ddIndex < 997; ddIndex++)
+                            for (ddIndex = 0; ddIndex < ProjectComboBox.MAX_AMOUNT_OF_ELEMENTS; ddIndex++)
                             {
                                 string s = filteredProjects[ddIndex].Name + " (" + filteredProjects[ddIndex].Key + ")";
                                 InsertItemtoCombobox(jiraRibbon, s, ddIndex);
@@ -810,7 +810,7 @@ namespace ExcelConnector
                             // (Key)". Their tags are positions in the full projects list.
                             IEnumerable<ProjectMatch<string, string, int>> projs = (from project in filteredProjects
                                                                          where (project.Name + " (" + project.Key + ")").Contains(partOfProjectName)
-                                                                         select (new ProjectMatch<string, string, int>(project.Key, project.Name, projects.IndexOf(project)))).Take(997);
+                                                                         select (new ProjectMatch<string, string, int>(project.Key, project.Name, projects.IndexOf(project)))).Take(ProjectComboBox.MAX_AMOUNT_OF_ELEMENTS);
                             foreach (ProjectMatch<string, string, int> proj in projs)
                             {
                                 string s = proj.Name + " (" + proj.Key + ")";
@@ -819,11 +819,11 @@ namespace ExcelConnector
                             break;
                         }
                 }
-                InsertItemtoCombobox(jiraRibbon, "<< next >>", 999999);
+                InsertItemtoCombobox(jiraRibbon, "<< next >>", ProjectComboBox.NO_PROJ_TAG);
 
             }
             displayedProjects = (from project in jiraRibbon.cbProject.Items
-                                 where project.Tag == 999999
+                                 where project.Tag == ProjectComboBox.NO_PROJ_TAG
                                  select project).ToList();
             // The combo text is set to the first project entry: index 1 when unpaged, index 2 when
             // paged.
