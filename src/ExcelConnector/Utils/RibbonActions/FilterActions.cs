@@ -271,7 +271,7 @@ namespace ExcelConnector.Utils.RibbonActions
                 return false;
             }
             // Asks for confirmation at 2000 issues or more; a result of 1999 loads without asking.
-            if (issueCount > 1999)
+            if (issueCount > DownloadingIssues.MAX_ISSUES_BEFORE_WARNING)
             {
                 DialogResult confirmation;
                 if (Settings.Default != null && Settings.Default.GroupSubtaskOption)

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Ninject;
+using ExcelConnector.Constants;
 using ExcelConnector.Forms;
 using ExcelConnector.Services;
 using ExcelConnector.Services.Interfaces;
@@ -65,7 +66,7 @@ namespace ExcelConnector.Utils.RibbonActions
 
                 List<string> issueKeys = issueUtilsService.GetAllIssueKeysFromSheet();
 
-                if (issueKeys.Count > 1999)
+                if (issueKeys.Count > DownloadingIssues.MAX_ISSUES_BEFORE_WARNING)
                 {
                     DialogResult confirmation;
                     if (Settings.Default != null && Settings.Default.GroupSubtaskOption)
