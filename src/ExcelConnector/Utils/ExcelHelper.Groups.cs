@@ -73,7 +73,7 @@ namespace ExcelConnector.Utils
             }
             catch (COMException)
             {
-                ILogExtentions.Trace(log, "Cannot ungroup if there are no groups.");
+                LogExtensions.Trace(log, "Cannot ungroup if there are no groups.");
             }
         }
 
