@@ -18,8 +18,9 @@ namespace ExcelConnector.Services.Implementations
             Range currentRow;
             if (string.IsNullOrEmpty(issueKey))
             {
-                // Without a key, Selection is cast to Range, so this throws when the selection is not cells, such as
-                // a chart or shape. With several cells selected, Row is the first row of the block.
+                // Without a key, Selection is cast to Range, so this throws when the selection is
+                // not cells, such as a chart or shape. With several cells selected, Row is the first
+                // row of the block.
                 currentRow = activeSheetService.Sheet.Application.Selection;
             }
             else
