@@ -76,6 +76,8 @@ namespace ExcelConnector
             Edit(task, "parent", "DEMO-5");
             Edit(task, "issuetype", "Task");
             Value(task, "parent").Should().BeNullOrEmpty();
+            Edit(task, "issuetype", null);
+            Color(task, "issuetype").Should().Be(3);
 
             // A new row's issue type is its own: the selected sub-task keeps its parent.
             Select(Row("DEMO-9"), "summary");

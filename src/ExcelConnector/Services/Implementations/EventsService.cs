@@ -219,7 +219,7 @@ namespace ExcelConnector.Services.Implementations
                     // A blank parent is invalid only for sub-tasks. issueTypeName was read before
                     // the edit pass, so it reflects the issue type as it stood at the start of
                     // this event.
-                    if ((value == null || value.Equals(string.Empty)) && issueTypeName.Equals("Sub-task"))
+                    if ((value == null || value.Equals(string.Empty)) && "Sub-task".Equals(issueTypeName))
                     {
                         activeSheetService.Sheet.Cells[row.Row, column.Column].Interior.ColorIndex = SheetColors.INCORRECT_VALUE_COLOR;
                     }
@@ -282,7 +282,7 @@ namespace ExcelConnector.Services.Implementations
 
         private bool AvailableField(string issueKey, string columnKey, string projectName)
         {
-            Dictionary<string, MetaField> fieldEdit = metaService.GetEditMetaForIssue(issueKey);
+            Dictionary<string, MetaField> fieldEdit = GetFieldsForEditIssue(issueKey);
             // A sprint column is editable only when the project has at least one sprint to choose
             // from.
             if (columnKey.Equals(metaService.GetSprintFieldKey()) && agileService.GetSprintNamesForProject(projectName).Count == 0)
@@ -341,7 +341,7 @@ namespace ExcelConnector.Services.Implementations
             var parentColumnIndex = locationService.GetIndexOfColumnByHeader("parent");
             // A sub-task needs a parent, so that cell is flagged as required; for any other type
             // the parent value is cleared.
-            if (target.Value.Equals("Sub-task"))
+            if ("Sub-task".Equals(target.Value))
             {
                 Globals.ThisAddIn.Application.Cells[rowIndex, parentColumnIndex].Interior.ColorIndex = SheetColors.REQUIRED_ISSUE_COLOR; ;
             }
