@@ -65,6 +65,12 @@ namespace Excel2JIRA
 
             foreach (int i in selectedRows)
             {
+                // A row with no key holds no issue, as for the whole sheet's refresh, and is left as
+                // it is.
+                if (sheet.Cells[i, issueKeyIndex].Value == null)
+                {
+                    continue;
+                }
                 // Clears bold and the fill colour across the used columns before reloading the
                 // row.
                 sheet.Rows[i].Font.Bold = false;
@@ -132,10 +138,10 @@ namespace Excel2JIRA
                     double convertToDoubleHelperVar;
                     for (int j = 0; j < issueDataSplitted.Length; j++)
                     {
-                        // Text that parses as a number under the UI culture is stored as a double
+                        // Text that parses as a number in the regional format is stored as a double
                         // so Excel treats it as a number. Under a comma-decimal culture, "1,5"
-                        // becomes 1.5.
-                        if (Double.TryParse(issueDataSplitted[j], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentUICulture, out convertToDoubleHelperVar))
+                        // becomes 1.5; no group separator is taken, so a list such as "1,2" stays text.
+                        if (Double.TryParse(issueDataSplitted[j], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out convertToDoubleHelperVar))
                         {
                             issueDataToInsert[0, j] = convertToDoubleHelperVar;
                         }
@@ -209,7 +215,7 @@ namespace Excel2JIRA
                     double convertToDoubleHelperVar;
                     for (int j = 0; j < issueDataSplitted.Length; j++)
                     {
-                        if (Double.TryParse(issueDataSplitted[j], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentUICulture, out convertToDoubleHelperVar))
+                        if (Double.TryParse(issueDataSplitted[j], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out convertToDoubleHelperVar))
                         {
                             issueDataToInsert[0, j] = convertToDoubleHelperVar;
                         }

@@ -150,8 +150,8 @@ namespace Excel2JIRA
                             double temp;
                             //Save as double if it can be saved as double
                             if (Double.TryParse(arrays[col][j].ToString(),
-                                       NumberStyles.Any,
-                                       CultureInfo.CurrentUICulture,
+                                       NumberStyles.Float,
+                                       CultureInfo.CurrentCulture,
                                        out temp))
                             {
                                 valuesToPut[j, col] = temp;

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Net;
 using Excel2JIRA.Properties;
 using FluentAssertions;
 using Microsoft.Office.Interop.Excel;
@@ -54,22 +56,41 @@ namespace Excel2JIRA.Tests
         }
 
         /// <summary>
-        /// Only the rows of the selection are read again.
+        /// Only the rows of the selection are read again, but a row whose key is empty; a number is read
+        /// in the regional format, whatever the language of the UI.
         /// </summary>
         [Fact]
         public void RefreshSelectedReadsOnlyTheSelectedRows()
         {
-            using (fixture.LogIn(Headers, new[] { "DEMO-2", "DEMO-5", "SUP-1" }))
+            using (var session = fixture.LogIn(Headers.Concat(new[] { "Story Points" }).ToArray(), new[] { "DEMO-2", "DEMO-5", "SUP-1", "DEMO-7" }))
             {
+                var client = new WebClient();
+                client.Headers[HttpRequestHeader.Authorization] = "Basic " + AddInFixture.Credentials;
+                client.Headers[HttpRequestHeader.ContentType] = "application/json";
+                client.UploadString(session.Server.BaseUrl + "/rest/api/2/issue/DEMO-7", "PUT", "{\"fields\":{\"customfield_10107\":2.5}}");
                 fixture.Edit(5, 2, "Kept");
                 fixture.Edit(6, 2, "Refreshed");
-                sheet.UserSelect(sheet.Range[sheet.Cells[6, 2], sheet.Cells[6, 3]]);
-
-                fixture.Ribbon.btnRefreshSelected.RaiseClick();
+                fixture.Application.EnableEvents = false;
+                sheet.Cells[7, 1].Value = null;
+                fixture.Application.EnableEvents = true;
+                sheet.UserSelect(sheet.Range[sheet.Cells[6, 2], sheet.Cells[8, 3]]);
+                CultureInfo language = CultureInfo.CurrentUICulture, format = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                try
+                {
+                    Dialogs.Answer(() => fixture.Ribbon.btnRefreshSelected.RaiseClick()).Should().BeEmpty();
+                }
+                finally
+                {
+                    CultureInfo.CurrentUICulture = language;
+                    CultureInfo.CurrentCulture = format;
+                }
 
                 ((string)sheet.Cells[5, 2].Value).Should().Be("Kept");
                 ((string)sheet.Cells[6, 2].Value).Should().Be("Crash on save");
                 ((int)sheet.Cells[6, 2].Interior.ColorIndex).Should().Be(2);
+                ((double)sheet.Cells[8, 5].Value).Should().Be(2.5);
             }
         }
 
