@@ -372,7 +372,7 @@ namespace Excel2JIRA.JiraSoapService
         private string summaryField;
         private string typeField;
         private DateTime? updatedField;
-        private long votesField;
+        private long? votesField;
 
         public RemoteIssue()
         {
@@ -604,7 +604,7 @@ namespace Excel2JIRA.JiraSoapService
         }
 
         [SoapElement(IsNullable = true)]
-        public long votes
+        public long? votes
         {
             get { return votesField; }
             set { votesField = value; }
