@@ -79,7 +79,7 @@ namespace Excel2JIRA
         private void Confirm_Click(object sender, EventArgs e)
         {
             List<RemoteFieldValue> additionalParameters = null;
-            // Transitions run only for the three action names listed here. Comments and the sheet
+            // Transitions run only for the action names listed here. Comments and the sheet
             // refresh below run for every action.
             switch (lblTransition.Text)
             {
@@ -96,9 +96,19 @@ namespace Excel2JIRA
                     }
                     break;
                 case "Reopen Issue":
-                    additionalParameters = new List<RemoteFieldValue>();
+                case "Resolve Issue":
+                case "Close Issue":
                     foreach (RemoteIssue issue in selectedTransition.Value)
                     {
+                        // Each issue gets its own list, so no field is sent twice.
+                        additionalParameters = new List<RemoteFieldValue>();
+                        if (cbResolutionL.Checked && cbResolution.SelectedItem != null)
+                        {
+                            RemoteFieldValue resolutionField = new RemoteFieldValue();
+                            resolutionField.id = "resolution";
+                            resolutionField.values = new string[] { cbResolution.SelectedItem.ToString() };
+                            additionalParameters.Add(resolutionField);
+                        }
                         // SelectedItem is compared with the issue's current assignee, so an
                         // issue already assigned to that user gets no assignee field.
                         if (cbAssignee.Checked && cbAssigneeList.SelectedItem != null && !cbAssigneeList.SelectedItem.Equals(issue.assignee))
