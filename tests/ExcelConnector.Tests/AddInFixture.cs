@@ -111,6 +111,9 @@ namespace ExcelConnector
                 {
                     updateChecker.ShowNewVersionAvailableNotification();
                 }
+                // The update check's progress dialog closes on its thread first (Mono's ShowDialog
+                // walks the open forms of every thread).
+                Dialogs.Settle();
                 updateChecker.ShowEndOfLifeNotification();
                 if (!Get<ISheetService>().HasColumns())
                 {
@@ -196,7 +199,7 @@ namespace ExcelConnector
             var timer = new WinForms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (WinForms.Form form in WinForms.Application.OpenForms.Cast<WinForms.Form>()
+                foreach (WinForms.Form form in Forms()
                     .Where(f => f.Modal && f.Visible && !(f is ProgressDialog) && handled.Add(f)).ToList())
                 {
                     seen.Add(form.GetType().Name + ": " + Text(form));

@@ -57,7 +57,7 @@ namespace ExcelConnector
             Worksheet sheet = fixture.Sheet;
 
             Ribbon.btnManageColumns.RaiseClick();
-            ManageColumnsForm form = Application.OpenForms.OfType<ManageColumnsForm>().Single();
+            ManageColumnsForm form = Dialogs.Forms().OfType<ManageColumnsForm>().Single();
             var visible = (ListBox)form.Controls["visibleListBox"];
             var hidden = (ListBox)form.Controls["hiddenListBox"];
             visible.Items.Cast<Column>().Select(column => column.Name).Take(4).Should().Equal("Key", "Summary", "Issue Type", "Project");
@@ -67,8 +67,8 @@ namespace ExcelConnector
             visible.SelectedIndex = 2;
             Dialogs.Press(form, "\u2193");
             Dialogs.Press(form, "Save");
-            Application.DoEvents();
-            Application.OpenForms.OfType<ManageColumnsForm>().Should().BeEmpty();
+            Dialogs.Settle();
+            Dialogs.Forms().OfType<ManageColumnsForm>().Should().BeEmpty();
 
             Headers(5).Should().Be("issueKey,summary,issuetype,priority,project");
             ((bool)sheet.Columns[3].Hidden).Should().BeTrue();

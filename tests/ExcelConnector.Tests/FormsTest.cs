@@ -20,7 +20,7 @@ namespace ExcelConnector
 
         private JIRARibbon Ribbon => fixture.Ribbon;
 
-        private static T Shown<T>() where T : Form => Application.OpenForms.OfType<T>().Single();
+        private static T Shown<T>() where T : Form => Dialogs.Forms().OfType<T>().Single();
 
         private static void Close(Form form, string button)
         {
